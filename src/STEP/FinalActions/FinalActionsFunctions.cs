@@ -1,0 +1,7 @@
+using XML.XMLObjects;
+using Common.Calcs;
+
+namespace STEP.FinalActions {
+    class FinalActionsFunctions {
+    }
+}

@@ -1,0 +1,16 @@
+using Common.Start;
+using Common.Variables;
+
+
+namespace STEP.FinalActions
+{
+    class FinalActionsMain
+    {
+        /// <summary>
+        /// Empty. Calling it has no effect.
+        /// </summary>
+        public static void startFinalActions()
+        {
+        }
+    }
+}

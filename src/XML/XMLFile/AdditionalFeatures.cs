@@ -1,0 +1,10 @@
+namespace XML.XMLFile
+{
+    class AdditionalFeatures
+    {
+        public AdditionalFeatures()
+        {
+
+        }
+    }
+}
