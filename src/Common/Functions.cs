@@ -8,7 +8,7 @@ namespace Common
 {
     class Functions
     {
-        public static void errorManagement(string errorMessage, string currentLine, int pauseMsec, bool exitFile, bool insideSTEP)
+        public static void errorManagement(string errorMessage, string currentLine = "", int pauseMsec = 3000, bool exitFile = true, bool insideSTEP = true)
         {
             // An empty message is replaced with a generic one. It names the input folder when the
             // error happens outside a STEP file, and the current file name when it happens inside
@@ -152,7 +152,7 @@ namespace Common
 
         //Functions for getting entities, classes, values, etc
 
-        public static string getMainEntity(string initialString, bool dontTriggerError)
+        public static string getMainEntity(string initialString, bool dontTriggerError = false)
         {
             bool errTriggered = false;
             string returnString = "";
@@ -242,7 +242,7 @@ namespace Common
         /// Tolerance compare. Two values count as similar when the smaller magnitude divided by the
         /// larger one is at least comparison_ratio, so 1 means exact and lower values are looser.
         /// </summary>
-        public static bool comparingSimilarVals(double val1, double val2, double comparison_ratio)
+        public static bool comparingSimilarVals(double val1, double val2, double comparison_ratio = 0.99)
         {
             bool returningBoolean = false;
 
@@ -1338,7 +1338,7 @@ namespace Common
         /// and [region,2,1] (relative). The global height totals are updated only for a defined
         /// view.
         /// </summary>
-        public static void modifyXMLHeight(int region, double absHeight, double relHeight, bool isDefinitive, Variables.viewType curViewType)
+        public static void modifyXMLHeight(int region, double absHeight, double relHeight, bool isDefinitive, Variables.viewType curViewType = Variables.viewType.undefined)
         {
             XML.XMLObjects.Main.curFile_XML.attributes[region, 1, 1] = convertDoubleToString(absHeight);
             XML.XMLObjects.Main.curFile_XML.attributes[region, 2, 1] = convertDoubleToString(relHeight);

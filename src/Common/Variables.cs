@@ -30,7 +30,8 @@ namespace Common
             circle,
             arcsbundle,
             straightsbundle,
-            polygon
+            polygon,
+            noValue
         }
 
         /// <summary>
@@ -47,6 +48,17 @@ namespace Common
             undefined,
             STEP_Type1,
             STEP_Type2
+        }
+
+        /// <summary>
+        /// The structure found in a STEP file; startingSTEP sets code 2 before parsing.
+        /// </summary>
+        public enum inputFileCode
+        {
+            type1 = 1,
+            type2,
+            type2_3D,
+            type2_unknown
         }
 
         public enum smallOrbig

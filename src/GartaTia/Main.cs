@@ -95,13 +95,13 @@ namespace GartaTia
                     XML.XMLObjects.Main.curFile_XML.revolveViewType = revolveViewType;
 
                     // Imperfect STEP bundles are removed before the concentricity scan so they
-                    // cannot mark the part non-concentric. The bundle text read here is not used.
+                    // cannot mark the part non-concentric.
                     if (Common.Start.curFile_Global.inputType == Common.Variables.inputType.STEP && STEP.Main.curFile_STEP.imperfectBundleCount > 0)
                     {
                         for (int i = 1; i <= STEP.Main.curFile_STEP.imperfectBundleCount; i++)
                         {
-                            string data = STEP.Main.curFile_STEP.imperfectBundles[i];
-                            int reg = XML.XMLObjects.Main.curFile_XML.object2Region[i];
+                            int data = STEP.Main.curFile_STEP.imperfectBundles[i];
+                            int reg = XML.XMLObjects.Main.curFile_XML.object2Region[data];
                             XML.XMLObjects.Functions.deleteXMLObject(reg);
                         }
                     }

@@ -82,8 +82,8 @@ namespace STEP
                                 {
                                     bit++;
                                     // 16.08.2020 for degenerating arcs in bend
-                                    pts[bit] = Functions.convertDoubleToString(Math.Round(locBundle[bit, 1] * Main.curFile_STEP.unitsConversionFactor, 6));
-                                    pts[bit] += "," + Functions.convertDoubleToString(Math.Round(locBundle[bit, 2] * Main.curFile_STEP.unitsConversionFactor, 6));
+                                    pts[bit] = Common.Functions.convertDoubleToString(Math.Round(locBundle[bit, 1] * Main.curFile_STEP.unitsConversionFactor, 6));
+                                    pts[bit] += "," + Common.Functions.convertDoubleToString(Math.Round(locBundle[bit, 2] * Main.curFile_STEP.unitsConversionFactor, 6));
                                 } while (bit < refsPart);
                                 locBundleCount = 0;
 
@@ -133,7 +133,7 @@ namespace STEP
                         // and sets with no straights, are only checked for crossing segments.
                         if (XML.XMLObjects.Main.tempObject[tempVar].straightsCount > 0 && XML.XMLObjects.Main.tempObject[tempVar].straightsCount < 10)
                         {
-                            goodToGo = STEP.Bundles.Straights.checkCloseContour_STRAIGHTS(tempVar);
+                            goodToGo = STEP.Straights.checkCloseContour_STRAIGHTS(tempVar);
                         }
                         else
                         {
@@ -157,7 +157,7 @@ namespace STEP
                                             string[] line1 = new string[] { "", XML.XMLObjects.Main.tempObject[tempVar].straights[lineBit1, 1], XML.XMLObjects.Main.tempObject[tempVar].straights[lineBit1, 2] };
                                             string[] line2 = new string[] { "", XML.XMLObjects.Main.tempObject[tempVar].straights[lineBit2, 1], XML.XMLObjects.Main.tempObject[tempVar].straights[lineBit2, 2] };
 
-                                            if (Functions.twoLinesAreCutting(line1, line2, tempVar + 1))
+                                            if (Common.Functions.twoLinesAreCutting(line1, line2, tempVar + 1))
                                             {
                                                 goodToGo = false;
                                                 break;
@@ -180,11 +180,11 @@ namespace STEP
                             // runs for fewer than 50.
                             if (XML.XMLObjects.Main.tempObject[tempVar].splinesCount > 0 && XML.XMLObjects.Main.tempObject[tempVar].splinesCount < 10)
                             {
-                                goodToGo = STEP.Bundles.Splines.checkSplinesAreRight(XML.XMLObjects.Main.tempObject[tempVar].splines, XML.XMLObjects.Main.tempObject[tempVar].splinesCount);
+                                goodToGo = STEP.Splines.checkSplinesAreRight(XML.XMLObjects.Main.tempObject[tempVar].splines, XML.XMLObjects.Main.tempObject[tempVar].splinesCount);
 
                                 if (goodToGo)
                                 {
-                                    goodToGo = STEP.Bundles.Splines.checkCloseContour_SPLINES(tempVar);
+                                    goodToGo = STEP.Splines.checkCloseContour_SPLINES(tempVar);
                                 }
                             }
 
@@ -270,7 +270,7 @@ namespace STEP
             {
                 if (object1Type == Variables.XMLObjectType1.spline || object1Type == Variables.XMLObjectType1.straight)
                 {
-                    string tempLine = Reading.Functions.readLine(System.Convert.ToInt32(curRef), true);
+                    string tempLine = STEP.Functions.readLine(System.Convert.ToInt32(curRef), true);
                     tempLine = Reading.ParsingCommon.checkIfSkipLine(tempLine);
                     if (tempLine.ToLower().Contains("cartesian_point"))
                     {

@@ -1,5 +1,6 @@
 using Common;
 using XML;
+using XMLObjects = XML.XMLObjects;
 namespace STEP
 {
     /// <summary>

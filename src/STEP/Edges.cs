@@ -6,7 +6,6 @@ using STEP.Types;
 using STEP.Reading;
 using STEP.Running;
 using STEP.Bundles;
-using STEP.Genesis;
 
 using Common;
 using XML.XMLObjects;
@@ -23,7 +22,7 @@ namespace STEP
         /// true, an incomplete last spline is dropped at the end. Any exception is reported through
         /// errorManagement and is not rethrown.
         /// </summary>
-        public static void extractInfo_edge_loop(string startLine, bool forArcsBundle, int curTempVar, bool oldArcsBundle, bool extract_bounded_curve)
+        public static void extractInfo_edge_loop(string startLine, bool forArcsBundle, int curTempVar, bool oldArcsBundle = false, bool extract_bounded_curve = false)
         {
             int i, j;
             string tempLine = "";

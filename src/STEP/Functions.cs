@@ -2,7 +2,7 @@ using System;
 
 using STEP.Reading;
 
-using Common.Start;
+using static Common.Start;
 
 namespace STEP
 {
@@ -11,7 +11,7 @@ namespace STEP
         /// <summary>
         /// Returns the stored entity text, minus one leading '(', for the given entity number.
         /// </summary>
-        public static string readLine(int globalLineNumber, bool showError)
+        public static string readLine(int globalLineNumber, bool showError = true)
         {
             string rtnVal = "";
 

@@ -34,11 +34,11 @@ namespace STEP
             Start.tempItem = new XML.Running.Current_TEMP();
 
             // common
-            XML.Initialize.Start();
+            STEP.Initialize.Start();
             STEP.Reading.ParsingCommon.populateElementsToSkip();
 
             // Sets the input file code to 2 before parsing starts.
-            curFile_STEP.inputFileCode = 2;
+            curFile_STEP.inputFileCode = Variables.inputFileCode.type2;
 
             STEP.Reading.Parsing.initialisingParsing();
         }
@@ -68,7 +68,7 @@ namespace STEP
             }
             catch
             {
-                Functions.errorManagement("There was a problem while carrying out the main analysis for the file " + Start.curFile_Global.fileName, "", 3000, true, true);
+                Common.Functions.errorManagement("There was a problem while carrying out the main analysis for the file " + Start.curFile_Global.fileName, "", 3000, true, true);
             }
         }
     }

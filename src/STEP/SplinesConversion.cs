@@ -1,5 +1,7 @@
-using STEP.Common;
-using STEP.XML;
+using Common;
+using XML;
+using XMLObjects = XML.XMLObjects;
+using ObjectsType1 = XML.ObjectsType1;
 
 namespace STEP
 {
@@ -15,7 +17,7 @@ namespace STEP
         /// Acts only for sub-type 1 with exactly one collected circle. Objects are written to slot
         /// curTempVar + 1, and the slot at curTempVar is cleared at the end.
         /// </summary>
-        public static void generatingObjectsFromPcurve(int curTempVar, int subType)
+        public static void generatingObjectsFromPcurve(int curTempVar, int subType = 1)
         {
             if (subType == 1 && XMLObjects.Main.tempObject[curTempVar].circlesCount == 1)
             {

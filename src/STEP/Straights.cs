@@ -1,8 +1,7 @@
 using System;
 
 using Common;
-using Common.GraphDraw;
-using Common.Variables;
+using static Common.Variables;
 
 
 namespace STEP

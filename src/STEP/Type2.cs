@@ -306,7 +306,7 @@ namespace STEP
                                         // The pcurve rebuild only runs on top views whose face has
                                         // many splines (at least 50), at least 4 lines and no
                                         // circles, and only when pCurveConversion agrees.
-                                        if (Main.curFile_STEP.pcurveSplinesPresent && Common.Start.curItem_Global.viewType == STEP.Common.Variables.viewType.top && XML.XMLObjects.Main.tempObject[Num].straightsCount >= 4 && XML.XMLObjects.Main.tempObject[Num].circlesCount == 0 && XML.XMLObjects.Main.tempObject[Num].splinesCount >= 50 && (Type2_ADDITIONAL.pCurveConversion(Num)))
+                                        if (Main.curFile_STEP.pcurveSplinesPresent && Common.Start.curItem_Global.viewType == Common.Variables.viewType.top && XML.XMLObjects.Main.tempObject[Num].straightsCount >= 4 && XML.XMLObjects.Main.tempObject[Num].circlesCount == 0 && XML.XMLObjects.Main.tempObject[Num].splinesCount >= 50 && (Type2_ADDITIONAL.pCurveConversion(Num)))
                                         {
                                             STEP.SplinesConversion.generatingObjectsFromPcurve(Num);
                                         }
@@ -374,7 +374,7 @@ namespace STEP
                                                 {
                                                     chk_arx = false;
                                                 }
-                                                else if (pointers.GetLength(0) > 2 && Common.Start.curItem_Global.viewType != STEP.Common.Variables.viewType.top)
+                                                else if (pointers.GetLength(0) > 2 && Common.Start.curItem_Global.viewType != Common.Variables.viewType.top)
                                                 {
                                                     chk_arx = false;
                                                 }

@@ -22,7 +22,7 @@ namespace STEP
         /// ignored without error.
         /// </summary>
         public static void extractFromEntity(string startingString, 
-            STEP.Running.Current_FILE.object1Entities targetEntity, int curTempVar, int subType, bool from_edge_loop)
+            STEP.Running.Current_FILE.object1Entities targetEntity, int curTempVar, int subType = 1, bool from_edge_loop = false)
         {
             try
             {
@@ -185,7 +185,7 @@ namespace STEP
                         result2 = Reading.Parsing.analyseLine(nextString, 1, true);
                         // Retried only when that vector gives a definite view type that differs
                         // from the current one.
-                        if (XML.Heights.viewTypeFromVectorSimple(result2, false) != Common.Variables.XMLObjectType3.undefined && 
+                        if (XML.Heights.viewTypeFromVectorSimple(result2, false) != Common.Variables.viewType.undefined && 
                             XML.Heights.viewTypeFromVectorSimple(result2, false) != Common.Start.curItem_Global.viewType)
                         {
                             k = 0;

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Common.XML;
-using Common.Materials;
 
 namespace Common.Calcs
 {

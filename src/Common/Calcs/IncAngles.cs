@@ -1,14 +1,3 @@
-using Common.Classes.XML;
-using Common.Classes.XML.CurrentXMLObj;
-using Common.Classes.XML.SubElements;
-using Common.Core.Classes.GLOBALS;
-using Common.Core.GartaTia.ComponentsDimensStep;
-using Common.Core.GartaTia.FinalCorrections;
-using Common.Core.Logging;
-using Common.Core.Transformation;
-using Common.Core.Transformation.Rotating;
-using Common.Tools;
-using StepEMSModule;
 using System;
 namespace Common.Calcs
 {

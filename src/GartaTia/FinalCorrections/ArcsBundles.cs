@@ -894,7 +894,7 @@ namespace GartaTia.FinalCorrections
                                                 {
                                                     // If the circle can be moved to a parallel view, it
                                                     // is kept. Otherwise it is deleted.
-                                                    if(GartaTia.Secondary.objectToParallelView(tempVar2, tempVar3))
+                                                    if(GartaTia.FinalCorrections.Secondary.objectToParallelView(tempVar2, tempVar3))
                                                     {
                                                         break;
                                                     }

@@ -1,5 +1,5 @@
 using System;
-using Common.Variables;
+using static Common.Variables;
 using PlaneSimilarity = XML.ObjectsType1.Similarity;
 using Common.Calcs;
 

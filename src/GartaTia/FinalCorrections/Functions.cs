@@ -1,14 +1,14 @@
-using GartaTia.Common;
-using GartaTia.XML;
-using GartaTia.XML.ObjectImprovements;
-using GartaTia.XML.Running;
+using Common;
+using XML;
+using XML.ObjectImprovements;
+using XML.Running;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using static GartaTia.Common.Functions;
-using static GartaTia.Common.Variables;
-using static GartaTia.XML.XMLObjects.Functions;
-using static GartaTia.XML.XMLObjects.Main;
+using static Common.Functions;
+using static Common.Variables;
+using static XML.XMLObjects.Functions;
+using static XML.XMLObjects.Main;
 
 namespace GartaTia.FinalCorrections
 {

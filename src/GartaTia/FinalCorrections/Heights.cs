@@ -1,11 +1,5 @@
 #region Usings
 using System;
-using Common = GartaTia.Common;
-using STEP = GartaTia.STEP;
-using XML = GartaTia.XML;
-using GartaTia.Common;
-using GartaTia.XML;
-using GartaTia.STEP;
 
 #endregion
 

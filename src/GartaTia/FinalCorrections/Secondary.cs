@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using GartaTia.XML.XMLObjects;
-using GartaTia.Common;
-using GartaTia.Common.Calcs;
+using XML.XMLObjects;
+using Common;
+using Common.Calcs;
 
 namespace GartaTia.FinalCorrections
 {

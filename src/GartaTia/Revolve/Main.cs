@@ -5,7 +5,7 @@ using GartaTia.Revolve.Old;
 using GartaTia.Revolve.Running;
 using static GartaTia.Revolve.Generation.Main;
 using static GartaTia.Revolve.Old.Main;
-using XMLMain = GartaTia.XML.XMLObjects.Main;
+using XMLMain = XML.XMLObjects.Main;
 
 namespace GartaTia.Revolve
 {
@@ -38,7 +38,7 @@ namespace GartaTia.Revolve
             try
             {
                 //Restart XML part
-                GartaTia.XML.Running.Current_FILE_XML.restartXMLPart();
+                XML.Running.Current_FILE_XML.restartXMLPart();
 
                 //Common REVOLVE PURE / REVOLVE NON-CONCENTRIC actions
                 commonRevolveActions();
@@ -114,7 +114,7 @@ namespace GartaTia.Revolve
                     if (XMLMain.curFile_XML.revolvePure)  //REVOLVE PURE
                     {
                         //Assessment
-                        GartaTia.XML.XMLFile.FileGenerationAdditional.createXMLFile_REVOLVE(revolveBorderMainCoords, maxHeightVals, revolveBoundaryProfileAttributes);
+                        XML.XMLFile.FileGenerationAdditional.createXMLFile_REVOLVE(revolveBorderMainCoords, maxHeightVals, revolveBoundaryProfileAttributes);
                     }
                     else  //REVOLVE NON-CONCENTRIC
                     {
@@ -132,7 +132,7 @@ namespace GartaTia.Revolve
                         Functions.deleteOutsiders(revolveBorderMainCoords, 1, maxHeightVals[1]);
 
                         //Assessment
-                        GartaTia.XML.XMLFile.FileGenerationMain.createXMLFile(revolveBorderMainCoords, maxHeightVals, revolveBoundaryProfileAttributes);
+                        XML.XMLFile.FileGenerationMain.createXMLFile(revolveBorderMainCoords, maxHeightVals, revolveBoundaryProfileAttributes);
                     }
                 }
             }

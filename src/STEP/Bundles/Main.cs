@@ -17,8 +17,20 @@ namespace STEP.Bundles
     /// </summary>
     class Main
     {
+        /// <summary>
+        /// The references of a bounded surface and how many of them there are.
+        /// </summary>
+        public class refsReference_bundles
+        {
+            public string[,] refsArray { get; set; }
+            public int refsNo { get; set; }
 
-        
+            public refsReference_bundles(string[,] refsArray, int refsNo)
+            {
+                this.refsArray = refsArray;
+                this.refsNo = refsNo;
+            }
+        }
 
 
         /// <summary>
@@ -1642,7 +1654,7 @@ namespace STEP.Bundles
                                 XML.XMLObjects.Main.tempObject[curTempVar].maxMin = maxMin;
                                 // maxMin must be stored before creation, because postCorrections
                                 // reads it.
-                                Boolean repeated = XML.XMLObjects.Main.createNewXMLObject(Variables.XMLObjectType2.straightsbundle, true, false, curTempVar); //CREATE OBJECT
+                                XML.XMLObjects.Main.createNewXMLObject(Variables.XMLObjectType2.straightsbundle, true, false, curTempVar); //CREATE OBJECT
                                
 
                             }

@@ -1,8 +1,10 @@
 using System;
 using System.Windows.Forms;
 using Common;
-using EMS;
 using XML;
+using XMLObjects = XML.XMLObjects;
+using Calcs = Common.Calcs;
+using ObjectImprovements = XML.ObjectImprovements;
 
 namespace STEP.Bundles
 {
@@ -12,7 +14,7 @@ namespace STEP.Bundles
         {
             try
             {
-                Main.curFile_STEP.mainSource = Running.Current_FILE.generationSource.straightsBundlesFromArrays;
+                STEP.Main.curFile_STEP.mainSource = Running.Current_FILE.generationSource.straightsBundlesFromArrays;
 
                 // Nothing is done when the temp object has neither straights nor splines.
                 if (XMLObjects.Main.tempObject[curTempVar].straightsCount + XMLObjects.Main.tempObject[curTempVar].splinesCount > 0)
@@ -108,7 +110,7 @@ namespace STEP.Bundles
             }
             catch
             {
-                Functions.errorManagement("There was a problem while building a straightsBundle from arrays in file " + Common.Start.curFile_Global.fileName, "", 3000);
+                Common.Functions.errorManagement("There was a problem while building a straightsBundle from arrays in file " + Common.Start.curFile_Global.fileName, "", 3000);
             }
         }
 
@@ -215,7 +217,7 @@ namespace STEP.Bundles
                     for (int ind = 1; ind <= 2;  ++ind)
                     {
                         // valsInStraightString returns [1]=X and [2]=Y for one point string.
-                        double[] gXgY = Functions.valsInStraightString(splitVals[ind]);
+                        double[] gXgY = Common.Functions.valsInStraightString(splitVals[ind]);
 
                         int innerCount = 0;
                         bool thisEndIsOK = false;
@@ -228,15 +230,15 @@ namespace STEP.Bundles
 
                                 if (Calcs.Straights.straightIsValid(splitValsInner))
                                 {
-                                    double[] cXcY = Functions.valsInStraightString(splitValsInner[1]);
-                                    double[] dXdY = Functions.valsInStraightString(splitValsInner[2]);
+                                    double[] cXcY = Common.Functions.valsInStraightString(splitValsInner[1]);
+                                    double[] dXdY = Common.Functions.valsInStraightString(splitValsInner[2]);
 
-                                    if (Functions.comparingSimilarVals(gXgY[1], cXcY[1], 0.99D) && Functions.comparingSimilarVals(gXgY[2], cXcY[2], 0.99D))
+                                    if (Common.Functions.comparingSimilarVals(gXgY[1], cXcY[1], 0.99D) && Common.Functions.comparingSimilarVals(gXgY[2], cXcY[2], 0.99D))
                                     {
                                         thisEndIsOK = true;
                                         break;
                                     }
-                                    else if (Functions.comparingSimilarVals(gXgY[1], dXdY[1], 0.99D) && Functions.comparingSimilarVals(gXgY[2], dXdY[2], 0.99D))
+                                    else if (Common.Functions.comparingSimilarVals(gXgY[1], dXdY[1], 0.99D) && Common.Functions.comparingSimilarVals(gXgY[2], dXdY[2], 0.99D))
                                     {
                                         thisEndIsOK = true;
                                         break;
@@ -263,17 +265,17 @@ namespace STEP.Bundles
 
                                     if (Calcs.Splines.splineIsValid(splitValsInner))
                                     {
-                                        double[] cXcY = Functions.valsInStraightString(splitValsInner[1]);
+                                        double[] cXcY = Common.Functions.valsInStraightString(splitValsInner[1]);
                                         // For splines only points 1 and 4, the end points, are
                                         // compared. The control points 2 and 3 are ignored.
-                                        double[] dXdY = Functions.valsInStraightString(splitValsInner[4]);
+                                        double[] dXdY = Common.Functions.valsInStraightString(splitValsInner[4]);
 
-                                        if (Functions.comparingSimilarVals(gXgY[1], cXcY[1], 0.99D) && Functions.comparingSimilarVals(gXgY[2], cXcY[2], 0.99D))
+                                        if (Common.Functions.comparingSimilarVals(gXgY[1], cXcY[1], 0.99D) && Common.Functions.comparingSimilarVals(gXgY[2], cXcY[2], 0.99D))
                                         {
                                             thisEndIsOK = true;
                                             break;
                                         }
-                                        else if (Functions.comparingSimilarVals(gXgY[1], dXdY[1], 0.99D) && Functions.comparingSimilarVals(gXgY[2], dXdY[2], 0.99D))
+                                        else if (Common.Functions.comparingSimilarVals(gXgY[1], dXdY[1], 0.99D) && Common.Functions.comparingSimilarVals(gXgY[2], dXdY[2], 0.99D))
                                         {
                                             thisEndIsOK = true;
                                             break;
@@ -576,7 +578,7 @@ namespace STEP.Bundles
                                                     bool matchedX = false;
                                                     for (int ind2 = 1; ind2 <= Calcs.StraightsBundles.allXsCount; ind2++)
                                                     {
-                                                        if (Functions.comparingSimilarVals(curTempAllXs[ind], allXs[ind2], 0.99D))
+                                                        if (Common.Functions.comparingSimilarVals(curTempAllXs[ind], allXs[ind2], 0.99D))
                                                         {
                                                             matchedX = true;
                                                             break;
@@ -601,7 +603,7 @@ namespace STEP.Bundles
                                                     for (int ind2 = 1;
                                                          ind2 <= Calcs.StraightsBundles.allYsCount; ind2++)
                                                     {
-                                                        if (Functions.comparingSimilarVals(curTempAllYs[ind],
+                                                        if (Common.Functions.comparingSimilarVals(curTempAllYs[ind],
                                                             allYs[ind2], 0.99D))
                                                         {
                                                             matchedY = true;
@@ -649,7 +651,7 @@ namespace STEP.Bundles
             }
             catch
             {
-                Functions.errorManagement("There was an error while storing a POLYGON in file " + Common.Start.curFile_Global.fileName, "", 3000);
+                Common.Functions.errorManagement("There was an error while storing a POLYGON in file " + Common.Start.curFile_Global.fileName, "", 3000);
             }
 
             return doesNotMatch;
@@ -694,7 +696,7 @@ namespace STEP.Bundles
                     bool matchedX = false;
                     foreach (double curTempAllXRef in curTempAllXsRef)
                     {
-                        if (Functions.comparingSimilarVals(curAllX, curTempAllXRef, 0.99D))
+                        if (Common.Functions.comparingSimilarVals(curAllX, curTempAllXRef, 0.99D))
                         {
                             matchedX = true;
                             break;
@@ -716,7 +718,7 @@ namespace STEP.Bundles
                         bool matchedY = false;
                         foreach (double curTempAllYRef in curTempAllYsRef)
                         {
-                            if (Functions.comparingSimilarVals(curAllY, curTempAllYRef, 0.99D))
+                            if (Common.Functions.comparingSimilarVals(curAllY, curTempAllYRef, 0.99D))
                             {
                                 matchedY = true;
                                 break;
@@ -745,7 +747,7 @@ namespace STEP.Bundles
 
                     foreach (double curTempAllX in curTempAllXs)
                     {
-                        if (Functions.comparingSimilarVals(curTempAllX, tempValStoredX, 0.99D))
+                        if (Common.Functions.comparingSimilarVals(curTempAllX, tempValStoredX, 0.99D))
                         {
                             matchedX = true;
                             break;
@@ -777,7 +779,7 @@ namespace STEP.Bundles
 
                         foreach (double curTempAllY in curTempAllYs)
                         {
-                            if (Functions.comparingSimilarVals(curTempAllY, tempValStoredY, 0.99D))
+                            if (Common.Functions.comparingSimilarVals(curTempAllY, tempValStoredY, 0.99D))
                             {
                                 matchedY = true;
                                 break;
@@ -806,13 +808,13 @@ namespace STEP.Bundles
                                 if (Calcs.Straights.straightIsValid(splitValsTemp2))
                                 {
                                     //check both GENERAL x and y coords - general e.g. rectangle = 3 x's and 2 y's → x' * y' * 2 = 6
-                                    double[] xyA = Functions.valsInStraightString(XMLObjects.Main.tempObject[checkTempVar].straights[countTemp2, 1]);
-                                    double[] xyB = Functions.valsInStraightString(XMLObjects.Main.tempObject[checkTempVar].straights[countTemp2, 2]);
+                                    double[] xyA = Common.Functions.valsInStraightString(XMLObjects.Main.tempObject[checkTempVar].straights[countTemp2, 1]);
+                                    double[] xyB = Common.Functions.valsInStraightString(XMLObjects.Main.tempObject[checkTempVar].straights[countTemp2, 2]);
 
-                                    if (Functions.valContainedInArray(xyA[1], storedXs, 1, matchedDiffXs, 0.99D) &&
-                                        Functions.valContainedInArray(xyA[2], storedYs, 1, matchedDiffYs, 0.99D) && 
-                                        Functions.valContainedInArray(xyB[1], storedXs, 1, matchedDiffXs , 0.99D) && 
-                                        Functions.valContainedInArray(xyB[2], storedYs, 1, matchedDiffYs, 0.99D))
+                                    if (Common.Functions.valContainedInArray(xyA[1], storedXs, 1, matchedDiffXs, 0.99D) &&
+                                        Common.Functions.valContainedInArray(xyA[2], storedYs, 1, matchedDiffYs, 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyB[1], storedXs, 1, matchedDiffXs , 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyB[2], storedYs, 1, matchedDiffYs, 0.99D))
                                     {
                                         XMLObjects.Main.tempObject[checkTempVar].straights[countTemp2, 1] = null;
                                         XMLObjects.Main.tempObject[checkTempVar].straights[countTemp2, 2] = null;
@@ -839,18 +841,18 @@ namespace STEP.Bundles
                                 if (Calcs.Splines.splineIsValid(splitValsTemp2))
                                 {
                                     //check both GENERAL x and y coords - general e.g. rectangle = 3 x's and 2 y's → x' * y' * 2 = 6
-                                    double[] xyA = Functions.valsInStraightString(splitValsTemp2[1]);
-                                    double[] xyB = Functions.valsInStraightString(splitValsTemp2[2]);
-                                    double[] xyC = Functions.valsInStraightString(splitValsTemp2[3]);
-                                    double[] xyD = Functions.valsInStraightString(splitValsTemp2[4]);
-                                    if (Functions.valContainedInArray(xyA[1], storedXs, 1, matchedDiffXs, 0.99D) && 
-                                        Functions.valContainedInArray(xyA[2], storedYs, 1, matchedDiffYs , 0.99D) && 
-                                        Functions.valContainedInArray(xyB[1], storedXs, 1, matchedDiffXs, 0.99D) && 
-                                        Functions.valContainedInArray(xyB[2], storedYs, 1, matchedDiffYs, 0.99D) && 
-                                        Functions.valContainedInArray(xyC[1], storedXs, 1, matchedDiffXs, 0.99D) && 
-                                        Functions.valContainedInArray(xyC[2], storedYs, 1, matchedDiffYs, 0.99D) && 
-                                        Functions.valContainedInArray(xyD[1], storedXs, 1, matchedDiffXs, 0.99D) && 
-                                        Functions.valContainedInArray(xyD[2], storedYs, 1, matchedDiffYs, 0.99D))
+                                    double[] xyA = Common.Functions.valsInStraightString(splitValsTemp2[1]);
+                                    double[] xyB = Common.Functions.valsInStraightString(splitValsTemp2[2]);
+                                    double[] xyC = Common.Functions.valsInStraightString(splitValsTemp2[3]);
+                                    double[] xyD = Common.Functions.valsInStraightString(splitValsTemp2[4]);
+                                    if (Common.Functions.valContainedInArray(xyA[1], storedXs, 1, matchedDiffXs, 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyA[2], storedYs, 1, matchedDiffYs , 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyB[1], storedXs, 1, matchedDiffXs, 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyB[2], storedYs, 1, matchedDiffYs, 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyC[1], storedXs, 1, matchedDiffXs, 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyC[2], storedYs, 1, matchedDiffYs, 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyD[1], storedXs, 1, matchedDiffXs, 0.99D) && 
+                                        Common.Functions.valContainedInArray(xyD[2], storedYs, 1, matchedDiffYs, 0.99D))
                                     {
                                         XMLObjects.Main.tempObject[checkTempVar].splines[countTemp2, 1] = null;
                                         XMLObjects.Main.tempObject[checkTempVar].splines[countTemp2, 2] = null;
@@ -882,9 +884,9 @@ namespace STEP.Bundles
             // The type is set to straightsbundle before the heights and max/min values are
             // computed. The calls that follow read these globals, so this order must be kept.
             Common.Start.curItem_Global.XMLObjectType2 = Variables.XMLObjectType2.straightsbundle;
-            Main.curFile_STEP.mainSource = Running.Current_FILE.generationSource.circleFromSplinesBundle;
+            STEP.Main.curFile_STEP.mainSource = Running.Current_FILE.generationSource.circleFromSplinesBundle;
             Heights.heights_viewType_main();
-            Functions.tempMaxMinArray(curTempVar);
+            Common.Functions.tempMaxMinArray(curTempVar);
             double commonDistanceFromCenterX_CenterY_ofAllSplinePoints = 0D;
             // xDistance comes from maxMin[3..4] and yDistance from maxMin[1..2]; the centre below
             // adds half of yDistance to maxMin[1] and half of xDistance to maxMin[3], so the two
@@ -905,7 +907,7 @@ namespace STEP.Bundles
                 if (Calcs.Splines.splineIsValid(splitValsPointsOnTempVar))
                 {
                     //FIRST POINT
-                    double[] xy = Functions.valsInStraightString(splitValsPointsOnTempVar[1]);
+                    double[] xy = Common.Functions.valsInStraightString(splitValsPointsOnTempVar[1]);
                     double diffX = Math.Abs(xy[1] - xCenter);
                     double diffY = Math.Abs(xy[2] - yCenter);
 
@@ -915,12 +917,12 @@ namespace STEP.Bundles
                     //CHECK REMAINING POINTS (e.g. 4 points for a spline)
                     for (int a = 2; a <= 4; a++)
                     {
-                        xy = Functions.valsInStraightString(splitValsPointsOnTempVar[a]);
+                        xy = Common.Functions.valsInStraightString(splitValsPointsOnTempVar[a]);
                         diffX = Math.Abs(xy[1] - xCenter);
                         diffY = Math.Abs(xy[2] - yCenter);
 
                         double diffHippotenuse2 = Math.Pow(Math.Pow(diffX, 2D) + Math.Pow(diffY, 2D), 0.5D);
-                        if (!Functions.comparingSimilarVals(diffHippotenuse2, diffHippotenuse, 0.99D))
+                        if (!Common.Functions.comparingSimilarVals(diffHippotenuse2, diffHippotenuse, 0.99D))
                         {
                             distanceFromCenterOK = false;
                             break;
@@ -937,7 +939,7 @@ namespace STEP.Bundles
                             commonDistanceFromCenterX_CenterY_ofAllSplinePoints = diffHippotenuse;
                             matchedSamples++;
                         }
-                        else if (Functions.comparingSimilarVals(commonDistanceFromCenterX_CenterY_ofAllSplinePoints, diffHippotenuse, 0.99D))
+                        else if (Common.Functions.comparingSimilarVals(commonDistanceFromCenterX_CenterY_ofAllSplinePoints, diffHippotenuse, 0.99D))
                         {
                             matchedSamples++;
                         }
@@ -992,7 +994,7 @@ namespace STEP.Bundles
 
             // The generation source is reset on every exit path of this method. A later caller
             // therefore does not inherit circleFromSplinesBundle as its source.
-            Main.curFile_STEP.mainSource = Running.Current_FILE.generationSource.undefined;
+            STEP.Main.curFile_STEP.mainSource = Running.Current_FILE.generationSource.undefined;
             return actionHasBeenCompleted;
         }
 

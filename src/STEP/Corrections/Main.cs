@@ -6,6 +6,8 @@ using Common.Calcs;
 
 namespace STEP.Corrections
 {
+    using Arcs = Common.Calcs.Arcs;
+
     class Main
     {
         //Corrections_viewType - Validation - start

@@ -1,5 +1,3 @@
-using Common.Start;
-using Common.Variables;
 
 
 namespace STEP.FinalActions

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-using Common.Start;
+using static Common.Start;
 
 namespace STEP.Reading
 {

@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 
 using STEP;
-using STEP.Common;
-using STEP.XML;
+using Common;
+using XML;
 
 namespace STEP.Reading
 {
@@ -331,7 +331,7 @@ namespace STEP.Reading
         /// result array is 1-based, so index 0 is always 0. Returns null for a line starting with
         /// "(", for an unrecognised entity, or on any exception.
         /// </summary>
-        public static double[] analyseLine(string startLine, int subTypeIndex, bool checkSkipLine)
+        public static double[] analyseLine(string startLine, int subTypeIndex = 1, bool checkSkipLine = true)
         {
             double[] curLine = null;
 

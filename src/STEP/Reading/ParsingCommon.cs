@@ -138,7 +138,7 @@ namespace STEP.Reading
 		/// is the comma count plus one, which is enough for every block and index. numberBlocks 0
 		/// reads the whole line; a positive value stops after that many blocks.
 		/// </summary>
-		public static string[,] extractReferences(string wholeLine, int numberBlocks)
+		public static string[,] extractReferences(string wholeLine, int numberBlocks = 0)
 		{
 			// lastReference ends up holding the last reference stored, or "" when none was found.
 			Common.Start.curItem_Global.lastReference = "";
@@ -429,7 +429,7 @@ namespace STEP.Reading
 		/// "(1.,2.,3.)" the inner commas stay in one group, so vals[1,1]="1.", vals[1,2]="2." and
 		/// vals[1,3]="3.".
 		/// </summary>
-		public static string[,] extractValues(string wholeLine, int numberBlocks)
+		public static string[,] extractValues(string wholeLine, int numberBlocks = 0)
 		{
 			string[,] vals = new string[500, 500];
 			string curValue = "";

@@ -107,12 +107,12 @@ namespace XML.ObjectImprovements
                             // the closure test.
                             double[,] bezierPoints = Common.Calcs.Splines.ComputeBezier_tempVar(curTempVar, index, 3);
                             linesCount++;
-                            linesEnds[linesCount, 1] = Functions.convertDoubleToString(bezierPoints[1, 1]) + "," + Functions.convertDoubleToString(bezierPoints[1, 2]);
-                            linesEnds[linesCount, 2] = Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Functions.convertDoubleToString(bezierPoints[2, 2]);
+                            linesEnds[linesCount, 1] = Common.Functions.convertDoubleToString(bezierPoints[1, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[1, 2]);
+                            linesEnds[linesCount, 2] = Common.Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[2, 2]);
 
                             linesCount++;
-                            linesEnds[linesCount, 1] = Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Functions.convertDoubleToString(bezierPoints[2, 2]);
-                            linesEnds[linesCount, 2] = Functions.convertDoubleToString(bezierPoints[3, 1]) + "," + Functions.convertDoubleToString(bezierPoints[3, 2]);
+                            linesEnds[linesCount, 1] = Common.Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[2, 2]);
+                            linesEnds[linesCount, 2] = Common.Functions.convertDoubleToString(bezierPoints[3, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[3, 2]);
                         }
                         catch
                         {
@@ -156,7 +156,7 @@ namespace XML.ObjectImprovements
                             double[] point_1 = new double[] { 0, locateUnmached[point1Count, 1], locateUnmached[point1Count, 2] };
                             // Only arc end points not already listed as free ends are looked at,
                             // using a 99% similarity ratio.
-                            if (!Functions.pointInPointsArray(point_1, linesEnds_2, 99.0 / 100))
+                            if (!Common.Functions.pointInPointsArray(point_1, linesEnds_2, 99.0 / 100))
                             {
                                 int index_2 = 0;
                                 do
@@ -165,7 +165,7 @@ namespace XML.ObjectImprovements
                                     double[] circle_2 = new double[] { 0, XML.XMLObjects.Main.tempObject[curTempVar].arcCircle_vals[index_2, 1], XML.XMLObjects.Main.tempObject[curTempVar].arcCircle_vals[index_2, 2], XML.XMLObjects.Main.tempObject[curTempVar].arcCircle_vals[index_2, 3], XML.XMLObjects.Main.tempObject[curTempVar].arcCircle_vals[index_2, 4], XML.XMLObjects.Main.tempObject[curTempVar].arcCircle_vals[index_2, 5] };
                                     // Pairs this circle with another unused circle when values 1,
                                     // 2 and 3 match within 99%.
-                                    if (!itemUsed[index_2] && (index_2 != index) && (circle_2[3] != 0) && (circle_2[5] != 0) && (Functions.comparingSimilarVals(curCircle[1], circle_2[1], 99.0 / 100)) && (Functions.comparingSimilarVals(curCircle[2], circle_2[2], 99.0 / 100)) && (Functions.comparingSimilarVals(curCircle[3], circle_2[3], 99.0 / 100)))
+                                    if (!itemUsed[index_2] && (index_2 != index) && (circle_2[3] != 0) && (circle_2[5] != 0) && (Common.Functions.comparingSimilarVals(curCircle[1], circle_2[1], 99.0 / 100)) && (Common.Functions.comparingSimilarVals(curCircle[2], circle_2[2], 99.0 / 100)) && (Common.Functions.comparingSimilarVals(curCircle[3], circle_2[3], 99.0 / 100)))
                                     {
                                         double[,] locateUnmached2 = Common.Calcs.Arcs.threePointsArc(curTempVar, index_2);
                                         int point1Count2 = 0;
@@ -177,7 +177,7 @@ namespace XML.ObjectImprovements
                                             // The shared end must match, value 5 must differ
                                             // beyond 50% in absolute size, and arcContainsOther
                                             // must hold.
-                                            if (Functions.comparingSimilarVals(point_1[1], point_2[1], 99.0 / 100) && Functions.comparingSimilarVals(point_1[2], point_2[2], 99.0 / 100) && !Functions.comparingSimilarVals(Math.Abs(curCircle[5]), Math.Abs(circle_2[5]), 50.0 / 100)
+                                            if (Common.Functions.comparingSimilarVals(point_1[1], point_2[1], 99.0 / 100) && Common.Functions.comparingSimilarVals(point_1[2], point_2[2], 99.0 / 100) && !Common.Functions.comparingSimilarVals(Math.Abs(curCircle[5]), Math.Abs(circle_2[5]), 50.0 / 100)
                                                 && Common.Calcs.Arcs.arcContainsOther(curCircle, circle_2, 99.0 / 100)
                                                 )
                                             {
@@ -244,12 +244,12 @@ namespace XML.ObjectImprovements
                             XML.XMLObjects.Main.tempObject[curTempVar].objectType2 = Variables.XMLObjectType2.straightsbundle;
                             double[,] bezierPoints = Common.Calcs.Splines.ComputeBezier_tempVar(curTempVar, index, 3);
                             linesCount++;
-                            linesEnds[linesCount, 1] = Functions.convertDoubleToString(bezierPoints[1, 1]) + "," + Functions.convertDoubleToString(bezierPoints[1, 2]);
-                            linesEnds[linesCount, 2] = Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Functions.convertDoubleToString(bezierPoints[2, 2]);
+                            linesEnds[linesCount, 1] = Common.Functions.convertDoubleToString(bezierPoints[1, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[1, 2]);
+                            linesEnds[linesCount, 2] = Common.Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[2, 2]);
 
                             linesCount++;
-                            linesEnds[linesCount, 1] = Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Functions.convertDoubleToString(bezierPoints[2, 2]);
-                            linesEnds[linesCount, 2] = Functions.convertDoubleToString(bezierPoints[3, 1]) + "," + Functions.convertDoubleToString(bezierPoints[3, 2]);
+                            linesEnds[linesCount, 1] = Common.Functions.convertDoubleToString(bezierPoints[2, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[2, 2]);
+                            linesEnds[linesCount, 2] = Common.Functions.convertDoubleToString(bezierPoints[3, 1]) + "," + Common.Functions.convertDoubleToString(bezierPoints[3, 2]);
                         }
                         catch
                         {
@@ -307,7 +307,7 @@ namespace XML.ObjectImprovements
                                         // An end is connected when any end of another valid
                                         // segment matches it within 99.99% on both coordinates. A
                                         // duplicate segment therefore always looks connected.
-                                        if (Functions.comparingSimilarVals(point1[1], point2[1], 9999.0 / 10000) && Functions.comparingSimilarVals(point1[2], point2[2], 9999.0 / 10000))
+                                        if (Common.Functions.comparingSimilarVals(point1[1], point2[1], 9999.0 / 10000) && Common.Functions.comparingSimilarVals(point1[2], point2[2], 9999.0 / 10000))
                                         {
                                             pointIsConnected = true;
                                             break;
@@ -371,7 +371,7 @@ namespace XML.ObjectImprovements
             {
                 index++;
 
-                if (Functions.comparingSimilarVals(curPoint[1], unmatchedPoints[index, 1], comparisonRatio) && Functions.comparingSimilarVals(curPoint[2], unmatchedPoints[index, 2], comparisonRatio))
+                if (Common.Functions.comparingSimilarVals(curPoint[1], unmatchedPoints[index, 1], comparisonRatio) && Common.Functions.comparingSimilarVals(curPoint[2], unmatchedPoints[index, 2], comparisonRatio))
                 {
                     return true;
                 }

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Common.Variables;
+using static Common.Variables;
 
 namespace XML.ObjectImprovements
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Common;
-using Common.Variables;
+using static Common.Variables;
 using XML.XMLObjects;
 using XML.Running;
 using static System.Math;

@@ -3,7 +3,7 @@ namespace XML.ObjectImprovements
     /// <summary>
     /// Holds an empty start method.
     /// </summary>
-    class Main
+    class ImprovementsMain
     {
         /// <summary>
         /// Does nothing; calling it has no effect.

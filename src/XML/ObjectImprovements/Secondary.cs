@@ -2,7 +2,7 @@ using System;
 using XML.XMLObjects;
 using Common.Calcs;
 using Common;
-using Common.Variables;
+using static Common.Variables;
 
 namespace XML.ObjectImprovements {
 	/// <summary>
@@ -339,10 +339,10 @@ namespace XML.ObjectImprovements {
             double[] straight_max_min = Max_Min.returnMaxMinArray();
             // Each bound allows a 0.99 tolerance through comparingSimilarVals so feet at the
             // segment's edges still count. The lower y bound alone is inclusive.
-            if ((straight_max_min[1] < point1 || (Functions.comparingSimilarVals(straight_max_min[1], point1, 0.99))) &&
-                (straight_max_min[2] > point1 || (Functions.comparingSimilarVals(straight_max_min[2], point1, 0.99))) &&
-                (straight_max_min[3] <= point2 || (Functions.comparingSimilarVals(straight_max_min[3], point2, 0.99))) &&
-                (straight_max_min[4] > point2 || (Functions.comparingSimilarVals(straight_max_min[4], point2, 0.99)))) {
+            if ((straight_max_min[1] < point1 || (Common.Functions.comparingSimilarVals(straight_max_min[1], point1, 0.99))) &&
+                (straight_max_min[2] > point1 || (Common.Functions.comparingSimilarVals(straight_max_min[2], point1, 0.99))) &&
+                (straight_max_min[3] <= point2 || (Common.Functions.comparingSimilarVals(straight_max_min[3], point2, 0.99))) &&
+                (straight_max_min[4] > point2 || (Common.Functions.comparingSimilarVals(straight_max_min[4], point2, 0.99)))) {
                 double[] pp = new double[3]; pp[1] = point1; pp[2] = point2;
                 return pp;
             } else {

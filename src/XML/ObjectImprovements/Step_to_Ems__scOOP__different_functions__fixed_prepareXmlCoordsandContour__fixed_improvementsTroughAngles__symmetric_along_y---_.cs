@@ -2,9 +2,7 @@ using System;
 using XML.Running;
 using Common;
 using XML;
-using GartaTia.Contour.Running;
 using GartaTia.Revolve.Running;
-using XML.XMLObjects1;
 
 namespace XML.ObjectImprovements
 {
@@ -122,7 +120,7 @@ namespace Common
             // state the earlier one left.
             Functions.releaseMemory(false);
 
-            XML.ObjectImprovements.Main.start();
+            XML.ObjectImprovements.ImprovementsMain.start();
             Functions.releaseMemory(false);
             GartaTia.Main.start();
             Functions.releaseMemory(false);

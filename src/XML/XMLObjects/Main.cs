@@ -58,7 +58,7 @@ namespace XML.XMLObjects
                 {
                     Common.Start.curItem_Global.dontCorrectHeights = true;
                 }
-                XMLObjects.Heights.heights_viewType();
+                XML.Heights.heights_viewType();
 
                 // Stored heights are always non-negative from here on. Sign information from
                 // heights_viewType is dropped.

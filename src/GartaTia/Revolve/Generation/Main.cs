@@ -2,6 +2,7 @@ using System;
 using GartaTia;
 using Common;
 using XML;
+using XMLObjects = XML.XMLObjects;
 
 namespace GartaTia.Revolve.Generation
 {

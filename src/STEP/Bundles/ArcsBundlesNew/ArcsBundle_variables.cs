@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using STEP.Bundles;
-using STEP.Utilities;
 
 namespace STEP.Bundles.ArcsBundlesNew
 {

@@ -130,9 +130,9 @@ namespace STEP.Bundles.ArcsBundlesNew
                     // Circles are stored as doubles, so they are turned back into strings here.
                     // Straights and splines are already strings and are copied directly.
                     totGlobalValues[count_global, 0] = "" + 1;
-                    totGlobalValues[count_global, 1] = Functions.convertDoubleToString(XML.XMLObjects.Main.tempObject[cur_tempVar].circles[indexVal, 1]);
-                    totGlobalValues[count_global, 2] = Functions.convertDoubleToString(XML.XMLObjects.Main.tempObject[cur_tempVar].circles[indexVal, 2]);
-                    totGlobalValues[count_global, 3] = Functions.convertDoubleToString(XML.XMLObjects.Main.tempObject[cur_tempVar].circles[indexVal, 3]);
+                    totGlobalValues[count_global, 1] = Common.Functions.convertDoubleToString(XML.XMLObjects.Main.tempObject[cur_tempVar].circles[indexVal, 1]);
+                    totGlobalValues[count_global, 2] = Common.Functions.convertDoubleToString(XML.XMLObjects.Main.tempObject[cur_tempVar].circles[indexVal, 2]);
+                    totGlobalValues[count_global, 3] = Common.Functions.convertDoubleToString(XML.XMLObjects.Main.tempObject[cur_tempVar].circles[indexVal, 3]);
                 }
                 else
                 {
@@ -349,13 +349,13 @@ namespace STEP.Bundles.ArcsBundlesNew
         public static double[] maxMinUpdateFromEndPoint(string endPoint, double[] maxMinToUpdate)
         {
             double[] maxMinVals = new double[5];
-            double[] pointCoords = Functions.valsInStraightString(endPoint);
+            double[] pointCoords = Common.Functions.valsInStraightString(endPoint);
             maxMinVals[1] = pointCoords[1];
             maxMinVals[2] = pointCoords[1];
             maxMinVals[3] = pointCoords[2];
             maxMinVals[4] = pointCoords[2];
 
-            double[] newMaxMinVals = Functions.updatingMaxMin(maxMinVals, maxMinToUpdate);
+            double[] newMaxMinVals = Common.Functions.updatingMaxMin(maxMinVals, maxMinToUpdate);
 
             return newMaxMinVals;
         }
@@ -371,7 +371,7 @@ namespace STEP.Bundles.ArcsBundlesNew
         {
             string[,] finalStraights = new string[inputStraights.GetLength(0), inputStraights.GetLength(1)];
 
-            double[] maxMinVals = Functions.maxMinGroupStraights(inputStraights);
+            double[] maxMinVals = Common.Functions.maxMinGroupStraights(inputStraights);
             int ind = 0;
 
             int count = 0;
@@ -411,7 +411,7 @@ namespace STEP.Bundles.ArcsBundlesNew
                         }
                         else
                         {
-                            double[] pointCoords1 = Functions.valsInStraightString(inputStraights[count, 1]);
+                            double[] pointCoords1 = Common.Functions.valsInStraightString(inputStraights[count, 1]);
                             // The zero-length point counts only if its x exactly equals the
                             // group's min or max x value.
                             if ((pointCoords1[1] == maxMinVals[1]) || (pointCoords1[1] == maxMinVals[2]))
@@ -478,13 +478,13 @@ namespace STEP.Bundles.ArcsBundlesNew
                         pnt2 = finalStraights[indAligned[2], 2];
                     }
 
-                    double[] pointCoords1 = Functions.valsInStraightString(pnt1);
+                    double[] pointCoords1 = Common.Functions.valsInStraightString(pnt1);
                     double pnt1X = pointCoords1[1];
                     double pnt1Y = pointCoords1[2];
-                    double[] pointCoords2 = Functions.valsInStraightString(pnt2);
+                    double[] pointCoords2 = Common.Functions.valsInStraightString(pnt2);
                     double pnt2X = pointCoords2[1];
                     double pnt2Y = pointCoords2[2];
-                    double[] pointCoords3 = Functions.valsInStraightString(pointAligned);
+                    double[] pointCoords3 = Common.Functions.valsInStraightString(pointAligned);
                     double pnt3X = pointCoords3[1];
 
                     if (pnt1 != pnt2)
@@ -522,7 +522,7 @@ namespace STEP.Bundles.ArcsBundlesNew
                                         // With 0.985 similarity, the first aligned straight
                                         // becomes pnt1 to pnt2 and the second is nulled out below,
                                         // leaving one merged straight.
-                                        if (Functions.comparingSimilarVals(pnt1X, pnt2X, 0.985))
+                                        if (Common.Functions.comparingSimilarVals(pnt1X, pnt2X, 0.985))
                                         {
                                             finalStraights[indWholeStraight[count], 1] = pnt1;
                                             finalStraights[indWholeStraight[count], 2] = pnt2;
@@ -535,14 +535,14 @@ namespace STEP.Bundles.ArcsBundlesNew
                                                 // The new joint point takes its x from one straight
                                                 // and its y from the other. For example, minStr1
                                                 // "1,5" with other end "4,8" gives the joint "1,8".
-                                                finalStraights[indWholeStraight[count], 2] = Functions.convertDoubleToString(minX1) + "," + Functions.convertDoubleToString(minY2);
+                                                finalStraights[indWholeStraight[count], 2] = Common.Functions.convertDoubleToString(minX1) + "," + Common.Functions.convertDoubleToString(minY2);
                                             }
                                             else
                                             {
                                                 if (pnt3X > pnt1X)
                                                 {
                                                     finalStraights[indWholeStraight[count], 1] = minStr2;
-                                                    finalStraights[indWholeStraight[count], 2] = Functions.convertDoubleToString(minX2) + "," + Functions.convertDoubleToString(minY1);
+                                                    finalStraights[indWholeStraight[count], 2] = Common.Functions.convertDoubleToString(minX2) + "," + Common.Functions.convertDoubleToString(minY1);
                                                 }
                                             }
                                         }
@@ -553,7 +553,7 @@ namespace STEP.Bundles.ArcsBundlesNew
                                     {
                                         if (indWholeStraight[count] == indAligned[2])
                                         {
-                                            if (Functions.comparingSimilarVals(pnt1X, pnt2X, 0.985))
+                                            if (Common.Functions.comparingSimilarVals(pnt1X, pnt2X, 0.985))
                                             {
                                                 finalStraights[indWholeStraight[count], 1] = null;
                                                 finalStraights[indWholeStraight[count], 2] = null;
@@ -563,14 +563,14 @@ namespace STEP.Bundles.ArcsBundlesNew
                                                 if (pnt3X < pnt1X)
                                                 {
 
-                                                    finalStraights[indWholeStraight[count], 1] = Functions.convertDoubleToString(minX1) + "," + Functions.convertDoubleToString(minY2);
+                                                    finalStraights[indWholeStraight[count], 1] = Common.Functions.convertDoubleToString(minX1) + "," + Common.Functions.convertDoubleToString(minY2);
                                                     finalStraights[indWholeStraight[count], 2] = minStr2;
                                                 }
                                                 else
                                                 {
                                                     if (pnt3X > pnt1X)
                                                     {
-                                                        finalStraights[indWholeStraight[count], 1] = Functions.convertDoubleToString(minX2) + "," + Functions.convertDoubleToString(minY1);
+                                                        finalStraights[indWholeStraight[count], 1] = Common.Functions.convertDoubleToString(minX2) + "," + Common.Functions.convertDoubleToString(minY1);
                                                         finalStraights[indWholeStraight[count], 2] = minStr1;
                                                     }
                                                 }

@@ -18,21 +18,21 @@ namespace STEP.Polygons.Multiline
                 double[] val2 = null;
 
                 //checking coordinates     1.1. sub type 1
-                if (1 == Main.curFile_STEP.multiLinesCount)
+                if (1 == STEP.Main.curFile_STEP.multiLinesCount)
                 {
-                    val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
-                    val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                    val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
+                    val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                     if (Common.Functions.comparingSimilarVals(val1[1], val2[1], 0.985) && Common.Functions.comparingSimilarVals(val1[2], val2[2], 0.985))
                     {
                         return false;
                     }
                 }
-                else if (1 < Main.curFile_STEP.multiLinesCount)
+                else if (1 < STEP.Main.curFile_STEP.multiLinesCount)
                 {
                     // When a line follows another, its start point must match the end point of the
                     // previous line ([count-1, 1, 2]).
-                    double[] val3 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount - 1, 1, 2]);
-                    val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
+                    double[] val3 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount - 1, 1, 2]);
+                    val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
                     if (!Common.Functions.comparingSimilarVals(val1[1], val3[1], 0.99) || !Common.Functions.comparingSimilarVals(val1[2], val3[2], 0.99))
                     {
                         return false;
@@ -40,16 +40,16 @@ namespace STEP.Polygons.Multiline
                 }
 
                 //checking coordinates     1.2. sub type 1
-                val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
-                val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
+                val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                 int linesCount = 1;
                 // Segments 2 to 4 of the current line are compared with segment 1. Four segments
                 // per line are always assumed to exist.
                 do
                 {
                     linesCount++;
-                    double[] val3 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 1]);
-                    double[] val4 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 2]);
+                    double[] val3 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 1]);
+                    double[] val4 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 2]);
                     // Segment 2 must start and end at the end point of segment 1.
                     if (2 == linesCount)
                     {
@@ -100,19 +100,19 @@ namespace STEP.Polygons.Multiline
                 double[] val2 = null;
 
                 //checking coordinates     1.1. sub type 2
-                if (1 == Main.curFile_STEP.multiLinesCount)
+                if (1 == STEP.Main.curFile_STEP.multiLinesCount)
                 {
-                    val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
-                    val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                    val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
+                    val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                     if (Common.Functions.comparingSimilarVals(val1[1], val2[1], 0.985) && Common.Functions.comparingSimilarVals(val1[2], val2[2], 0.985))
                     {
                         return false;
                     }
                 }
-                else if (1 < Main.curFile_STEP.multiLinesCount)
+                else if (1 < STEP.Main.curFile_STEP.multiLinesCount)
                 {
-                    double[] val3 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount - 1, 1, 1]);
-                    val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                    double[] val3 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount - 1, 1, 1]);
+                    val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                     if (!Common.Functions.comparingSimilarVals(val1[1], val3[1], 0.99) || !Common.Functions.comparingSimilarVals(val1[2], val3[2], 0.99))
                     {
                         return false;
@@ -120,14 +120,14 @@ namespace STEP.Polygons.Multiline
                 }
 
                 //checking coordinates     1.2. sub type 2
-                val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
-                val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
+                val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                 int linesCount = 1;
                 do
                 {
                     linesCount++;
-                    double[] val3 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 1]);
-                    double[] val4 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 2]);
+                    double[] val3 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 1]);
+                    double[] val4 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 2]);
 
                     // Segment 2 must start and end at the start point of segment 1.
                     if (2 == linesCount)
@@ -177,14 +177,14 @@ namespace STEP.Polygons.Multiline
                 double[] val2 = null;
 
                 // Lines 2 and 4 of this subtype are accepted without any check.
-                if (Main.curFile_STEP.multiLinesCount == 2 || Main.curFile_STEP.multiLinesCount == 4)
+                if (STEP.Main.curFile_STEP.multiLinesCount == 2 || STEP.Main.curFile_STEP.multiLinesCount == 4)
                 {
                     return true;
                 }
 
                 //checking coordinates     1.1. sub type 3
-                val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
-                val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
+                val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                 // Unlike subtypes 1, 2 and 4, segment 1 here must collapse to a single point, with
                 // its start and end similar.
                 if (!Common.Functions.comparingSimilarVals(val1[1], val2[1], 0.985) || !Common.Functions.comparingSimilarVals(val1[2], val2[2], 0.985))
@@ -197,8 +197,8 @@ namespace STEP.Polygons.Multiline
                 do
                 {
                     linesCount++;
-                    double[] val3 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 1]);
-                    double[] val4 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 2]);
+                    double[] val3 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 1]);
+                    double[] val4 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 2]);
                     if (2 == linesCount)
                     {
                         // Segment 2 must start somewhere other than the point of segment 1, but
@@ -216,7 +216,7 @@ namespace STEP.Polygons.Multiline
                     {
                         // Segment 3 is checked against the start point of segment 2, not against
                         // segment 1.
-                        double[] val5 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 2, 1]);
+                        double[] val5 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 2, 1]);
                         if (!Common.Functions.comparingSimilarVals(val3[1], val5[1], 0.99) || !Common.Functions.comparingSimilarVals(val3[2], val5[2], 0.99))
                         {
                             return false;
@@ -230,7 +230,7 @@ namespace STEP.Polygons.Multiline
                     {
                         // Segment 4 must start at the start point of segment 3 and end at the
                         // point of segment 1.
-                        double[] val5 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 3, 1]);
+                        double[] val5 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 3, 1]);
                         if (!Common.Functions.comparingSimilarVals(val3[1], val5[1], 0.99) || !Common.Functions.comparingSimilarVals(val3[2], val5[2], 0.99))
                         {
                             return false;
@@ -255,38 +255,38 @@ namespace STEP.Polygons.Multiline
 
                 // For lines 1 and 3, only the degenerate-segment check is done before the segment
                 // loop.
-                if (Main.curFile_STEP.multiLinesCount == 1 || Main.curFile_STEP.multiLinesCount == 3)
+                if (STEP.Main.curFile_STEP.multiLinesCount == 1 || STEP.Main.curFile_STEP.multiLinesCount == 3)
                 {
                     //checking coordinates     1.1. sub type 4
-                    val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
-                    val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                    val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
+                    val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                     if (Common.Functions.comparingSimilarVals(val1[1], val2[1], 0.985) && Common.Functions.comparingSimilarVals(val1[2], val2[2], 0.985))
                     {
                         return false;
                     }
                 }
-                else if (Main.curFile_STEP.multiLinesCount == 2 || Main.curFile_STEP.multiLinesCount == 4)
+                else if (STEP.Main.curFile_STEP.multiLinesCount == 2 || STEP.Main.curFile_STEP.multiLinesCount == 4)
                 {
                     // Line 4 is the last one in the group, so the group state is cleared here. A
                     // later call needs multiLines to be set again before it indexes into it.
-                    if (Main.curFile_STEP.multiLinesCount == 4)
+                    if (STEP.Main.curFile_STEP.multiLinesCount == 4)
                     {
-                        Main.curFile_STEP.multiLineCurSubType = 0;
-                        Main.curFile_STEP.multiLinesCount = 0;
-                        Main.curFile_STEP.multiLines = null;
+                        STEP.Main.curFile_STEP.multiLineCurSubType = 0;
+                        STEP.Main.curFile_STEP.multiLinesCount = 0;
+                        STEP.Main.curFile_STEP.multiLines = null;
                     }
                     return true;
                 }
 
                 //checking coordinates     1.2. sub type 4
-                val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 1]);
-                val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, 1, 2]);
+                val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 1]);
+                val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, 1, 2]);
                 int linesCount = 1;
                 do
                 {
                     linesCount++;
-                    double[] val3 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 1]);
-                    double[] val4 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[Main.curFile_STEP.multiLinesCount, linesCount, 2]);
+                    double[] val3 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 1]);
+                    double[] val4 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[STEP.Main.curFile_STEP.multiLinesCount, linesCount, 2]);
                     // Segment 2 must collapse to a point, with its start and end similar.
                     if (2 == linesCount)
                     {
@@ -336,21 +336,21 @@ namespace STEP.Polygons.Multiline
 
                 // Corner order: 1 is the end of segment 3, 2 is the start of segment 3, 3 is the
                 // end of segment 1, 4 is the start of segment 1.
-                double[] bottomRight = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[1, 3, 2]);
+                double[] bottomRight = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[1, 3, 2]);
                 valsInMLine[count, 1] = bottomRight[1];
                 valsInMLine[count, 2] = bottomRight[2];
 
-                double[] bottomLeft = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[1, 3, 1]);
+                double[] bottomLeft = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[1, 3, 1]);
                 count++;
                 valsInMLine[count, 1] = bottomLeft[1];
                 valsInMLine[count, 2] = bottomLeft[2];
 
-                double[] topLeft = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[1, 1, 2]);
+                double[] topLeft = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[1, 1, 2]);
                 count++;
                 valsInMLine[count, 1] = topLeft[1];
                 valsInMLine[count, 2] = topLeft[2];
 
-                double[] topRight = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[1, 1, 1]);
+                double[] topRight = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[1, 1, 1]);
                 count++;
                 valsInMLine[count, 1] = topRight[1];
                 valsInMLine[count, 2] = topRight[2];
@@ -388,8 +388,8 @@ namespace STEP.Polygons.Multiline
                             //bottom left is okay
                             break;
                         default:
-                            double[] val1 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[1, count1, 1]);
-                            double[] val2 = Common.Functions.valsInStraightString(Main.curFile_STEP.multiLines[1, count1, 2]);
+                            double[] val1 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[1, count1, 1]);
+                            double[] val2 = Common.Functions.valsInStraightString(STEP.Main.curFile_STEP.multiLines[1, count1, 2]);
                             // Segment 2 must run from topRight to bottomLeft.
                             if (2 == count1)
                             {

@@ -75,7 +75,7 @@ namespace STEP.Polygons.Multiline
 
             // The slot after tempVar is passed to the storing call, so tempVar + 1 must also be a
             // valid temp object slot.
-            bool done = STEP.Functions.storingValues_POLYGON(straights, absRelHeight, Common.Start.curItem_Global.viewType, true, false, tempVar + 1);
+            bool done = STEP.Polygons.Functions.storingValues_POLYGON(straights, absRelHeight, Common.Start.curItem_Global.viewType, true, false, tempVar + 1);
 
             if (done)
             {
@@ -157,7 +157,7 @@ namespace STEP.Polygons.Multiline
             string[,] straights = XML.XMLObjects.Main.tempObject[tempVar].straights;
             double[] absRelHeight = new double[] { Common.Start.curItem_Global.absHeight, Common.Start.curItem_Global.relHeight };
 
-            bool done = STEP.Functions.storingValues_POLYGON(straights, absRelHeight, Common.Start.curItem_Global.viewType, true, false, tempVar + 1);
+            bool done = STEP.Polygons.Functions.storingValues_POLYGON(straights, absRelHeight, Common.Start.curItem_Global.viewType, true, false, tempVar + 1);
 
             if (done)
             {

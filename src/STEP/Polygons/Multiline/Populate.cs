@@ -16,7 +16,7 @@ namespace STEP.Polygons.Multiline
 
             // Rows are added after any straights already present, but the close-up reads row 1. So
             // this relies on the object starting empty.
-            if (Main.curFile_STEP.multiLinesCount >= 3)
+            if (STEP.Main.curFile_STEP.multiLinesCount >= 3)
             {
                 allRight = true;
                 string baseStraight = "";
@@ -27,14 +27,14 @@ namespace STEP.Polygons.Multiline
                     XML.XMLObjects.Main.tempObject[tempVar].straightsCount = XML.XMLObjects.Main.tempObject[tempVar].straightsCount + 1;
                     if (k == 4)
                     {
-                        XML.XMLObjects.Main.tempObject[tempVar].straights[XML.XMLObjects.Main.tempObject[tempVar].straightsCount, 1] = Main.curFile_STEP.multiLines[k, 1, 1];
+                        XML.XMLObjects.Main.tempObject[tempVar].straights[XML.XMLObjects.Main.tempObject[tempVar].straightsCount, 1] = STEP.Main.curFile_STEP.multiLines[k, 1, 1];
                         k--;
                     }
                     else
                     {
                         XML.XMLObjects.Main.tempObject[tempVar].straights[XML.XMLObjects.Main.tempObject[tempVar].straightsCount, 1] = baseStraight;
                     }
-                    XML.XMLObjects.Main.tempObject[tempVar].straights[XML.XMLObjects.Main.tempObject[tempVar].straightsCount, 2] = Main.curFile_STEP.multiLines[k, 1, 1];
+                    XML.XMLObjects.Main.tempObject[tempVar].straights[XML.XMLObjects.Main.tempObject[tempVar].straightsCount, 2] = STEP.Main.curFile_STEP.multiLines[k, 1, 1];
                     baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[XML.XMLObjects.Main.tempObject[tempVar].straightsCount, 2];
                 } while (k > 0);
 
@@ -43,10 +43,10 @@ namespace STEP.Polygons.Multiline
 
                 // With only 3 multi-lines, entry 4 is empty. The missing corner is taken from
                 // entry 3's second point.
-                if (Main.curFile_STEP.multiLinesCount == 3)
+                if (STEP.Main.curFile_STEP.multiLinesCount == 3)
                 {
-                    XML.XMLObjects.Main.tempObject[tempVar].straights[1, 1] = Main.curFile_STEP.multiLines[3, 1, 2];
-                    XML.XMLObjects.Main.tempObject[tempVar].straights[4, 2] = Main.curFile_STEP.multiLines[3, 1, 2];
+                    XML.XMLObjects.Main.tempObject[tempVar].straights[1, 1] = STEP.Main.curFile_STEP.multiLines[3, 1, 2];
+                    XML.XMLObjects.Main.tempObject[tempVar].straights[4, 2] = STEP.Main.curFile_STEP.multiLines[3, 1, 2];
                 }
             }
             return allRight;
@@ -60,33 +60,33 @@ namespace STEP.Polygons.Multiline
         {
             bool allRight = false;
 
-            if (Main.curFile_STEP.multiLinesCount == 3)
+            if (STEP.Main.curFile_STEP.multiLinesCount == 3)
             {
                 allRight = true;
                 int straightCurNr = 1;
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = Main.curFile_STEP.multiLines[1, 1, 1];
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[1, 2, 1];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = STEP.Main.curFile_STEP.multiLines[1, 1, 1];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[1, 2, 1];
                 string baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
                 straightCurNr++;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[3, 1, 1];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[3, 1, 1];
                 baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
                 straightCurNr++;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[3, 2, 1];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[3, 2, 1];
                 baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
                 straightCurNr++;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = XML.XMLObjects.Main.tempObject[tempVar].straights[1, 1];
                 XML.XMLObjects.Main.tempObject[tempVar].straightsCount = 4;
             }
-            else if (Main.curFile_STEP.multiLinesCount == 4)
+            else if (STEP.Main.curFile_STEP.multiLinesCount == 4)
             {
                 // Clears the collected lines so the next group starts fresh. Callers must not read
                 // multiLines after this.
-                Main.curFile_STEP.multiLineCurSubType = 0;
-                Main.curFile_STEP.multiLinesCount = 0;
-                Main.curFile_STEP.multiLines = null;
+                STEP.Main.curFile_STEP.multiLineCurSubType = 0;
+                STEP.Main.curFile_STEP.multiLinesCount = 0;
+                STEP.Main.curFile_STEP.multiLines = null;
                 allRight = false;
             }
             return allRight;
@@ -100,31 +100,31 @@ namespace STEP.Polygons.Multiline
         {
             bool allRight = false;
 
-            if (Main.curFile_STEP.multiLinesCount == 3)
+            if (STEP.Main.curFile_STEP.multiLinesCount == 3)
             {
                 allRight = true;
                 int straightCurNr = 1;
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = Main.curFile_STEP.multiLines[1, 1, 2];
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[1, 1, 1];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = STEP.Main.curFile_STEP.multiLines[1, 1, 2];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[1, 1, 1];
                 string baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
                 straightCurNr++;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[3, 1, 2];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[3, 1, 2];
                 baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
                 straightCurNr++;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
-                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[3, 1, 1];
+                XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[3, 1, 1];
                 baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
                 straightCurNr++;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
                 XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = XML.XMLObjects.Main.tempObject[tempVar].straights[1, 1];
                 XML.XMLObjects.Main.tempObject[tempVar].straightsCount = 4;
             }
-            else if (Main.curFile_STEP.multiLinesCount == 4)
+            else if (STEP.Main.curFile_STEP.multiLinesCount == 4)
             {
-                Main.curFile_STEP.multiLineCurSubType = 0;
-                Main.curFile_STEP.multiLinesCount = 0;
-                Main.curFile_STEP.multiLines = null;
+                STEP.Main.curFile_STEP.multiLineCurSubType = 0;
+                STEP.Main.curFile_STEP.multiLinesCount = 0;
+                STEP.Main.curFile_STEP.multiLines = null;
                 allRight = false;
             }
             return allRight;
@@ -138,16 +138,16 @@ namespace STEP.Polygons.Multiline
         {
             XML.Running.Current_OBJECT.restart(tempVar);
             int straightCurNr = 1;
-            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = Main.curFile_STEP.multiLines[1, 3, 1];
-            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[1, 3, 2];
+            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = STEP.Main.curFile_STEP.multiLines[1, 3, 1];
+            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[1, 3, 2];
             string baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
             straightCurNr++;
             XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
-            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[1, 1, 2];
+            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[1, 1, 2];
             baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
             straightCurNr++;
             XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
-            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = Main.curFile_STEP.multiLines[1, 1, 1];
+            XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2] = STEP.Main.curFile_STEP.multiLines[1, 1, 1];
             baseStraight = XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 2];
             straightCurNr++;
             XML.XMLObjects.Main.tempObject[tempVar].straights[straightCurNr, 1] = baseStraight;
