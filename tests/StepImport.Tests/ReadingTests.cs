@@ -1,0 +1,34 @@
+using System.IO;
+using Xunit;
+
+namespace StepImport.Tests
+{
+    public class ReadingTests
+    {
+        [Fact]
+        public void ReadingASampleStoresItsLinesBrepAndUnits()
+        {
+            Samples.convert("box.step");
+
+            Assert.StartsWith("APPLICATION_PROTOCOL_DEFINITION", STEP.Main.curFile_STEP.linesArray[1, 1]);
+            Assert.StartsWith("MANIFOLD_SOLID_BREP", STEP.Functions.readLine(15, true));
+            Assert.Equal(1, STEP.Main.curFile_STEP.brepCount);
+            Assert.Equal(15, STEP.Main.curFile_STEP.brepArray[1]);
+            Assert.Equal(1.0, STEP.Main.curFile_STEP.unitsConversionFactor);
+            Assert.Equal(Common.Variables.inputType2.STEP_Type2, Common.Start.curFile_Global.inputType2);
+        }
+
+        [Fact]
+        public void UnitsAndSchemaComeFromTheFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "inch.step");
+            File.WriteAllText(file, File.ReadAllText(Samples.path("box.step")).Replace("SI_UNIT(.MILLI.,.METRE.)", "CONVERSION_BASED_UNIT('INCH',#999)").Replace("'CONFIG_CONTROL_DESIGN'", "'AUTOMOTIVE_DESIGN'"));
+
+            Samples.convert(file);
+
+            Assert.Equal(25.4, STEP.Main.curFile_STEP.unitsConversionFactor);
+            Assert.Equal("inches", STEP.Main.curFile_STEP.unitsName);
+            Assert.True(STEP.Main.curFile_STEP.wrongSchema);
+        }
+    }
+}
