@@ -64,8 +64,9 @@ namespace GartaTia.Revolve
         /// <summary>
         /// Distinct radii, ascending, of the valid pre-values at this height (matched to 3
         /// decimals). negativeHeightsCase accepts the pre-values of the raw heights as well (see
-        /// getAllValidHeights). The order is the same going up and going down; the callers sort
-        /// the radii themselves where the direction matters.
+        /// getAllValidHeights). The order is the same going up and going down (radiusIsExternal
+        /// takes element 1 as the smaller radius either way); the callers sort where the
+        /// direction matters.
         /// </summary>
         public static double[] getRadiiGivenHeight(double height, bool goingUp, bool negativeHeightsCase)
         {
@@ -84,7 +85,9 @@ namespace GartaTia.Revolve
                 }
             }
 
-            double[] output = new double[count + 1];
+            // At least two slots: the callers read element 1 in do-while loops before comparing
+            // with the count.
+            double[] output = new double[2];
             if (count > 0)
             {
                 output = Common.Functions.orderAscendently(radii, count, true);
