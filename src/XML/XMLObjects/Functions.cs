@@ -30,9 +30,8 @@ namespace XML.XMLObjects
         {
             try
             {
-                // This null check on object2Vals also gates the object1 branch. An object1 index
-                // with no object2 record at the same index goes straight to restart.
-                if (Main.curFile_XML.object2Vals[curIndex] != null)
+                // An index with no record of its kind goes straight to restart.
+                if ((isObject1 ? Main.curFile_XML.object1Vals : Main.curFile_XML.object2Vals)[curIndex] != null)
                 {
                     int e = 0;
                     XML.Running.Current_OBJECT.restart(tempVarIndex);
@@ -337,8 +336,8 @@ namespace XML.XMLObjects
                             Main.curFile_XML.object1Vals[curIndex] = tempString.Trim();
                             Main.curFile_XML.straightPoints[curIndex] = Main.tempObject[tempVarIndex].straightPoints;
                             Main.curFile_XML.straightCount += 1;
-                            Main.curFile_XML.arcGlobalIndex[Main.curFile_XML.straightCount] = curIndex;
-                            Main.curFile_XML.arcVals[Main.curFile_XML.straightCount] = tempString.Trim();
+                            Main.curFile_XML.straightGlobalIndex[Main.curFile_XML.straightCount] = curIndex;
+                            Main.curFile_XML.straightVals[Main.curFile_XML.straightCount] = tempString.Trim();
                             Main.tempObject[tempVarIndex].processOK = true;
                             if (Main.curFile_XML.startObject1Index == 0) { Main.curFile_XML.startObject1Index = curIndex; }
                         }
@@ -361,8 +360,8 @@ namespace XML.XMLObjects
                             Main.curFile_XML.object1Vals[curIndex] = tempString.Trim();
                             Main.curFile_XML.splinePoints[curIndex] = Main.tempObject[tempVarIndex].splinePoints;
                             Main.curFile_XML.splineCount += 1;
-                            Main.curFile_XML.arcGlobalIndex[Main.curFile_XML.splineCount] = curIndex;
-                            Main.curFile_XML.arcVals[Main.curFile_XML.splineCount] = tempString.Trim();
+                            Main.curFile_XML.splineGlobalIndex[Main.curFile_XML.splineCount] = curIndex;
+                            Main.curFile_XML.splineVals[Main.curFile_XML.splineCount] = tempString.Trim();
                             Main.tempObject[tempVarIndex].processOK = true;
                             if (Main.curFile_XML.startObject1Index == 0) { Main.curFile_XML.startObject1Index = curIndex; }
                         }
@@ -515,7 +514,7 @@ namespace XML.XMLObjects
                                 Main.curFile_XML.arcsBundleCount += 1;
                                 Main.curFile_XML.object2Region[curIndex] = Main.tempObject[tempVarIndex].region;
                                 Main.curFile_XML.objectType2[curIndex] = Common.Variables.XMLObjectType2.arcsbundle;
-                                Main.curFile_XML.arcGlobalIndex[Main.curFile_XML.arcsBundleCount] = curIndex;
+                                Main.curFile_XML.arcsBundleGlobalIndex[Main.curFile_XML.arcsBundleCount] = curIndex;
                                 Main.curFile_XML.arcsBundleLastObject2 = curIndex;
                                 tempString = Common.Functions.convertDoubleToString(Main.tempObject[tempVarIndex].absHeight) + "*";
                                 tempString = tempString + Common.Functions.convertDoubleToString(Main.tempObject[tempVarIndex].relHeight) + "*";
