@@ -5,6 +5,12 @@ namespace StepImport.Tests
 {
     public class CutsTests
     {
+        // The values are read the way the program reads them, which needs the state of a run.
+        public CutsTests()
+        {
+            Samples.convert("box.step");
+        }
+
         [Fact]
         public void LinesCutWhenTheyCrossButNotWhenTheyOnlyShareAnEnd()
         {
