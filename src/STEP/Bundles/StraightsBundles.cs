@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Common;
 using XML;
@@ -669,16 +670,16 @@ namespace STEP.Bundles
 
             Calcs.StraightsBundles.extractingAllXsYsFromStraightsBundle(storedTempVar);
             Calcs.StraightsBundles.diffXsYxInStraightsBundle();
-            double[] curTempAllXsRef = Calcs.StraightsBundles.diffXs;
-            double[] curTempAllYsRef = Calcs.StraightsBundles.diffYs;
+            double[] curTempAllXsRef = Calcs.StraightsBundles.diffXs.Skip(1).Take(Calcs.StraightsBundles.diffXsCount).ToArray();
+            double[] curTempAllYsRef = Calcs.StraightsBundles.diffYs.Skip(1).Take(Calcs.StraightsBundles.diffYsCount).ToArray();
             int curTempDiffXsCountRef = Calcs.StraightsBundles.diffXsCount;
             int curTempDiffYsCountRef = Calcs.StraightsBundles.diffYsCount;
 
             //DIF-XsYs in 2nd object
             Calcs.StraightsBundles.extractingAllXsYsFromStraightsBundle(checkTempVar);
             Calcs.StraightsBundles.diffXsYxInStraightsBundle();
-            double[] curTempAllXs = Calcs.StraightsBundles.diffXs;
-            double[] curTempAllYs = Calcs.StraightsBundles.diffYs;
+            double[] curTempAllXs = Calcs.StraightsBundles.diffXs.Skip(1).Take(Calcs.StraightsBundles.diffXsCount).ToArray();
+            double[] curTempAllYs = Calcs.StraightsBundles.diffYs.Skip(1).Take(Calcs.StraightsBundles.diffYsCount).ToArray();
             int curTempDiffXsCountCheck = Calcs.StraightsBundles.diffXsCount;
             int curTempDiffYsCountCheck = Calcs.StraightsBundles.diffYsCount;
 
