@@ -78,8 +78,9 @@ namespace XML.ObjectsType1
         /// circle[1] and circle[2] are the centre and circle[3] the radius. The view is the one of
         /// the current item. With storeCircle false the circle is only checked. A stored circle
         /// raises circleCount, which newCircle then uses for the circle object it creates.
-        /// sameCirclesCount is the callers' count of circles equal to the one before them; the
-        /// checks here do not need it.
+        /// sameCirclesCount is the callers' count of circles equal to the one before them: the
+        /// readers of the file's edge loops pass 1 or more, every other caller 0. Those circles
+        /// are recorded as revolve pre-values, repeated ones too, before the checks.
         /// </summary>
         public static bool storingValues_CIRCLE(double[] circle, double[] heights, bool storeCircle, int tempVar, int sameCirclesCount = 0)
         {
@@ -89,6 +90,7 @@ namespace XML.ObjectsType1
                 if (circle[3] <= 0) return false;
 
                 Common.Variables.viewType viewType = storingHeights(heights, Common.Start.curItem_Global.viewType);
+                if (sameCirclesCount > 0) storingRevolvePreVals(circle, viewType);
                 if (elementRepeated(Common.Variables.XMLObjectType1.circle, viewType, circle, null, tempVar)) return false;
 
                 storebool = true;
@@ -160,6 +162,40 @@ namespace XML.ObjectsType1
             Common.Start.curItem_Global.absHeight = heights[0];
             Common.Start.curItem_Global.relHeight = heights[1];
             return viewType;
+        }
+
+        /// <summary>
+        /// Appends the circle as revolve pre-value i, as GartaTia.Main and GartaTia.Revolve read
+        /// it: revolvePreValsCoords[i, 1..3] centre x, y and radius, revolvePreValsHeight[i] the
+        /// relative height of the current item, revolvePreValsFurther[i, 1] the view name. The
+        /// height sum and count (averaged in preCalculations), the extreme heights and radii, and
+        /// in revolvePreValsMainCoords the centre of the biggest circle, follow it. The arrays
+        /// hold 349 pre-values; later circles are not recorded.
+        /// </summary>
+        private static void storingRevolvePreVals(double[] circle, Common.Variables.viewType viewType)
+        {
+            Running.Current_FILE_XML curFile = XML.XMLObjects.Main.curFile_XML;
+            if (curFile.revolvePreValsCount >= curFile.revolvePreValsHeight.GetLength(0) - 1) return;
+
+            int i = curFile.revolvePreValsCount + 1;
+            double height = Common.Start.curItem_Global.relHeight;
+            curFile.revolvePreValsCount = i;
+            curFile.revolvePreValsCoords[i, 1] = circle[1];
+            curFile.revolvePreValsCoords[i, 2] = circle[2];
+            curFile.revolvePreValsCoords[i, 3] = circle[3];
+            curFile.revolvePreValsHeight[i] = height;
+            curFile.revolvePreValsFurther[i, 1] = viewType.ToString();
+            curFile.revolvePreValsAverHeight = curFile.revolvePreValsAverHeight + height;
+            curFile.revolvePreValsAverHeightCount = curFile.revolvePreValsAverHeightCount + 1;
+            if (i == 1 || height > curFile.revolvePreValsMaxHeight) curFile.revolvePreValsMaxHeight = height;
+            if (i == 1 || height < curFile.revolvePreValsMinHeight) curFile.revolvePreValsMinHeight = height;
+            if (i == 1 || circle[3] < curFile.revolvePreValsMinRadius) curFile.revolvePreValsMinRadius = circle[3];
+            if (i == 1 || circle[3] > curFile.revolvePreValsMaxRadius)
+            {
+                curFile.revolvePreValsMaxRadius = circle[3];
+                curFile.revolvePreValsMainCoords[1] = circle[1];
+                curFile.revolvePreValsMainCoords[2] = circle[2];
+            }
         }
 
         /// <summary>
