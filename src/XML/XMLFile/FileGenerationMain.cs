@@ -13,8 +13,8 @@ namespace XML.XMLFile
     class FileGenerationMain
     {
         /// <summary>
-        /// With null arguments only the tree is written. Otherwise a revolve Region (same layout as
-        /// FileGenerationAdditional.createXMLFile_REVOLVE) is written first in the Top view.
+        /// With null arguments only the tree is written. Otherwise the revolve Region of
+        /// FileGenerationAdditional.createXMLFile_REVOLVE is written first in the Top view.
         /// Regions flagged in regionWrong or not in regionIsValidObject are left out, and so are
         /// Views with nothing to write.
         /// </summary>
@@ -65,7 +65,7 @@ namespace XML.XMLFile
                         writeAttributes(writer, viewIndex);
                         if (revolveHere)
                         {
-                            writeRevolveRegion(writer, contourCoords, heights, profile);
+                            FileGenerationAdditional.writeRevolveRegion(writer, contourCoords, heights, profile);
                             revolvePending = false;
                         }
                         writeChildren(writer, viewIndex);
@@ -77,7 +77,7 @@ namespace XML.XMLFile
                     {
                         writer.WriteStartElement("View");
                         writer.WriteAttributeString("Type", "Top");
-                        writeRevolveRegion(writer, contourCoords, heights, profile);
+                        FileGenerationAdditional.writeRevolveRegion(writer, contourCoords, heights, profile);
                         writer.WriteEndElement();
                     }
 
@@ -166,62 +166,6 @@ namespace XML.XMLFile
                 }
             }
             return 0;
-        }
-
-        /// <summary>
-        /// The Region of FileGenerationAdditional.createXMLFile_REVOLVE: contourCoords 1-based
-        /// (centre [1], [2], radius [3]), heights 0-based (base [0], relative [1]), profile rows
-        /// 1-based with column 0 "4" for an arc.
-        /// </summary>
-        private static void writeRevolveRegion(XmlWriter writer, double[] contourCoords, double[] heights, string[,] profile)
-        {
-            writer.WriteStartElement("Region");
-            writer.WriteAttributeString("BaseHeight", Common.Functions.convertDoubleToString(heights[0]));
-            writer.WriteAttributeString("RelHeight", Common.Functions.convertDoubleToString(heights[1]));
-            writer.WriteAttributeString("WallAngle", Common.Functions.convertDoubleToString(90));
-            writer.WriteStartElement("Processing");
-            writer.WriteStartElement("Boundary");
-            writer.WriteAttributeString("Type", "Revolution");
-            writer.WriteEndElement();
-            writer.WriteEndElement();
-            writer.WriteStartElement("Contour");
-            writer.WriteStartElement("Circle");
-            writer.WriteAttributeString("Center", Common.Functions.convertDoubleToString(contourCoords[1]) + "," + Common.Functions.convertDoubleToString(contourCoords[2]));
-            writer.WriteAttributeString("Radius", Common.Functions.convertDoubleToString(contourCoords[3]));
-            writer.WriteEndElement();
-            writer.WriteEndElement();
-            writer.WriteStartElement("Profile");
-            int i = 0;
-            do
-            {
-                i += 1;
-                // Rows with no first value are gaps and are skipped.
-                if (profile[i, 1] != null)
-                {
-                    if (profile[i, 0] == "4")
-                    {
-                        writer.WriteStartElement("Arc");
-                        writer.WriteAttributeString("Center", profile[i, 1]);
-                        writer.WriteAttributeString("Radius", profile[i, 2]);
-                        writer.WriteAttributeString("StartAngle", profile[i, 3]);
-                        writer.WriteAttributeString("IncAngle", profile[i, 4]);
-                        writer.WriteEndElement();
-                    }
-                    else
-                    {
-                        writer.WriteStartElement("Straight");
-                        writer.WriteAttributeString("P1", profile[i, 1]);
-                        writer.WriteAttributeString("P2", profile[i, 2]);
-                        writer.WriteEndElement();
-                    }
-                }
-            } while (i < (profile.GetLength(0) - 1));
-            writer.WriteEndElement();
-            writer.WriteStartElement("Machine");
-            writer.WriteAttributeString("Id", "41");
-            writer.WriteAttributeString("Name", "Auto");
-            writer.WriteEndElement();
-            writer.WriteEndElement();
         }
     }
 }
