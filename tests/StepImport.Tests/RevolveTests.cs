@@ -7,25 +7,48 @@ namespace StepImport.Tests
 {
     public class RevolveTests
     {
-        [Fact]
-        public void TheShaftIsWrittenAsAPureRevolveWithBothRadiiInItsProfile()
+        static string[] profileOf(XElement region)
         {
-            XDocument file = XDocument.Load(Samples.convert("shaft.step"));
+            return region.Element("Profile").Elements("Straight").Select(s => (string)s.Attribute("P1") + " " + (string)s.Attribute("P2")).ToArray();
+        }
+
+        [Fact]
+        public void TheShaftIsWrittenAsAPureRevolveWithItsWholeProfile()
+        {
+            XDocument file = XDocument.Load(Samples.convert("shaft-split.step"));
 
             Assert.True(XML.XMLObjects.Main.curFile_XML.revolvePure);
-            Assert.Contains("REVOLVE PURE", Common.Start.textboxErrors.Text);
+            Assert.Contains("TYPE 2 REVOLVE PURE", Common.Start.textboxErrors.Text);
             XElement region = Assert.Single(file.Root.Elements("View").Elements("Region"));
+            Assert.Equal("25", (string)region.Attribute("RelHeight"));
             Assert.Equal("Revolution", (string)region.Element("Processing").Element("Boundary").Attribute("Type"));
             Assert.Equal("10", (string)region.Element("Contour").Element("Circle").Attribute("Radius"));
-            string[] radii = region.Element("Profile").Elements("Straight").Select(s => ((string)s.Attribute("P2")).Split(',')[0]).ToArray();
-            Assert.Contains("6", radii);
-            Assert.Contains("10", radii);
+            Assert.Equal(new[] { "0,25 6,25", "6,25 6,10", "6,10 10,10", "10,10 10,0", "10,0 0,0", "0,0 0,25" }, profileOf(region));
+        }
+
+        [Fact]
+        public void TheHubFlangeIsARevolveWithItsHolesAsTheirOwnRegions()
+        {
+            XDocument file = XDocument.Load(Samples.convert("hubflange-split.step"));
+
+            Assert.True(XML.XMLObjects.Main.curFile_XML.revolveNonConcentric);
+            Assert.Contains("TYPE 2 REVOLVE WITH NON-CONCENTRIC ELEMENTS", Common.Start.textboxErrors.Text);
+            XElement[] regions = file.Root.Elements("View").Elements("Region").ToArray();
+            Assert.Equal(5, regions.Length);
+            Assert.Equal("15", (string)regions[0].Attribute("RelHeight"));
+            Assert.Equal("Revolution", (string)regions[0].Element("Processing").Element("Boundary").Attribute("Type"));
+            Assert.Equal("20", (string)regions[0].Element("Contour").Element("Circle").Attribute("Radius"));
+            Assert.Equal(new[] { "0,15 8,15", "8,15 8,5", "8,5 20,5", "20,5 20,0", "20,0 0,0", "0,0 0,15" }, profileOf(regions[0]));
+
+            XElement[] holes = regions.Skip(1).Select(r => Assert.Single(r.Element("Contour").Elements("Circle"))).ToArray();
+            Assert.All(holes, h => Assert.Equal("2", (string)h.Attribute("Radius")));
+            Assert.Equal(new[] { "-14,0", "0,-14", "0,14", "14,0" }, holes.Select(h => (string)h.Attribute("Center")).OrderBy(c => c, System.StringComparer.Ordinal));
         }
 
         [Fact]
         public void TheProfileRulesFindPointsBaseAndChanges()
         {
-            Samples.convert("shaft.step");
+            Samples.convert("shaft-split.step");
             // The stepped shaft traced up the axis, out along the top, down the outside and back.
             string[,] profile = new string[8, 5];
             string[] points = { "0,0", "0,25", "6,25", "6,10", "10,10", "10,0", "0,0" };

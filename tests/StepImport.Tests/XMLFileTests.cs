@@ -39,24 +39,5 @@ namespace StepImport.Tests
             Assert.Equal("5", (string)region.Attribute("RelHeight"));
             Assert.Equal(6, region.Element("Contour").Elements("Straight").Count());
         }
-
-        [Fact]
-        public void ANonConcentricRevolveAddsItsRevolutionRegionBeforeTheOthers()
-        {
-            Samples.convert("plate.step");
-            string[,] profile = new string[3, 5];
-            profile[1, 1] = "0,5";
-            profile[1, 2] = "20,5";
-
-            XML.XMLFile.FileGenerationMain.createXMLFile(new double[] { 0, 20, 15, 25 }, new double[] { 0, 5 }, profile);
-
-            XElement view = Assert.Single(XDocument.Load(Common.Start.curFile_Global.XMLFullPathb).Root.Elements("View"));
-            XElement[] regions = view.Elements("Region").ToArray();
-            Assert.Equal(3, regions.Length);
-            Assert.Equal("Revolution", (string)regions[0].Element("Processing").Element("Boundary").Attribute("Type"));
-            Assert.Equal("20,5", (string)regions[0].Element("Profile").Element("Straight").Attribute("P2"));
-            Assert.Equal("20,15", (string)regions[2].Element("Contour").Element("Circle").Attribute("Center"));
-            Assert.Equal(3, view.Elements("Machine").Count());
-        }
     }
 }
