@@ -216,6 +216,18 @@ namespace Common.Calcs
                         {
                             cutPointsDummy[2, 1] = dummyX22.ToString();
                         }
+
+                        // With both centres on one X, the points share the Y of the common chord
+                        // and sit either side of that X.
+                        if (num1 == 0)
+                        {
+                            double chordY = Math.Round(num3 / num2, 6);
+                            double halfChord = Math.Sqrt(Math.Pow(circleCoords[3], 2) - Math.Pow(num3 / num2 - circleCoords[2], 2));
+                            cutPointsDummy[1, 1] = Math.Round(circleCoords[1] + halfChord, 6).ToString();
+                            cutPointsDummy[2, 1] = Math.Round(circleCoords[1] - halfChord, 6).ToString();
+                            cutPointsDummy[1, 2] = chordY.ToString();
+                            cutPointsDummy[2, 2] = chordY.ToString();
+                        }
                     }
                 }
 
@@ -1797,7 +1809,7 @@ namespace Common.Calcs
                 }
                 else if (quadrant == 1)
                 {
-                    alphaDif = Math.Abs(270 + degreeRatio - variationAlphaStart);
+                    alphaDif = Math.Abs(360 - degreeRatio - variationAlphaStart);
                 }
                 else if (degreeRatio == 360 || degreeRatio == 0)
                 {
@@ -1889,7 +1901,7 @@ namespace Common.Calcs
                 }
                 else if (quadrant == 3)
                 {
-                    alphaDif = Math.Abs(270 + degreeRatio - variationAlphaStart);
+                    alphaDif = Math.Abs(360 - degreeRatio - variationAlphaStart);
                 }
                 else if (degreeRatio == 360 || degreeRatio == 0)
                 {
@@ -2192,7 +2204,7 @@ namespace Common.Calcs
                     }
                     else if (quadrant == 2)
                     {
-                        alphaDif = Math.Abs(270 + degreeRatio - variationAlphaStart);
+                        alphaDif = Math.Abs(360 - degreeRatio - variationAlphaStart);
                     }
                     else if (degreeRatio == 360 || degreeRatio == 0)
                     {
@@ -2331,7 +2343,7 @@ namespace Common.Calcs
                         {
                             alphaDif = Math.Abs(180 - degreeRatio);
                         }
-                        else if (degreeRatio <= 270)
+                        else if (degreeRatio == 270)
                         {
                             alphaDif = 270;
                         }
@@ -2569,7 +2581,8 @@ namespace Common.Calcs
         /// <summary>
         /// Angle of the line from point1 to point2 in degrees, placed into 0..360 by this class's
         /// quadrants around refPoint. Near-vertical lines (ratio 0.99 against 0) return 90 and
-        /// near-horizontal ones return 0.
+        /// near-horizontal ones return 0, or 270 and 180 when quadrants are applied around a given
+        /// refPoint that lies above or right of the other point.
         /// </summary>
         public static double angleFromTwoPoints(double[] point1, double[] point2, bool applyQuadrants, double[] refPoint)
         {
@@ -2578,12 +2591,26 @@ namespace Common.Calcs
             double valX = Math.Abs(point2[1] - point1[1]);
             double valY = Math.Abs(point2[2] - point1[2]);
 
+            double[] farPoint = point2;
+            if (refPoint != null && refPoint[1] == point2[1] && refPoint[2] == point2[2])
+            {
+                farPoint = point1;
+            }
+
             if (Functions.comparingSimilarVals(valX, 0, 0.99) == true)
             {
+                if (applyQuadrants == true && refPoint != null && farPoint[2] < refPoint[2])
+                {
+                    return 270;
+                }
                 return 90;
             }
             else if (Functions.comparingSimilarVals(valY, 0, 0.99) == true)
             {
+                if (applyQuadrants == true && refPoint != null && farPoint[1] < refPoint[1])
+                {
+                    return 180;
+                }
                 return 0;
             }
             else
@@ -2599,7 +2626,7 @@ namespace Common.Calcs
                     }
 
                     // If refPoint is null and applyQuadrants is false, refPoint stays null and the
-                    // quadrant call below throws a NullReferenceException.
+                    // quadrant step below is skipped.
                     if (applyQuadrants == true)
                     {
                         refPoint = new double[3]    {0,   point1[1],        point1[2]};
@@ -2626,7 +2653,11 @@ namespace Common.Calcs
                     }
                 }
 
-                int quadrant1 = determine_quadrant(refPoint2[1], refPoint2[2], refPoint[1], refPoint[2]);
+                int quadrant1 = 0;
+                if (refPoint != null)
+                {
+                    quadrant1 = determine_quadrant(refPoint2[1], refPoint2[2], refPoint[1], refPoint[2]);
+                }
 
                 if (quadrant1 == 1)
                 {
