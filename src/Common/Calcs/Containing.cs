@@ -107,7 +107,7 @@ namespace Common.Calcs
                 double[,] arc2 = Arcs.threePointsArc00(curVals0, lastTempVar);
                 double[] arcMiddle = null;
                 // Only if curPoint matches one arc middle within 0.99 does arcMiddle get set.
-                // Otherwise it stays null and is handed to the passes below as it is.
+                // Otherwise the point counts as outside.
                 if(Functions.comparingSimilarVals(curPoint[1], arc1[3, 1], 0.99) && Functions.comparingSimilarVals(curPoint[2], arc1[3, 2], 0.99))
                 {
                     double[] temp = { 0.0, arc2[3, 1], arc2[3, 2] };
@@ -117,6 +117,10 @@ namespace Common.Calcs
                 {
                     double[] temp = { 0.0, arc1[3, 1], arc1[3, 2] };
                     arcMiddle = temp;
+                }
+                if (arcMiddle == null)
+                {
+                    return result;
                 }
 
                 if (XML.XMLObjects.Main.tempObject[curTempVar].arcStraight_count + XML.XMLObjects.Main.tempObject[curTempVar].straightsCount > 0)
@@ -357,11 +361,11 @@ namespace Common.Calcs
                     double[] surrCoords = { 0.0, surrCoords1[1], surrCoords1[2] };
 
                     bool doST_surr1 = false;
-                    if (mip[curCount] && surrCoords1[a0[curCount]] > surrCoords2[a0[curCount]])
+                    if (mip[curCount] && surrCoords1[a0[curCount]] < surrCoords2[a0[curCount]])
                     {
                         doST_surr1 = true;
                     }
-                    else if (!mip[curCount] && surrCoords1[a0[curCount]] < surrCoords2[a0[curCount]])
+                    else if (!mip[curCount] && surrCoords1[a0[curCount]] > surrCoords2[a0[curCount]])
                     {
                         doST_surr1 = true;
                     }
@@ -397,11 +401,11 @@ namespace Common.Calcs
                             // and dist3 = 2, dist4 is 2, so the side counts only while the end
                             // lies more than about 2.03 away along a0 (0.985 margin).
                             double dist3 = Math.Abs(surrCoords[b0[curCount]] - curPoint[b0[curCount]]);
-                            double dist4 = dist3 / Math.Tan(divEntrat);
+                            double dist4 = (a0[curCount] == 1) ? dist3 / Math.Tan(divEntrat) : dist3 * Math.Tan(divEntrat);
 
                             // The 0.985 factor keeps points lying almost on the segment from
                             // counting as enclosed.
-                            if (dist4 < 0.985 * (Math.Abs(surrCoords[a0[curCount]] - curPoint[a0[curCount]])))
+                            if (dist4 < 0.985 * (mip[curCount] ? surrCoords[a0[curCount]] - curPoint[a0[curCount]] : curPoint[a0[curCount]] - surrCoords[a0[curCount]]))
                             {
                                 doContinue = true;
                             }
