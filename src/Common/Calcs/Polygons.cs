@@ -293,6 +293,7 @@ namespace Common.Calcs
             catch
             {
                 Functions.errorManagement("There was a problem in isPolygonRegularSquare in file " + Start.curFile_Global.fileName, "", 3000, true, true);
+                retVal = false;
             }
             return retVal;
         }
