@@ -221,11 +221,11 @@ else
                             if (num7 != l)
                             {
                                 // This is the relative difference between two control points on
-                                // one axis, scaled by the larger value. If both values are 0, the
+                                // one axis, scaled by the larger magnitude. If both values are 0, the
                                 // result is NaN and spoils the sum for this curve.
-                                double num8 = Math.Abs(array5[l] - array5[num7]) / Functions.smallBigTwoVals(array5[l], array5[num7], Variables.smallOrbig.big);
+                                double num8 = Math.Abs(array5[l] - array5[num7]) / Functions.smallBigTwoVals(Math.Abs(array5[l]), Math.Abs(array5[num7]), Variables.smallOrbig.big);
                                 num5 += num8;
-                                num8 = Math.Abs(array6[l] - array6[num7]) / Functions.smallBigTwoVals(array6[l], array6[num7], Variables.smallOrbig.big);
+                                num8 = Math.Abs(array6[l] - array6[num7]) / Functions.smallBigTwoVals(Math.Abs(array6[l]), Math.Abs(array6[num7]), Variables.smallOrbig.big);
                                 num6 += num8;
                             }
                         }
