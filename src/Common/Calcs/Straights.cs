@@ -1051,12 +1051,20 @@ namespace Common.Calcs
                 }
 
                 curValue[2] = divider / (1 - end2[1] / end1[1]);
+                if (end1[1] == 0)
+                {
+                    curValue[2] = end1[2];
+                }
             }
 
             curValue[1] = 0;
             if (end1[1] != 0)
             {
                 curValue[1] = (end1[2] - curValue[2]) / end1[1];
+            }
+            else
+            {
+                curValue[1] = (end2[2] - curValue[2]) / end2[1];
             }
 
             return curValue;
