@@ -323,9 +323,9 @@ namespace Common.Calcs
                                 {
                                     valJ += 1;
                                     string[] valSpline = new string[5] { "", XML.XMLObjects.Main.tempObject[curTempVar].splines[valJ, 1], XML.XMLObjects.Main.tempObject[curTempVar].splines[valJ, 2], XML.XMLObjects.Main.tempObject[curTempVar].splines[valJ, 3], XML.XMLObjects.Main.tempObject[curTempVar].splines[valJ, 4] };
-                                    // Only splines that fail splineIsValid are walked here,
+                                    // Only splines that pass splineIsValid are walked here,
                                     // through control points 1 to 4.
-                                    if (!Splines.splineIsValid(valSpline))
+                                    if (Splines.splineIsValid(valSpline))
                                     {
                                         double[] linestart = Functions.valsInStraightString(XML.XMLObjects.Main.tempObject[curTempVar].splines[valJ, 1]);
                                         double[] lineend = Functions.valsInStraightString(XML.XMLObjects.Main.tempObject[curTempVar].splines[valJ, 2]);
