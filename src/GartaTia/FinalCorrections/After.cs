@@ -222,7 +222,7 @@ namespace GartaTia.FinalCorrections
                     {
                         if (Common.Start.curItem_Global.curTempIndex == 0 || !Functions.alreadyDone[Common.Start.curItem_Global.curTempIndex] || point1_Index == 0 || Functions.alreadyDone[point1_Index])
                         {
-                            okAdd = true;
+                            okAdd = false;
                         }
                     }
                 }
@@ -266,7 +266,7 @@ namespace GartaTia.FinalCorrections
                         XML.XMLObjects.Main.tempObject[curTempVar].straightsCount = XML.XMLObjects.Main.tempObject[curTempVar].straightsCount + 1;
                         XML.XMLObjects.Main.tempObject[curTempVar].straights[XML.XMLObjects.Main.tempObject[curTempVar].straightsCount, 1] = straVals[1];
                         XML.XMLObjects.Main.tempObject[curTempVar].straights[XML.XMLObjects.Main.tempObject[curTempVar].straightsCount, 2] = straVals[2];
-                        XML.ObjectImprovements.ClosedContour.contourIsClosed_arcsBundle(curTempVar, false, false);
+                        XML.ObjectImprovements.ClosedContour.contourIsClosed00(curTempVar, false, false);
                         Functions.alreadyDone = new bool[XML.ObjectImprovements.ClosedContour.unmatchedPointsCount + 1];
                     }
                 }
