@@ -512,6 +512,7 @@ namespace GartaTia.FinalCorrections
                                             else
                                             {
                                                 int[] allValidItems2 = XML.XMLObjects.Functions.validElementsInObject2( tempVar2, Common.Variables.XMLObjectType2.arcsbundle );
+                                                bool smallDeleted = false;
                                                 int l = 0;
                                                 do
                                                 {
@@ -535,6 +536,7 @@ namespace GartaTia.FinalCorrections
                                                             // and its result is not used.
                                                             Common.Calcs.Arcs.comparingTwoArcs_SIMPLE( arcToStudy, firstArc, 0.75, false );
                                                             XML.XMLObjects.Functions.deleteXMLObject(reg);
+                                                            smallDeleted = true;
                                                             break;
                                                         }
                                                         else
@@ -543,6 +545,7 @@ namespace GartaTia.FinalCorrections
                                                             if(Common.Calcs.Arcs.comparingTwoArcs_SIMPLE( arcToStudy, secondArc, 0.75, false ))
                                                             {
                                                                 XML.XMLObjects.Functions.deleteXMLObject(reg);
+                                                                smallDeleted = true;
                                                                 break;
                                                             }
                                                         }
@@ -550,6 +553,10 @@ namespace GartaTia.FinalCorrections
                                                     }
                                                 }
                                                 while(l < XML.XMLObjects.Main.tempObject[tempVar2].arcCircle_count);
+                                                if(smallDeleted)
+                                                {
+                                                    break;
+                                                }
 
                                                 //Comparing to points
                                                 if(allValidItems2[2] == 0) //only arcs
@@ -654,6 +661,7 @@ namespace GartaTia.FinalCorrections
                                                                 XML.XMLObjects.Functions.deleteXMLObject(reg);
                                                                 XML.XMLObjects.Functions.deleteXMLObject(reg2);
                                                                 XML.XMLObjects.Main.quickObjectCreation( Common.Variables.XMLObjectType2.arcsbundle, XML.XMLObjects.Main.tempObject[tempVar2].viewType, heightsRegionObj, tempVar2 );
+                                                                k = objectLimit;
                                                             }
 
                                                             // The shared unmatched-points result is cleared so
