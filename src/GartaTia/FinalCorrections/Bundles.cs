@@ -431,7 +431,7 @@ namespace GartaTia.FinalCorrections {
 										if (distAley > 0) {
 											alfa2 = Math.Atan(distAlez2 / distAley);
 										}
-										if (Common.Functions.comparingSimilarVals(alfa, 90, 0.985)) {
+										if (Common.Functions.comparingSimilarVals(alfa2, 90, 0.985)) {
 											double min = straightVals01[2];
 											double max = straightVals02[2];
 											if (straightVals01[2] < straightVals02[2]) {
@@ -441,7 +441,7 @@ namespace GartaTia.FinalCorrections {
 											
 											double min2 = straightVals11[2];
 											double max2 = straightVals12[2];
-											if (straightVals01[2] < straightVals12[2]) {
+											if (straightVals11[2] < straightVals12[2]) {
 												min2 = straightVals12[2];
 												max2 = straightVals11[2];
 											}
