@@ -428,16 +428,15 @@ namespace GartaTia.FinalCorrections
                     // least 2000, is a candidate outline duplicate.
                     if (area1 < maxArea && maxArea >= 2000 && (double)(Convert.ToDouble(area1) / Convert.ToDouble(maxArea)) >= 0.75)
                     {
-                        // These are the view's far corners (min plus full extent), not its centre
-                        // as in removingCuttingCircles.
+                        // This is the view's centre, as in removingCuttingCircles.
                         double[] array2 = new double[3]
                         {
                             0,
-                            array[1]+Math.Abs(array[2]-array[1]),
-                            array[3]+Math.Abs(array[4]-array[3])
+                            array[1]+Math.Abs(array[2]-array[1])/2,
+                            array[3]+Math.Abs(array[4]-array[3])/2
                         };
-                        // The candidate is deleted only when its centre is away from that far
-                        // corner on both axes; continue then moves to the next object.
+                        // The candidate is deleted only when its centre is away from that
+                        // centre on both axes; continue then moves to the next object.
                         if (!Common.Functions.comparingSimilarVals(array2[1], XML.XMLObjects.Main.tempObject[tempVar].coords[1], 0.8) && !Common.Functions.comparingSimilarVals(array2[2], XML.XMLObjects.Main.tempObject[tempVar].coords[2], 0.8))
                         {
                             XML.XMLObjects.Functions.deleteXMLObject(curRegion);
