@@ -151,9 +151,9 @@ namespace GartaTia.FinalCorrections
                         // Only arcs spanning 225 degrees or more in absolute value take part.
                         if (Math.Abs(tempObject[tempVar].arcCircle_vals[count4, 5]) < 225) { continue; }
                         // Of the arcs that pass, the bundle keeps the smallest radius, because
-                        // radius3 is replaced only by a strictly smaller value. When it starts at
-                        // 0, no arc can replace it.
-                        if (radius3 <= tempObject[tempVar].arcCircle_vals[count4, 3]) { continue; }
+                        // radius3 is replaced only by a strictly smaller value, or by the first
+                        // passing arc while it is still 0.
+                        if (radius3 != 0 && radius3 <= tempObject[tempVar].arcCircle_vals[count4, 3]) { continue; }
 
                         radius3 = tempObject[tempVar].arcCircle_vals[count4, 3];
 
@@ -473,7 +473,7 @@ namespace GartaTia.FinalCorrections
                         int[] arrayInts1 = validElementsInObject2(tempVar1, tempObject[tempVar1].objectType2);
                         int[] arrayInts2 = validElementsInObject2(tempVar2, tempObject[tempVar2].objectType2);
                         double tot1 = arrayInts1[1];
-                        double tot2 = arrayInts2[1];
+                        double tot2 = arrayInts1[1];
                         if (arrayInts2[1] > tot1) { tot2 = arrayInts2[1]; tot1 = arrayInts2[1]; }
                         if (tot1 > 0)
                         {
@@ -2202,8 +2202,8 @@ namespace GartaTia.FinalCorrections
                 // proceed with calculations
                 fromObjectToValues(count3, false, tempVar2);
                 int[] arrayInts2 = validElementsInObject2(tempVar2, curFile_XML.objectType2[count3]);
-                // Any other object without valid straights ends the whole search with false.
-                if (arrayInts2[1] == 0) { return false; }
+                // Other objects without valid straights are skipped.
+                if (arrayInts2[1] == 0) { continue; }
 
                 int straightsCount2 = tempObject[tempVar2].straightsCount;
                 string[,] straights2 = tempObject[tempVar2].straights;
@@ -2377,11 +2377,11 @@ namespace GartaTia.FinalCorrections
             double[] maxMin2 = new double[3];
 
             // These bounds are 75% and 25% of the bundle's width and height. They are measured
-            // from 0, not from the frame's minimum corner.
-            maxMin1[1] = 0.75 * Math.Abs(tempObject[bundleTempVar].maxMin[2] - tempObject[bundleTempVar].maxMin[1]);
-            maxMin1[2] = 0.75 * Math.Abs(tempObject[bundleTempVar].maxMin[4] - tempObject[bundleTempVar].maxMin[3]);
-            maxMin2[1] = 0.25 * Math.Abs(tempObject[bundleTempVar].maxMin[2] - tempObject[bundleTempVar].maxMin[1]);
-            maxMin2[2] = 0.25 * Math.Abs(tempObject[bundleTempVar].maxMin[4] - tempObject[bundleTempVar].maxMin[3]);
+            // from the frame's minimum corner.
+            maxMin1[1] = tempObject[bundleTempVar].maxMin[1] + 0.75 * Math.Abs(tempObject[bundleTempVar].maxMin[2] - tempObject[bundleTempVar].maxMin[1]);
+            maxMin1[2] = tempObject[bundleTempVar].maxMin[3] + 0.75 * Math.Abs(tempObject[bundleTempVar].maxMin[4] - tempObject[bundleTempVar].maxMin[3]);
+            maxMin2[1] = tempObject[bundleTempVar].maxMin[1] + 0.25 * Math.Abs(tempObject[bundleTempVar].maxMin[2] - tempObject[bundleTempVar].maxMin[1]);
+            maxMin2[2] = tempObject[bundleTempVar].maxMin[3] + 0.25 * Math.Abs(tempObject[bundleTempVar].maxMin[4] - tempObject[bundleTempVar].maxMin[3]);
 
             bool flag1 = false;
             for (int count3 = 1; count3 <= tempObject[bundleTempVar].arcCircle_count; count3++)
@@ -3170,7 +3170,7 @@ namespace GartaTia.FinalCorrections
             bool actionable = true;
 
             if (tempObject[curTempVar].objectType2 == Variables.XMLObjectType2.arcsbundle) { ClosedContour.contourIsClosed_arcsBundle(curTempVar, false, false); }
-            else if (tempObject[curTempVar].objectType2 == Variables.XMLObjectType2.straightsbundle) { ClosedContour.contourIsClosed_straightsBundle(curTempVar, false); }
+            else { ClosedContour.contourIsClosed_straightsBundle(curTempVar, false); }
 
             // Only a contour with exactly two loose ends gets a closing straight.
             if (ClosedContour.unmatchedPointsCount > 2) { actionable = false; }
@@ -3192,9 +3192,6 @@ namespace GartaTia.FinalCorrections
             }
 
 
-            // actionable is set to true again here, so the test on the open ends above never stops
-            // recreation.
-            actionable = true;
             bool onlyDeleteBool = false;
 
             validELements = validElementsInObject2(curTempVar, tempObject[curTempVar].objectType2);
@@ -3729,6 +3726,7 @@ namespace GartaTia.FinalCorrections
                     do
                     {
                         count5 = count5 + 1;
+                        lineFound = 0;
                         double[] circleVals = tempObject[tempVar2].coords;
 
                         // condition in case of arcs
