@@ -319,7 +319,7 @@ namespace GartaTia.FinalCorrections
                             // container.
                             if ((((Common.Start.curItem_Global.viewType == Common.Variables.viewType.top && height00 == 0 && heightCur < 0 && FinalCorrections.Main.objectContainingIt00[k] > 0))))
                             {
-                                int targetReg = XML.XMLObjects.Main.curFile_XML.object2Region[k];
+                                int targetReg = XML.XMLObjects.Main.curFile_XML.object2Region[FinalCorrections.Main.objectContainingIt00[k]];
                                 if ((((XML.XMLObjects.Main.curFile_XML.regionWrong[targetReg]))))
                                 {
                                     // Rebuilds the shared containment tables when this region is
@@ -328,7 +328,7 @@ namespace GartaTia.FinalCorrections
                                 }
                                 if ((((FinalCorrections.Main.objectContainingIt00[k] > 0))))
                                 {
-                                    targetReg = XML.XMLObjects.Main.curFile_XML.object2Region[k];
+                                    targetReg = XML.XMLObjects.Main.curFile_XML.object2Region[FinalCorrections.Main.objectContainingIt00[k]];
                                     string[] finalArr3 = Common.Functions.heightsForARegion(targetReg);
                                     double height01 = Common.Functions.convertToDouble(finalArr3[1]);
                                     if ((((Common.Functions.comparingSimilarVals(heightCur + height01, 0, 0.99))))) {
@@ -371,9 +371,9 @@ namespace GartaTia.FinalCorrections
 				k++;
 				int objNumb = STEP.Main.curFile_STEP.fromPCurveIndices[k];
 				int curObj2Reg = XML.XMLObjects.Main.curFile_XML.object2Region[objNumb];
-				// The region test here accepts 0, unlike the >= 1 test used elsewhere.
-				if (curObj2Reg >= 0 && !XML.XMLObjects.Main.curFile_XML.regionWrong[curObj2Reg])
+				if (curObj2Reg >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[curObj2Reg])
 				{
+					XML.XMLObjects.Functions.fromObjectToValues(objNumb, false, tempVar);
 					if ((((XML.XMLObjects.Main.curFile_XML.objectType2[objNumb] == Common.Variables.XMLObjectType2.circle & XML.XMLObjects.Main.tempObject[tempVar].viewType == Common.Variables.viewType.top))))
 					{
 						string[] finalArr = Common.Functions.heightsForARegion(curObj2Reg);
