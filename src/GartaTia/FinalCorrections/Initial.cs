@@ -241,14 +241,14 @@ namespace GartaTia.FinalCorrections
                                     arcStartPoint[1] = validStraightsVals[validStraightID_iterating, 1];
                                     arcStartPoint[2] = validStraightsVals[validStraightID_iterating, 2];
                                     Functions.alreadyDone[validStraightID_iterating] = true;
-                                    validStraight_iterating[1] = XML.XMLObjects.Main.tempObject[curTempVar].straights[orderInObject[validStraightID_iterating], 1];
-                                    validStraight_iterating[2] = XML.XMLObjects.Main.tempObject[curTempVar].straights[orderInObject[validStraightID_iterating], 2];
+                                    validStraight_iterating[1] = XML.XMLObjects.Main.tempObject[curTempVar].arcStraight_vals[orderInObject[validStraightID_iterating], 1];
+                                    validStraight_iterating[2] = XML.XMLObjects.Main.tempObject[curTempVar].arcStraight_vals[orderInObject[validStraightID_iterating], 2];
 
                                     // The new END POINT is the closest free end to the start point
                                     arcEndPoint = Functions.closestFreeEnd(arcStartPoint, 1.3, 0, false);
 
-                                    validStraight_cur[1] = XML.XMLObjects.Main.tempObject[curTempVar].straights[orderInObject[Common.Start.curItem_Global.curTempIndex], 1];
-                                    validStraight_cur[2] = XML.XMLObjects.Main.tempObject[curTempVar].straights[orderInObject[Common.Start.curItem_Global.curTempIndex], 2];
+                                    validStraight_cur[1] = XML.XMLObjects.Main.tempObject[curTempVar].arcStraight_vals[orderInObject[Common.Start.curItem_Global.curTempIndex], 1];
+                                    validStraight_cur[2] = XML.XMLObjects.Main.tempObject[curTempVar].arcStraight_vals[orderInObject[Common.Start.curItem_Global.curTempIndex], 2];
                                     break;
                                 }
                             }
@@ -261,9 +261,9 @@ namespace GartaTia.FinalCorrections
 
                                 // Each rebuilt arc uses the common circle's centre and radius with
                                 // the angles computed for this gap.
-                                double[] val_cur = { 0, circlesCoords[1], circlesCoords[2], circlesCoords[3], angles[1], angles[2] };
                                 if (Math.Abs(angles[2]) > 180)
                                 { angles[2] = Common.Calcs.Arcs.inversing_clockwise(angles[2]); }
+                                double[] val_cur = { 0, circlesCoords[1], circlesCoords[2], circlesCoords[3], angles[1], angles[2] };
 
                                 // From here we just need to write it
                                 arcBundleCreatedPartsID = arcBundleCreatedPartsID + 1;
@@ -536,7 +536,7 @@ namespace GartaTia.FinalCorrections
                     {
                         double[] radii = Common.Functions.double1DFrom2DArray(XML.XMLObjects.Main.curFile_XML.allCirclesHeights, similarCirclesID, XML.XMLObjects.Main.curFile_XML.allCirclesHeightsCount[similarCirclesID]);
                         // A radius already in the group is skipped, so no radius is stored twice.
-                        if (Common.Functions.doubleInArray(iteratingRadius, radii, 1, XML.XMLObjects.Main.curFile_XML.allCirclesCount, 0.99)) { continue; }
+                        if (Common.Functions.doubleInArray(iteratingRadius, radii, 1, XML.XMLObjects.Main.curFile_XML.allCirclesHeightsCount[similarCirclesID], 0.99)) { continue; }
                         XML.XMLObjects.Main.curFile_XML.allCirclesHeightsCount[similarCirclesID] = XML.XMLObjects.Main.curFile_XML.allCirclesHeightsCount[similarCirclesID] + 1;
 
                         XML.XMLObjects.Main.curFile_XML.allCirclesHeights[similarCirclesID, XML.XMLObjects.Main.curFile_XML.allCirclesHeightsCount[similarCirclesID]] = iteratingRadius;
