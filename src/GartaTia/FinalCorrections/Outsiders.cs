@@ -108,7 +108,7 @@ namespace GartaTia.FinalCorrections
                                 {
                                     // Arcs bundles qualify only in type 2 and only when they are
                                     // at most 9% of the biggest area.
-                                    if (object2Type != Common.Variables.XMLObjectType2.arcsbundle || ((type == 2) && object2Area / biggestTopArea <= 0.09))
+                                    if (XML.XMLObjects.Main.tempObject[tempVar].objectType2 != Common.Variables.XMLObjectType2.arcsbundle || ((type == 2) && object2Area / biggestTopArea <= 0.09))
                                     {
                                         // Despite its name, inside becomes true when the object
                                         // reaches past the candidate's borders on either axis.
