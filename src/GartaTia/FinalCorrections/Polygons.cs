@@ -496,6 +496,7 @@ namespace GartaTia.FinalCorrections
 				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[i];
 				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra] && XML.XMLObjects.Main.curFile_XML.objectType2[i] != Common.Variables.XMLObjectType2.circle)
 				{
+					wrong = false;
 					XML.XMLObjects.Functions.fromObjectToValues(i, false, tempVar); // conversion
 					int[] validElementsMain = XML.XMLObjects.Functions.validElementsInObject2(tempVar, XML.XMLObjects.Main.curFile_XML.objectType2[i]);
 					if (XML.XMLObjects.Main.tempObject[tempVar].viewType == Common.Variables.viewType.top && validElementsMain[2] <= 0 && validElementsMain[1] >= 4)
@@ -531,7 +532,7 @@ namespace GartaTia.FinalCorrections
 										// objectContainingIt00 are skipped.
 										if (polyCurIndex <= Main.objectContainingIt00.GetLength(0) - 1)
 										{
-											if (XML.XMLObjects.Main.tempObject[girafo01].viewType == Common.Variables.viewType.top && validElementsMain[2] <= 0 && validElementsMain[1] >= 4)
+											if (XML.XMLObjects.Main.tempObject[girafo01].viewType == Common.Variables.viewType.top && validElements02[2] <= 0 && validElements02[1] >= 4)
 											{
 												string[,] straights2 = XML.XMLObjects.Main.tempObject[girafo01].straights;
 												int totStraights2 = XML.XMLObjects.Main.tempObject[girafo01].straightsCount;
@@ -635,8 +636,8 @@ namespace GartaTia.FinalCorrections
 									if (zebra01 != zebra && zebra01 >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra01] && XML.XMLObjects.Main.curFile_XML.objectType2[l] != Common.Variables.XMLObjectType2.circle && XML.XMLObjects.Main.curFile_XML.objectType2[l] != Common.Variables.XMLObjectType2.arcsbundle)
 									{
 										XML.XMLObjects.Functions.fromObjectToValues(l, false, girafo01); // mini-conversion
-										XML.XMLObjects.Functions.validElementsInObject2(girafo01, XML.XMLObjects.Main.curFile_XML.objectType2[l]);
-										if (XML.XMLObjects.Main.tempObject[girafo01].viewType == Common.Variables.viewType.top && validElementsMain[2] <= 0 && validElementsMain[1] >= 4)
+										int[] validElements03 = XML.XMLObjects.Functions.validElementsInObject2(girafo01, XML.XMLObjects.Main.curFile_XML.objectType2[l]);
+										if (XML.XMLObjects.Main.tempObject[girafo01].viewType == Common.Variables.viewType.top && validElements03[2] <= 0 && validElements03[1] >= 4)
 										{
 											// Deletes the first top object whose bounding box lies
 											// fully inside the main shape's box.
@@ -670,7 +671,7 @@ namespace GartaTia.FinalCorrections
 			{
 				i++;
 				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[i];
-				if (zebra >= 0 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
+				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
 				{
 					if (XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.polygon || XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.straightsbundle)
 					{
