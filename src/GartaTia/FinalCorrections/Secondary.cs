@@ -107,9 +107,9 @@ namespace GartaTia.FinalCorrections
 
             XML.Heights.heights_viewType();
 
-            // The first face is at almost zero height but not exactly zero. The second face is
+            // The first face is at about zero height. The second face is
             // then checked. It becomes the high element only if it sits above 0.0001.
-            if (Math.Abs(Common.Start.curItem_Global.relHeight) <= 0.00001 && Math.Abs(Common.Start.curItem_Global.relHeight) >0)
+            if (Math.Abs(Common.Start.curItem_Global.relHeight) <= 0.0001)
             {
                 STEP.Main.curFile_STEP.curAdvancedFace = STEP.Main.curFile_STEP.object2AdvancedFace[globIndex02];
                 XML.Heights.heights_viewType();
