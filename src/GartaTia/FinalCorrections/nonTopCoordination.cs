@@ -952,10 +952,8 @@ namespace GartaTia.FinalCorrections
                             secureRelocate = false;
                             for (var jLoop = 1; jLoop <= 4; jLoop++)
                             {
-                                var curCompInverted = curX;
-                                if ((jLoop == 3) || (jLoop == 4)) curCompInverted = curY;
-                                if (comparingSimilarVals(XML.XMLObjects.Main.tempObject[tempVar].maxMin[jLoop] +
-                                                         curCompInverted, curViewTypePlane[jLoop], 0.985))
+                                if (comparingSimilarVals(XML.XMLObjects.Main.tempObject[tempVar].maxMin[jLoop],
+                                                         curViewTypePlane[jLoop], 0.985))
                                 {
                                     secureRelocate = true;
                                     break;
@@ -964,12 +962,12 @@ namespace GartaTia.FinalCorrections
                             if (secureRelocate)
                             {
                                 var changedPlane = XML.XMLObjects.Main.tempObject[tempVar].maxMin;
-                                // Because changedPlane is the same array as maxMin, these lines
-                                // add to bounds that were already shifted once.
-                                changedPlane[1] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[1] + 1.01*curX;
-                                changedPlane[2] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[2] + 0.99*curX;
-                                changedPlane[3] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[3] + 1.01*curY;
-                                changedPlane[4] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[4] + 0.99*curY;
+                                // changedPlane is the same array as maxMin, which already holds
+                                // the shifted bounds; the 1% inset is applied to them.
+                                changedPlane[1] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[1] + 0.01*curX;
+                                changedPlane[2] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[2] - 0.01*curX;
+                                changedPlane[3] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[3] + 0.01*curY;
+                                changedPlane[4] = XML.XMLObjects.Main.tempObject[tempVar].maxMin[4] - 0.01*curY;
                                 deletePosition =
                                     Functions.objectOutsideViewTypeFrame(tempVar,
                                         XML.XMLObjects.Main.tempObject[tempVar].viewType, changedPlane, false,
@@ -1059,12 +1057,14 @@ namespace GartaTia.FinalCorrections
                     (XML.XMLObjects.Main.tempObject[tempVar].viewType != getParallelViewType(curViewType))) continue;
                 curViewElements++;
                 var isInside = false;
-                // Containment is always tested against the FRONT frame, even for LEFT. Example:
+                var curFrame = Main.maxMin_FRONT;
+                if ((curViewType == viewType.left) || (curViewType == viewType.right)) curFrame = Main.maxMin_LEFT;
+                // Containment is tested against the frame of the checked view. Example:
                 // one circle out of five is 0.2, so the shift is reset.
-                if ((Main.maxMin_FRONT[1] <= XML.XMLObjects.Main.tempObject[tempVar].maxMin[1]) &&
-                    (Main.maxMin_FRONT[2] >= XML.XMLObjects.Main.tempObject[tempVar].maxMin[2]) &&
-                    (Main.maxMin_FRONT[3] <= XML.XMLObjects.Main.tempObject[tempVar].maxMin[3]) &&
-                    (Main.maxMin_FRONT[4] >= XML.XMLObjects.Main.tempObject[tempVar].maxMin[4]))
+                if ((curFrame[1] <= XML.XMLObjects.Main.tempObject[tempVar].maxMin[1]) &&
+                    (curFrame[2] >= XML.XMLObjects.Main.tempObject[tempVar].maxMin[2]) &&
+                    (curFrame[3] <= XML.XMLObjects.Main.tempObject[tempVar].maxMin[3]) &&
+                    (curFrame[4] >= XML.XMLObjects.Main.tempObject[tempVar].maxMin[4]))
                     isInside = true;
                 if (isInside) continue;
                 curWrongElements++;
@@ -1159,8 +1159,8 @@ namespace GartaTia.FinalCorrections
             for (var iLoop = 1; iLoop <= totFiles; iLoop++)
             {
                 var curRegion = XML.XMLObjects.Main.curFile_XML.object2Region[iLoop];
-                // Unlike the other loops, region 0 passes this guard.
-                if (curRegion < 0 || XML.XMLObjects.Main.curFile_XML.regionWrong[curRegion]) continue;
+                // As in the other loops, region 0 or below is skipped.
+                if (curRegion < 1 || XML.XMLObjects.Main.curFile_XML.regionWrong[curRegion]) continue;
                 XML.XMLObjects.Functions.fromObjectToValues(iLoop, false, tempVar);
                 if (XML.XMLObjects.Main.tempObject[tempVar].viewType == viewType.front)
                 {
