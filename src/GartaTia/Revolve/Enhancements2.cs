@@ -1164,7 +1164,7 @@ namespace GartaTia.Revolve
                     lastMinHeight = radiusHeightVals1[1];
                 }
 
-                if (radiusHeightVals2[1] > lastMinHeight)
+                if (radiusHeightVals2[1] < lastMinHeight)
                 {
                     lastMinHeight = radiusHeightVals2[1];
                 }
