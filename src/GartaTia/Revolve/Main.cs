@@ -464,6 +464,10 @@ namespace GartaTia.Revolve
                                             // if no radius matches. In that case the notch
                                             // overwrites rows from gridRow onwards.
                                             backtrackRow = backtrackRow + 1;
+                                            if (revolveBoundaryProfileAttributes[backtrackRow, 2] == null)
+                                            {
+                                                break;
+                                            }
                                             backtrackedSplit = revolveBoundaryProfileAttributes[backtrackRow, 2].Split(',');
                                             backtrackedRadius = Common.Functions.convertToDouble(backtrackedSplit[0]);
                                             _ = Common.Functions.convertToDouble(backtrackedSplit[1]);
@@ -505,6 +509,8 @@ namespace GartaTia.Revolve
                                 revolveBoundaryProfileAttributes[gridRow, 1] = coordsToAdd;
                                 revolveBoundaryProfileAttributes[gridRow, 2] = Common.Functions.convertDoubleToString(lastRadiusFound) + "," + Common.Functions.convertDoubleToString(currentHeight);
                                 coordsToAdd = revolveBoundaryProfileAttributes[gridRow, 2];
+                                gridRow = gridRow + 1;
+                                revolveBoundaryProfileAttributes[gridRow, 1] = coordsToAdd;
                                 lastHeightFound = currentHeight;
                                 continue;
                             }
@@ -541,14 +547,14 @@ namespace GartaTia.Revolve
                         double[] descendingRadii = Common.Functions.orderDescendently(sortedRadiusArray, (int)sortedRadiusArray[0], false);
                         if (descendingRadii[2] > 0)
                         {
-                            if ((descendingRadii[2] - descendingRadii[1]) / XMLMain.curFile_XML.revolvePreValsMaxRadius >= 0.3)  //At least 1/3 of major radius...
+                            if ((descendingRadii[1] - descendingRadii[2]) / XMLMain.curFile_XML.revolvePreValsMaxRadius >= 0.3)  //At least 1/3 of major radius...
                             {
-                                if ((descendingRadii[2] / XMLMain.curFile_XML.revolvePreValsMaxRadius) >= 0.5)
+                                if ((descendingRadii[1] / XMLMain.curFile_XML.revolvePreValsMaxRadius) >= 0.5)
                                 {
                                     //First valid height
                                     skipCurrentValues = true;
                                     auxHeightBelow = currentHeight;
-                                    heightVariableDownstair = descendingRadii[2];
+                                    heightVariableDownstair = descendingRadii[1];
                                 }
                             }
                         }
@@ -633,7 +639,7 @@ namespace GartaTia.Revolve
                     if (heightIndex > 1 && Math.Abs(XMLMain.curRevolve_XML.revolveCalcsSortComplex[heightIndex - 1, 0]) == XMLMain.curFile_XML.revolvePreValsMaxHeight)
                     {
                         split = revolveBoundaryProfileAttributes[gridRow, 1].Split(',');
-                        double auxCurrentHeight = Common.Functions.convertToDouble(split[0].Trim());
+                        double auxCurrentHeight = Common.Functions.convertToDouble(split[1].Trim());
                         if (auxCurrentHeight == XMLMain.curFile_XML.revolvePreValsMaxHeight && sortedRadiusArray.GetLength(0) == 2)
                         {
                             double[] lastAscendingRadii = Common.Functions.orderAscendently(lastSortedRadiusArray, lastSortedRadiusArray.GetLength(0) - 1, false);
@@ -680,6 +686,7 @@ namespace GartaTia.Revolve
                                 gridRow = gridRow + 1;
                                 revolveBoundaryProfileAttributes[gridRow, 1] = coordsToAdd;
                                 revolveBoundaryProfileAttributes[gridRow, 2] = Common.Functions.convertDoubleToString(orderedTopRadii[2]) + "," + Common.Functions.convertDoubleToString(nextHeight);
+                                coordsToAdd = revolveBoundaryProfileAttributes[gridRow, 2];
                                 gridRow = gridRow + 1;
                                 revolveBoundaryProfileAttributes[gridRow, 1] = coordsToAdd;
 
