@@ -486,7 +486,7 @@ namespace STEP.Bundles.ArcsBundlesNew
         private static void correctionArcStraightArc(int cur_tempVar, int old_tempVar, int arc_index, int index_circle_surrounding, int globalIndex_line, int[,] surrounding_arcs_indices)
         {
             //retuns the appropiate angle that goes from the start to the end point of the arc when theres a straight line surrounding it
-            double[] arcData = returnArc(cur_tempVar, arc_index), surr_arc = returnArc(cur_tempVar, index_circle_surrounding);
+            double[] arcData = returnArc(cur_tempVar, arc_index), surr_arc = returnArc(cur_tempVar, returnArcIndex(index_circle_surrounding, old_tempVar));
             double endAngle_arcData = returnEndAngle(arcData[4], arcData[5]);
             double[] startPoint_arcData = returnPointOfCircle(arcData[4], arcData), endPoint_arcData = returnPointOfCircle(endAngle_arcData, arcData);
 
