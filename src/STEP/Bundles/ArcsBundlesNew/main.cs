@@ -108,7 +108,7 @@ namespace STEP.Bundles.ArcsBundlesNew
                         // either means no usable cut point was found.
                         if ((firstCoords[1] != null) && (firstCoords[2] != null))
                         {
-                            int firstCoordsIndex = count2;
+                            int firstCoordsIndex = ArcsBundle_variables.firstCoordsIndex;
                             updateVariables(curTempVar, ArcsBundle_variables.firstCoordsIndex, true, firstCoords);
                             // The inversion state from the first-end search is saved and then
                             // cleared, so the last-end search starts clean. calculateArc uses the
@@ -125,7 +125,7 @@ namespace STEP.Bundles.ArcsBundlesNew
                             {
                                 if ((lastCoords_onlyStrings[1] != null) && (lastCoords_onlyStrings[2] != null))
                                 {
-                                    int lastCoordsIndex = count2;
+                                    int lastCoordsIndex = ArcsBundle_variables.lastCoordsIndex;
                                     updateVariables(curTempVar, ArcsBundle_variables.lastCoordsIndex, false, lastCoords_onlyStrings);
                                     calculateArc(curTempVar, prev_provoked_inversion, firstCoords, lastCoords_onlyStrings, count1, totObjects1, firstCoordsIndex, lastCoordsIndex, lastTempVar);
                                 }
