@@ -555,7 +555,7 @@ namespace STEP.Bundles
                 XML.XMLObjects.Main.tempObject[XML.XMLObjects.Main.curFile_XML.straightsBundleTempVarUsed].straightPoints = 2;
                 XML.XMLObjects.Main.tempObject[XML.XMLObjects.Main.curFile_XML.straightsBundleTempVarUsed].splinePoints = 4;
 
-                string[,] splinesBundle = new string[Start.tempArcs_STEP.tot_b_splines + 1, 10];
+                string[,] splinesBundle = new string[XML.XMLObjects.Main.tempObject[XML.XMLObjects.Main.curFile_XML.straightsBundleTempVarUsed].splines.GetLength(0), 10];
                 string[,] linesBundle = new string[Start.tempArcs_STEP.totLines + 1, 3];
 
 
@@ -603,18 +603,20 @@ namespace STEP.Bundles
                                 string[] splinesArray1 = new string[5];
                                 splinesArray1[0] = "";
                                 splinesArray1[1] = XML.XMLObjects.Main.tempObject[tempVar2].splines[i, 1];
-                                splinesArray1[2] = XML.XMLObjects.Main.tempObject[tempVar2].splines[f, 2];
-                                splinesArray1[3] = XML.XMLObjects.Main.tempObject[tempVar2].splines[f, 3];
-                                splinesArray1[4] = XML.XMLObjects.Main.tempObject[tempVar2].splines[f, 4];
+                                splinesArray1[2] = XML.XMLObjects.Main.tempObject[tempVar2].splines[i, 2];
+                                splinesArray1[3] = XML.XMLObjects.Main.tempObject[tempVar2].splines[i, 3];
+                                splinesArray1[4] = XML.XMLObjects.Main.tempObject[tempVar2].splines[i, 4];
                                 Boolean okStorage = XML.ObjectsType1.Storing.storingValues_SPLINE(splinesArray1, Start.curItem_Global.viewType, curAbs, tempVar2 + 1);
                                 if (okStorage)
                                 {
                                     XML.XMLObjects.Main.tempObject[XML.XMLObjects.Main.curFile_XML.straightsBundleTempVarUsed].splinesCount++;
+                                    l++;
                                     int j = 0;
                                     do
                                     {
                                         j++;
                                         XML.XMLObjects.Main.tempObject[XML.XMLObjects.Main.curFile_XML.straightsBundleTempVarUsed].splines[XML.XMLObjects.Main.tempObject[XML.XMLObjects.Main.curFile_XML.straightsBundleTempVarUsed].splinesCount, j] = XML.XMLObjects.Main.tempObject[tempVar2].splines[i, j];
+                                        splinesBundle[l, j] = XML.XMLObjects.Main.tempObject[tempVar2].splines[i, j];
                                     } while (j < 4);
                                     
 
