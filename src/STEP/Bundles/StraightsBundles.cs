@@ -366,6 +366,8 @@ namespace STEP.Bundles
                                     int[] straightsInSquaresEXISTING = XMLObjects.Functions.validElementsInObject2(tempVarCheckObject, XMLObjects.Main.curFile_XML.objectType2[countObject2]);
 
                                     int similarLines = 0;
+                                    straightsMatchesCount = 0;
+                                    splinesMatchesCount = 0;
 
                                     //PREVIOUS checking!
                                     if (straightsInSquaresEXISTING[1] + straightsInSquaresEXISTING[2] != 0 &&
