@@ -4,8 +4,8 @@ namespace STEP
     class Circles2
     {
         /// <summary>
-        /// Turns the bundled circles into XML circle objects. It always returns true, because any
-        /// exception is swallowed.
+        /// Turns the bundled circles into XML circle objects. It returns false when an exception
+        /// occurs.
         /// </summary>
         public static bool circlesFromBundles(int tempVar)
         {
@@ -84,6 +84,8 @@ namespace STEP
             }
             catch
             {
+                result = false;
+                Common.Start.curItem_Global.XMLObjectType2 = Common.Variables.XMLObjectType2.undefined;
             }
 
             return result;
