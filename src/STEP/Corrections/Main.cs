@@ -40,8 +40,7 @@ namespace STEP.Corrections
                 }
             }
 
-            // vals3 is read here without a null check, so a null vals3 that did not return above
-            // will throw.
+            // A null vals3 that did not return above leaves every vals3_double entry at zero.
             i = 0; double[] vals2_double = new double[4]; double[] vals3_double = new double[4];
 
             //convert to double
@@ -52,7 +51,7 @@ namespace STEP.Corrections
             {
                 i++;
                 vals2_double[i] = convertToDouble(vals2[i]);
-                vals3_double[i] = convertToDouble(vals3[i]);
+                vals3_double[i] = vals3 != null ? convertToDouble(vals3[i]) : 0;
 
             } while (i < 3);
 
@@ -1121,8 +1120,7 @@ namespace STEP.Corrections
 
                                     if (angle2 > 60)
                                     {
-                                        // Both branches test "<", so the ">0" branch after it
-                                        // never runs.
+                                        // The first branch tests "<" and the second tests ">".
                                         if (firstCoords_WHOLE[2, 1] < firstCoords_WHOLE[1, 1])
                                         {
                                             if (tempResults[2] < 0)
@@ -1130,7 +1128,7 @@ namespace STEP.Corrections
                                                 correctThis = Arcs.inversing_clockwise(tempResults[2]);
                                             }
                                         }
-                                        else if (firstCoords_WHOLE[2, 1] < firstCoords_WHOLE[1, 1])
+                                        else if (firstCoords_WHOLE[2, 1] > firstCoords_WHOLE[1, 1])
                                         {
                                             if (tempResults[2] > 0)
                                             {
@@ -1726,11 +1724,10 @@ namespace STEP.Corrections
                 (Math.Round(posNow[2, 1], 3) == Math.Round(posOld[2, 1], 3) && Math.Round(posNow[2, 2], 3) == Math.Round(posOld[2, 2], 3))
                 )
             {
-                // These slots are treated as start angle and sweep, i.e. one index below
-                // coordinatesArc's layout, which reads the start angle from [4] and the sweep from
-                // [5]. Keep this shift in mind before touching these indices.
-                retValue[3] = retValue[3] + retValue[4];
-                retValue[4] = -retValue[4];
+                // These slots are treated as start angle and sweep, matching coordinatesArc's
+                // layout, which reads the start angle from [4] and the sweep from [5].
+                retValue[4] = retValue[4] + retValue[5];
+                retValue[5] = -retValue[5];
             }
             return retValue;
         }
