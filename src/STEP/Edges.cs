@@ -82,9 +82,8 @@ namespace STEP
                             // Skips references that a bundle has already claimed. The list is one
                             // '#'-delimited string. "#12#" matches an entry in the middle. The
                             // second test covers the last entry, which has no trailing '#': "#12"
-                            // counts only when it reaches the end of the string, give or take one
-                            // character.
-                            if (Main.curFile_STEP.linesAccountedByBundles.Contains("#" + i + "#") || Main.curFile_STEP.linesAccountedByBundles.Contains("#" + i) && (Main.curFile_STEP.linesAccountedByBundles.IndexOf("#" + i) + ("#" + i).Length >= (Main.curFile_STEP.linesAccountedByBundles.Length - 1)))
+                            // counts only when the string ends with it.
+                            if (Main.curFile_STEP.linesAccountedByBundles.Contains("#" + i + "#") || Main.curFile_STEP.linesAccountedByBundles.EndsWith("#" + i))
                             {
                                 continue;
                             }
