@@ -401,9 +401,9 @@ namespace STEP.Polygons
 						if (!missingValTrue && inputCoords[3, 1] == XML.XMLObjects.Main.curFile_XML.prevPolygonMissingVal_more4IntermMissing && inputCoords[3, 2] > 0)
 						{
 							missingValTrue = true;
-							// Both branches take column 2 of point 2 as the highest value, even
-							// when point 3 was the match.
-							highestVal = inputCoords[2, 2];
+							// Each branch takes column 2 of the point that matched as the highest
+							// value.
+							highestVal = inputCoords[3, 2];
 						}
 						if (missingValTrue)
 						{
