@@ -471,7 +471,7 @@ namespace STEP.Polygons
                 XML.XMLObjects.Main.tempObject[tempVar].straights[6, 1] = XML.XMLObjects.Main.tempObject[tempVar].straights[5, 2];
                 XML.XMLObjects.Main.tempObject[tempVar].straights[6, 2] = XML.XMLObjects.Main.tempObject[tempVar].straights[1, 1];
                 XML.XMLObjects.Main.tempObject[tempVar].straightsCount = 6;
-                flag2 = false;
+                flag2 = true;
             }
             else if ((((linesCount == 8) && (inputCoords[1, 2] > 0.0)) && ((inputCoords[1, 2] == inputCoords[2, 2]) && (inputCoords[1, 2] == inputCoords[3, 2]))) && (((inputCoords[1, 2] == inputCoords[4, 2]) && (inputCoords[1, 2] == inputCoords[5, 2])) && (((inputCoords[1, 2] == inputCoords[6, 2]) && (inputCoords[1, 2] == inputCoords[7, 2])) && (inputCoords[1, 2] == inputCoords[8, 2]))))
             {
