@@ -234,11 +234,10 @@ namespace STEP.Reading
                     Common.Functions.errorManagement("FORMAT NOT SUPPORTED YET (too many manifold_surface_shape_representation) --- " + curFile_Global.fileName, "", 3000, true, true);
                 }
 
-                // The last entity is recorded as a brep only when none has been seen yet. With 1
-                // to 19 earlier breps it is neither stored nor counted, and multipleBrep becomes
-                // false.
+                // The last entity is recorded as a brep while fewer than 20 have been seen, as in
+                // the loop.
                 if (Main.curFile_STEP.linesArray[arrNum, localLine].ToLower().Contains("manifold_solid_brep") == true
-                    && Main.curFile_STEP.brepCount < 1)
+                    && Main.curFile_STEP.brepCount <= 19)
                 {
                     Main.curFile_STEP.brepCount = Main.curFile_STEP.brepCount + 1;
                     Main.curFile_STEP.brepArray[Main.curFile_STEP.brepCount] = localLine + globalLineOffset - 1000;
