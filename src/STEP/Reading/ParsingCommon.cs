@@ -577,9 +577,11 @@ namespace STEP.Reading
 						{
 							if (curChar != 0 && curChar != inputString.Length - 1)
 							{
-								if (!(char.IsNumber(System.Convert.ToChar(inputString.Substring(curChar - 1, 1))) &&
+								if (!((char.IsNumber(System.Convert.ToChar(inputString.Substring(curChar - 1, 1))) ||
+									inputString.Substring(curChar - 1, 1) == ".") &&
 									(char.IsNumber(System.Convert.ToChar(inputString.Substring(curChar + 1, 1))) ||
-									inputString.Substring(curChar + 1, 1) == "-")))
+									inputString.Substring(curChar + 1, 1) == "-" ||
+									inputString.Substring(curChar + 1, 1) == "+")))
 								{
 									forceEnd = true;
 									yesVal = false;
@@ -595,7 +597,8 @@ namespace STEP.Reading
 						{
 							if (curChar != 0 && curChar != inputString.Length - 1)
 							{
-								if (!(char.IsNumber(System.Convert.ToChar(inputString.Substring(curChar - 1, 1))) && char.IsNumber(System.Convert.ToChar(inputString.Substring(curChar + 1, 1)))))
+								if (!(char.IsNumber(System.Convert.ToChar(inputString.Substring(curChar - 1, 1))) && (char.IsNumber(System.Convert.ToChar(inputString.Substring(curChar + 1, 1))) ||
+									inputString.ToLower().Substring(curChar + 1, 1) == "e" || inputString.ToLower().Substring(curChar + 1, 1) == "d")))
 								{
 									forceEnd = true;
 									yesVal = false;
@@ -607,7 +610,7 @@ namespace STEP.Reading
 								yesVal = false;
 							}
 						}
-						else if (inputString.ToLower().Substring(curChar, 1) == "-")
+						else if (inputString.ToLower().Substring(curChar, 1) == "-" || inputString.Substring(curChar, 1) == "+")
 						{
 							if (curChar != inputString.Length - 1)
 							{
