@@ -323,9 +323,8 @@ namespace STEP
             do
             {
                 splineCount = splineCount + 1;
-                // Any splineCount below splinesCount ends the loop, so the body only runs when
-                // there is a single spline.
-                if (splineCount < splinesCount)
+                // A splineCount past splinesCount ends the loop.
+                if (splineCount > splinesCount)
                 {
                     break;
                 }
@@ -387,7 +386,7 @@ namespace STEP
 
                         if (done)
                         {
-                            done = Common.Calcs.Cuts.cutMethod_tempVar(tempVar2, Common.Variables.XMLObjectType1.spline, splineCount, tempVar3, Common.Variables.XMLObjectType1.spline, i2, prevVar);
+                            done = Common.Calcs.Cuts.cutMethod_tempVar(tempVar2, Common.Variables.XMLObjectType1.spline, splineCount, tempVar2, Common.Variables.XMLObjectType1.spline, i2, prevVar);
                             if (done)
                             {
                                 splinesCut[i2] = true;
@@ -398,7 +397,7 @@ namespace STEP
                     while (i2 < splinesCount); 
                 }
             }
-            while (splineCount < splinesCount - 1);
+            while (splineCount < splinesCount);
 
             // From here on, only the surviving splines are used, and they are compacted into rows
             // 1 to tempCount.
@@ -435,6 +434,8 @@ namespace STEP
 
                 if (totSplines > 0)
                 {
+                    XML.XMLObjects.Main.tempObject[tempVar2].splinesCount = splinesCount;
+                    XML.XMLObjects.Main.tempObject[tempVar2].splines = splines;
                     splineCount = 0;
                     do
                     {
@@ -469,7 +470,7 @@ namespace STEP
                                 do
                                 {
                                     i = i + 1;
-                                    if (splines[i4, i] == null)
+                                    if (XML.XMLObjects.Main.tempObject[tempVar4].splines[i4, i] == null)
                                     {
                                         done = false;
                                         break;
@@ -479,7 +480,7 @@ namespace STEP
 
                                 if (done)
                                 {
-                                    done = Common.Calcs.Cuts.cutMethod_tempVar(tempVar2, Common.Variables.XMLObjectType1.spline, splineCount, tempVar3, Common.Variables.XMLObjectType1.spline, i4, prevVar);
+                                    done = Common.Calcs.Cuts.cutMethod_tempVar(tempVar2, Common.Variables.XMLObjectType1.spline, splineCount, tempVar4, Common.Variables.XMLObjectType1.spline, i4, prevVar);
                                     if (done)
                                     {
                                         checkPrevious2 = true;
@@ -505,14 +506,18 @@ namespace STEP
                     }
                     while (splineCount < splinesCount);
                 }
+                else
+                {
+                    tempCount = splinesCount;
+                    splines2 = splines;
+                }
             }
 
-            // For arc bundles the count and array from the first pass are stored, and the result
-            // of the checkPrevious pass is dropped.
+            // For arc bundles the surviving count and array are stored in the arc fields.
             if (isArcsBundle)
             {
-                XML.XMLObjects.Main.tempObject[curTempVar].arcSpline_count = splinesCount;
-                XML.XMLObjects.Main.tempObject[curTempVar].arcSpline_vals = splines;
+                XML.XMLObjects.Main.tempObject[curTempVar].arcSpline_count = tempCount;
+                XML.XMLObjects.Main.tempObject[curTempVar].arcSpline_vals = splines2;
             }
             else
             {
