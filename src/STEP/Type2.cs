@@ -173,7 +173,7 @@ namespace STEP
                                         // reference table, for example 7 when 7 cells are filled.
                                         if (aSur2.ToLower().Contains("bounded_surface") && aSur2.ToLower().Contains("b_spline_surface"))
                                         {
-                                            STEP.Reading.ParsingCommon.makeLineShorter(aSur2, false, true);
+                                            aSur2 = STEP.Reading.ParsingCommon.makeLineShorter(aSur2, false, true);
                                             string[,] aSurEvaluated2 = STEP.Reading.ParsingCommon.extractReferences(aSur2);
                                             int cnt = 0;
                                             int au = 0;
@@ -427,8 +427,9 @@ namespace STEP
                                             {
                                                 // With 4 lines per face, the group restarts after 4
                                                 // faces. So the fifth face of this kind opens a
-                                                // fresh group.
-                                                if (Main.curFile_STEP.multiLinesCount >= 4)
+                                                // fresh group, as does a face after a group of
+                                                // faces with another number of lines.
+                                                if (Main.curFile_STEP.multiLinesCount >= 4 || Main.curFile_STEP.multiLinesNoLines != STEP.Bundles.Main.totLines_orig)
                                                 {
                                                     Main.curFile_STEP.multiLinesCount = 0;
                                                 }
@@ -772,7 +773,7 @@ namespace STEP
                             else  if (Main.curFile_STEP.linesAccountedByBundles.Contains("#" + Convert.ToString(advanced_surface) + "#"))
                             {
                             }
-                            else if (Main.curFile_STEP.linesAccountedByBundles.Contains("#" + Convert.ToString(advanced_surface)) && (Main.curFile_STEP.linesAccountedByBundles.IndexOf("#" + Convert.ToString(advanced_surface)) + ("#" + Convert.ToString(advanced_surface)).Length) >= (Main.curFile_STEP.linesAccountedByBundles.Length - 1))
+                            else if (Main.curFile_STEP.linesAccountedByBundles.EndsWith("#" + Convert.ToString(advanced_surface)))
                             {
                             }
                             else
