@@ -699,7 +699,7 @@ namespace STEP
                             values[3] = XML.XMLObjects.Main.tempObject[curTempVar].circles[count1, 2] - XML.XMLObjects.Main.tempObject[curTempVar].circles[count1, 3];
                             values[4] = XML.XMLObjects.Main.tempObject[curTempVar].circles[count1, 2] + XML.XMLObjects.Main.tempObject[curTempVar].circles[count1, 3];
 
-                            double[] values3 = Common.Functions.getMaxMinArray(count1, tempVar + 1);
+                            double[] values3 = Common.Functions.getMaxMinArray(XML.XMLObjects.Main.curFile_XML.object2FromRegion[otherCount2], tempVar + 1);
                             bool surround = XML.ObjectImprovements.Functions.checkItemSurrounded_Item(values, values3, true, null, null, tempVar + 1);
 
                             if (surround)
