@@ -464,14 +464,14 @@ namespace STEP
                                 double[] checkDesiredCoords = Functions.adaptValsToViewType(vertexCoords, Common.Start.curItem_Global.viewType, Common.Variables.XMLObjectType1.spline);
                                 XML.XMLObjects.Main.tempObject[curTempVar].splines[XML.XMLObjects.Main.tempObject[curTempVar].splinesCount, curSplineEnd] =
                                     Common.Functions.convertDoubleToString(checkDesiredCoords[1]) + "," + Common.Functions.convertDoubleToString(checkDesiredCoords[2]);
-                                // After a row fills, the counter already points to the next, still
-                                // empty, row.
-                                if (curSplineEnd >= 4)
-                                {
-                                    XML.XMLObjects.Main.tempObject[curTempVar].splinesCount = XML.XMLObjects.Main.tempObject[curTempVar].splinesCount + 1;
-                                    curSplineEnd = 0;
-                                }
                             }
+                        }
+                        // After a row fills, the counter already points to the next, still
+                        // empty, row.
+                        if (curSplineEnd >= 4)
+                        {
+                            XML.XMLObjects.Main.tempObject[curTempVar].splinesCount = XML.XMLObjects.Main.tempObject[curTempVar].splinesCount + 1;
+                            curSplineEnd = 0;
                         }
                     } while (j < (vertexLines.GetLength(0) - 1));
                 }
