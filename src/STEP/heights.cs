@@ -102,7 +102,10 @@ namespace STEP
                                         }
                                     } while (j < 3);
                                     if (no == 0)
+                                    {
+                                        finalI = 0;
                                         break; //if it's zero then it means two crazy values were found, there is no solution then
+                                    }
                                     // All pairs must agree on one axis. A disagreement resets the
                                     // result to none, which triggers the fallback below.
                                     if (finalI != 0 && no != finalI)
@@ -154,6 +157,8 @@ namespace STEP
                                         finalI = fallbackValue;
                                         finalVal = fallBackVal;
                                     }
+                                    else
+                                        finalI = 0;
                                 }
                                 if (finalI != 0)
                                 {
