@@ -207,7 +207,7 @@ namespace XML.ObjectImprovements
         public static bool contourIsClosed_straightsBundle(int curTempVar, bool ignoreSplines)
         {
             int totContours = XML.XMLObjects.Main.tempObject[curTempVar].straightsCount + 3 * XML.XMLObjects.Main.tempObject[curTempVar].splinesCount;
-            string[,] linesEnds = new string[totContours + 1, 5];
+            string[,] linesEnds = new string[Math.Max(totContours, 1) + 1, 5];
             int linesCount = 0;
             int index = 0;
             repeatedEnds = 0;
