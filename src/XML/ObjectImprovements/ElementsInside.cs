@@ -358,7 +358,7 @@ namespace XML.ObjectImprovements
             // The accumulator is restarted and seeded with the straights' box before the spline
             // points are added to it.
             Common.Max_Min.restart_max_min_attributes();
-            Common.Max_Min.UpdateMaxMinWithCoords(return_value);
+            Common.Max_Min.UpdateMaxMin(return_value);
 
             if (XMLObjects.Main.tempObject[object2_tempVar].splinesCount > 0)
             {
@@ -369,7 +369,8 @@ namespace XML.ObjectImprovements
                 do
                 {
                     index_loop++;
-                    double[] object1 = convertObjectToDoubleArray(object2_tempVar, index_loop);
+                    double[] object1 = convertObjectToDoubleArray(object2_tempVar,
+                        XMLObjects.Main.tempObject[object2_tempVar].straightsCount + index_loop);
                     if (object1 != null)
                     {
                         double[,] Spline_buffer = Common.Calcs.Splines.ComputeBezier_points(object1);
