@@ -567,7 +567,7 @@ namespace XML.ObjectImprovements
 				coords0[2, 2] = Main.tempObject[tempVar2].coords[2];
 				coords0[2, 3] = Main.tempObject[tempVar2].coords[3];
 			}
-			else if (Main.tempObject[tempVar1].objectType2 == XMLObjectType2.arcsbundle)
+			else if (Main.tempObject[tempVar2].objectType2 == XMLObjectType2.arcsbundle)
 			{
 				coords0[2, 1] = (double)Main.tempObject[tempVar2].globalIndex;
 			}
@@ -683,7 +683,7 @@ namespace XML.ObjectImprovements
 					{
 						areSurrounded = twoElementsDiffViewsCut(tempVar2, Main.tempObject[tempVar2].maxMin, addHeight2, tempVar1, Main.tempObject[tempVar1].maxMin, addHeight1, lastTempVar);
 
-						if (area2 <= 0.9 * area1)
+						if (area1 <= 0.9 * area2)
 						{
 							Main.tempObject[tempVar1].isInverse = true;
 						}
@@ -930,9 +930,8 @@ namespace XML.ObjectImprovements
 				else if (Main.tempObject[tempVar1].objectType2 == XMLObjectType2.arcsbundle)
 				{
 					types0[2] = Main.tempObject[tempVar1].objectType2.ToString();
-					// Stores the temp slot number here, whereas the other branches store a global
-					// index.
-					coords0[2, 1] = (double)tempVar1;
+					// Stores the global index here, as the other branches do.
+					coords0[2, 1] = (double)Main.tempObject[tempVar1].globalIndex;
 				}
 
 				areSurrounded = checkItemSurrounded_Item(maxMin2, maxMin1, true, types0, coords0, lastTempVar);
@@ -1024,9 +1023,8 @@ namespace XML.ObjectImprovements
 									coords0[2, 1] = (double)globalIndex;
 								}
 
-								// Both boxes come from globalIndex, so this compares the object's
-								// box with itself.
-								double[] maxMin1 = Common.Functions.getMaxMinArray(globalIndex, lastTempVar);
+								// The box of object i is tested against the box of globalIndex.
+								double[] maxMin1 = Common.Functions.getMaxMinArray(i, lastTempVar);
 								value0 = checkItemSurrounded_Item(maxMin1, maxMin0, false, types0, coords0, lastTempVar);
 							}
 
@@ -1060,7 +1058,7 @@ namespace XML.ObjectImprovements
 
 			if (objectsInside > 0)
 			{
-				XMLObjectType2[] tempATypes = Main.tempObject[tempVar0].containedTypes;
+				XMLObjectType2[] tempATypes = (XMLObjectType2[])Main.tempObject[tempVar0].containedTypes.Clone();
 				// returningDistinctIntArray uses slot tempVar + 1 for its sortIndexArray, which is
 				// then used to reorder containedTypes in the same way.
 				functReturn = Common.Functions.returningDistinctIntArray(functReturn, tempVar + 1);
@@ -1128,12 +1126,12 @@ namespace XML.ObjectImprovements
 								break;
 							}
 						}
-						while (j < Main.tempObject[tempVar2].arcStraight_count);
+						while (j < Main.tempObject[tempVar2].arcCircle_count);
 					}
-					while (i < Main.tempObject[tempVar1].arcStraight_count);
+					while (i < Main.tempObject[tempVar1].arcCircle_count);
 
-					int maxim = Main.tempObject[tempVar1].arcStraight_count;
-					if (Main.tempObject[tempVar2].arcStraight_count < maxim) { maxim = Main.tempObject[tempVar2].arcStraight_count; }
+					int maxim = Main.tempObject[tempVar1].arcCircle_count;
+					if (Main.tempObject[tempVar2].arcCircle_count < maxim) { maxim = Main.tempObject[tempVar2].arcCircle_count; }
 
 					// For example, 2 matches with a smaller count of 5 gives 0.4, which passes. If
 					// the smaller count is 0, the division gives infinity or NaN.
@@ -1354,9 +1352,9 @@ namespace XML.ObjectImprovements
 						do
 						{
 							j += 1;
-							// Slot tempVar + 1 is read without being loaded for object j, so it
-							// holds whatever was last written there.
+							// Slot tempVar + 1 is loaded for object j when its type matches.
 							int tempVar1 = tempVar + 1;
+							if (Main.curFile_XML.objectType2[j] == inputObject) { XML.XMLObjects.Functions.fromObjectToValues(j, false, tempVar1); }
 
 							if (Main.curFile_XML.objectType2[j] == inputObject && inputObject == XMLObjectType2.polygon)
 							{
@@ -1377,9 +1375,9 @@ namespace XML.ObjectImprovements
 									{
 										k += 1;
 
-										if (Main.tempObject[tempVar].straights[i, 1] != null && Main.tempObject[tempVar].straights[i, 2] != null)
+										if (Main.tempObject[tempVar1].straights[k, 1] != null && Main.tempObject[tempVar1].straights[k, 2] != null)
 										{
-											polysIDs[k] = Main.tempObject[tempVar1].straights[i, 1] + " _ " + Main.tempObject[tempVar1].straights[i, 2];
+											polysIDs[k] = Main.tempObject[tempVar1].straights[k, 1] + " _ " + Main.tempObject[tempVar1].straights[k, 2];
 										}
 									}
 									while (k < Main.tempObject[tempVar1].straightsCount);
@@ -1737,6 +1735,7 @@ namespace XML.ObjectImprovements
 				if (region0 >= 1 && Main.curFile_XML.regionWrong[region0] == false && Main.curFile_XML.objectType2[l] == type0)
 				{
 					XML.XMLObjects.Functions.fromObjectToValues(l, false, tempVar1);
+					count4 = 0;
 
 					if (type0 == XMLObjectType2.straightsbundle)
 					{
