@@ -212,8 +212,9 @@ namespace XML.XMLFile
                 }
                 catch
                 {
-                    // On any reading or writing error, the partial output is deleted so that no
-                    // half-written job file is left behind.
+                    // On any reading or writing error, the error is reported and the partial output is
+                    // deleted so that no half-written job file is left behind.
+                    Common.Functions.errorManagement("It was impossible to create the file " + Common.Start.curFile_Global.XMLFullPath, "", 3000, true, true);
                     try
                     {
                         File.Delete(Common.Start.curFile_Global.XMLFullPath);
