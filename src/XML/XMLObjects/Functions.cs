@@ -1742,8 +1742,8 @@ namespace XML.XMLObjects
             } while (j < Main.tempObject[tempVar0].arcCircle_count);
         }
         /// <summary>
-        /// Compares each straight of curTempVar with rows of tempVar2, one row per object2 index j.
-        /// Matches are blanked with empty strings, not null.
+        /// Compares each straight of curTempVar with the straights of every stored object2 j, which
+        /// is loaded into tempVar2. Matches are blanked in curTempVar with empty strings, not null.
         /// </summary>
         public static void removingRepeatedStraights(int curTempVar)
         {
@@ -1767,31 +1767,38 @@ namespace XML.XMLObjects
                     int curRegion = Main.curFile_XML.object2Region[j];
                     if (curRegion >= 1 && !Main.curFile_XML.regionWrong[curRegion] && Main.curFile_XML.objectType2[j] != Common.Variables.XMLObjectType2.circle)
                     {
+                        fromObjectToValues(j, false, tempVar2);
                         string[,] straights2 = Main.tempObject[tempVar2].straights;
+                        int straightsCount2 = Main.tempObject[tempVar2].straightsCount;
                         if (Main.tempObject[tempVar2].objectType2 == Common.Variables.XMLObjectType2.arcsbundle)
                         {
                             straights2 = Main.tempObject[tempVar2].arcStraight_vals;
+                            straightsCount2 = Main.tempObject[tempVar2].arcStraight_count;
                         }
                         string[] tempVal = new string[3];
                         tempVal[0] = "";
                         tempVal[1] = straights1[i, 1];
                         tempVal[2] = straights1[i, 2];
                         string[] straight1 = tempVal;
-                        string[] tempVal_2 = new string[3];
-                        tempVal_2[0] = "";
-                        tempVal_2[1] = straights2[j, 1];
-                        tempVal_2[2] = straights2[j, 2];
-                        if (XML.ObjectsType1.Similarity.twoStraightsAreSimilar(straight1, tempVal_2, 0.99))
+                        for (int k = 1; k <= straightsCount2; k++)
                         {
-                            if (Main.tempObject[curTempVar].objectType2 == Common.Variables.XMLObjectType2.arcsbundle)
+                            string[] tempVal_2 = new string[3];
+                            tempVal_2[0] = "";
+                            tempVal_2[1] = straights2[k, 1];
+                            tempVal_2[2] = straights2[k, 2];
+                            if (XML.ObjectsType1.Similarity.twoStraightsAreSimilar(straight1, tempVal_2, 0.99))
                             {
-                                Main.tempObject[tempVar2].arcStraight_vals[i, 1] = "";
-                                Main.tempObject[tempVar2].arcStraight_vals[i, 2] = "";
-                            }
-                            else
-                            {
-                                Main.tempObject[tempVar2].straights[i, 1] = "";
-                                Main.tempObject[tempVar2].straights[i, 2] = "";
+                                if (Main.tempObject[curTempVar].objectType2 == Common.Variables.XMLObjectType2.arcsbundle)
+                                {
+                                    Main.tempObject[curTempVar].arcStraight_vals[i, 1] = "";
+                                    Main.tempObject[curTempVar].arcStraight_vals[i, 2] = "";
+                                }
+                                else
+                                {
+                                    Main.tempObject[curTempVar].straights[i, 1] = "";
+                                    Main.tempObject[curTempVar].straights[i, 2] = "";
+                                }
+                                break;
                             }
                         }
                     }
@@ -1820,6 +1827,7 @@ namespace XML.XMLObjects
             {
                 j += 1;
                 double[] arcVal = new double[6];
+                ii = 0;
                 arcVal[1] = Main.tempObject[tempVar].arcCircle_vals[j, 1];
                 arcVal[2] = Main.tempObject[tempVar].arcCircle_vals[j, 2];
                 arcVal[3] = Main.tempObject[tempVar].arcCircle_vals[j, 3];
@@ -1852,7 +1860,13 @@ namespace XML.XMLObjects
                                         do
                                         {
                                             k += 1;
-                                            if (k != j && Common.Calcs.Cuts.circleCutByArc(arc1, circle, tempVar3, false)) { toRemove = true; break; }
+                                            double[] arcK = new double[6];
+                                            arcK[1] = Main.tempObject[tempVar].arcCircle_vals[k, 1];
+                                            arcK[2] = Main.tempObject[tempVar].arcCircle_vals[k, 2];
+                                            arcK[3] = Main.tempObject[tempVar].arcCircle_vals[k, 3];
+                                            arcK[4] = Main.tempObject[tempVar].arcCircle_vals[k, 4];
+                                            arcK[5] = Main.tempObject[tempVar].arcCircle_vals[k, 5];
+                                            if (k != j && Common.Calcs.Cuts.circleCutByArc(arcK, circle, tempVar3, false)) { toRemove = true; break; }
                                         } while (k < Main.tempObject[tempVar].arcCircle_count);
                                         if (Main.tempObject[tempVar].arcStraight_count > 0 && !toRemove)
                                         {
