@@ -160,7 +160,7 @@ namespace XML.XMLObjects
                         // That value must reach newArc, so only higher values are clamped to 1.
                         // Forced creation skips the check and keeps arcOk = 1.
                         arcOk = newArcPreCheck(curTempVar);
-                        if (arcOk >= 1)
+                        if (arcOk > 2)
                         {
                             arcOk = 1;
                         }
@@ -591,7 +591,7 @@ namespace XML.XMLObjects
                             Common.Functions.modifyXMLHeight(
                                 tempObject[tempVar2].region, tempObject[curTempVar].absHeight, tempObject[curTempVar].relHeight, true, Common.Variables.viewType.undefined);
                         }
-                        return true;
+                        return false;
                     }
                     int which = 0;
                     do
@@ -1089,7 +1089,7 @@ namespace XML.XMLObjects
                                                 while (d < tempObject[tempVar2].arcSpline_count);
                                             }
                                         }
-                                        while (e < Main.curFile_XML.arcsBundleCount);
+                                        while (measuresOk && e < Main.curFile_XML.arcsBundleCount);
                                     }
                                 }
                                 if (measuresOk == true)
@@ -1388,7 +1388,7 @@ namespace XML.XMLObjects
                                                 while (d < tempObject[tempVar2].arcSpline_count);
                                             }
                                         }
-                                        while (e < Main.curFile_XML.arcsBundleCount);
+                                        while (measuresOk && e < Main.curFile_XML.arcsBundleCount);
                                     }
                                 }
                                 if (measuresOk == true)
