@@ -39,5 +39,31 @@ namespace StepImport.Tests
             Assert.False(Cuts.circleCutByCircle(circle, new double[] { 0, 0, 0, 5 }));
             Assert.False(Cuts.circleCutByCircle(circle, new double[] { 0, 40, 0, 10 }));
         }
+
+        [Fact]
+        public void APointIsInsideASlantedTriangleOnlyWhereItLies()
+        {
+            XML.Running.Current_OBJECT.restart(6);
+            XML.Running.Current_OBJECT triangle = XML.XMLObjects.Main.tempObject[6];
+            triangle.objectType2 = Common.Variables.XMLObjectType2.straightsbundle;
+            string[] corners = { "-2,-1", "3,-2", "1,3" };
+            for (int i = 1; i <= 3; i++)
+            {
+                triangle.straights[i, 1] = corners[i - 1];
+                triangle.straights[i, 2] = corners[i % 3];
+            }
+            triangle.straightsCount = 3;
+
+            Assert.True(Containing.pointContainedByObject(new double[] { 0, 0, 0 }, 6, 0, Common.Variables.XMLObjectType1.undefined, 7));
+            Assert.False(Containing.pointContainedByObject(new double[] { 0, 2.5, 1.5 }, 6, 0, Common.Variables.XMLObjectType1.undefined, 7));
+        }
+
+        [Fact]
+        public void APointBelowOrLeftOfTheCentreLiesInTheArcThatSpansIt()
+        {
+            Assert.True(Arcs.pointInArc(new double[] { 0, 0, 0, 1, 180, 180 }, new double[] { 0, 0, -1 }, 7));
+            Assert.True(Arcs.pointInArc(new double[] { 0, 0, 0, 1, 90, 180 }, new double[] { 0, -1, 0 }, 7));
+            Assert.False(Arcs.pointInArc(new double[] { 0, 0, 0, 1, 180, 180 }, new double[] { 0, 0, 1 }, 7));
+        }
     }
 }

@@ -30,5 +30,28 @@ namespace StepImport.Tests
             Assert.Equal("inches", STEP.Main.curFile_STEP.unitsName);
             Assert.True(STEP.Main.curFile_STEP.wrongSchema);
         }
+
+        [Fact]
+        public void ABrepThatEndsTheDataIsStoredAfterTheFirst()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "twobreps.step");
+            string text = File.ReadAllText(Samples.path("box.step"));
+            File.WriteAllText(file, text.Insert(text.LastIndexOf("ENDSEC;"), "#351 = MANIFOLD_SOLID_BREP('',#16);\n"));
+
+            Samples.convert(file);
+
+            Assert.Equal(2, STEP.Main.curFile_STEP.brepCount);
+            Assert.Equal(351, STEP.Main.curFile_STEP.brepArray[2]);
+        }
+
+        [Fact]
+        public void ANumberWithAnExponentIsReadAsOneValue()
+        {
+            string[,] values = STEP.Reading.ParsingCommon.extractValues("CARTESIAN_POINT('',(1.E-03,2.5E+01,0.))", 0);
+
+            Assert.Equal(0.001, Common.Functions.convertToDouble(values[1, 1]));
+            Assert.Equal(25, Common.Functions.convertToDouble(values[1, 2]));
+            Assert.Equal(0, Common.Functions.convertToDouble(values[1, 3]));
+        }
     }
 }
