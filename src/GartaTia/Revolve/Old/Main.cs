@@ -21,13 +21,13 @@ namespace GartaTia.Revolve.Old
 			}
 			//FIRST GROUP
 			double[] ArrayOne = new double[XML.XMLObjects.Main.curFile_XML.revolvePreValsCount + 1];
-			int zed = 0;
+			int curCount = 0;
 			do {
-				zed = zed + 1;
+				curCount = curCount + 1;
 				// Column 3 holds the radius, the same column determineOriginalIndices matches
 				// against.
-				ArrayOne [zed] = XML.XMLObjects.Main.curFile_XML.revolvePreValsCoords [zed, 3];
-			} while (zed < XML.XMLObjects.Main.curFile_XML.revolvePreValsCount);
+				ArrayOne [curCount] = XML.XMLObjects.Main.curFile_XML.revolvePreValsCoords [curCount, 3];
+			} while (curCount < XML.XMLObjects.Main.curFile_XML.revolvePreValsCount);
 			// The heights loop below reads sortIndexArray only after this reset and sort, so keep
 			// these steps in this order or the heights stop lining up with ArrayOneSorted.
 			XML.Running.Current_TEMP.restartTemp ();
@@ -35,11 +35,11 @@ namespace GartaTia.Revolve.Old
 
 			//SECOND GROUP
 			double[] ArrayTwo = new double[XML.XMLObjects.Main.curFile_XML.revolvePreValsCount + 1];
-			zed = 0;
+			curCount = 0;
 			do {
-				zed = zed + 1;
-				ArrayTwo [zed] = XML.XMLObjects.Main.curFile_XML.revolvePreValsHeight [Common.Start.tempItem.sortIndexArray [zed]];
-			} while (zed < XML.XMLObjects.Main.curFile_XML.revolvePreValsCount);
+				curCount = curCount + 1;
+				ArrayTwo [curCount] = XML.XMLObjects.Main.curFile_XML.revolvePreValsHeight [Common.Start.tempItem.sortIndexArray [curCount]];
+			} while (curCount < XML.XMLObjects.Main.curFile_XML.revolvePreValsCount);
 
 			//THIRD GROUP: SORTED
 			groupingSameRadiusItemsTogether (ArrayOneSorted, ArrayTwo, XML.XMLObjects.Main.curFile_XML.revolvePreValsCount);
@@ -51,39 +51,39 @@ namespace GartaTia.Revolve.Old
 			//START: FIND MIN RADIUS AT MIN HEIGHT
 			//------------------------//
 			XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight = -1111;
-			zed = 0;
+			curCount = 0;
 
 			//CHECK HOW MANY DIFFERENT RADIUS ARE AT THE MIN RADIUS HEIGHT AND WHICH RADIUS IS THE SMALLEST AT THIS HEIGHT
 			int numberMinRadiusMinHeight = 0;
 			int numberMinRadiusMaxHeight = 0;
 			do {
-				zed = zed + 1;
-				int yarr = 0;
+				curCount = curCount + 1;
+				int heightIndex = 0;
 				do {
-					yarr = yarr + 1;
+					heightIndex = heightIndex + 1;
 					// Both sides compare absolute values rounded to 3 decimals, so heights -2.0004
 					// and 2.0 both match a minimum of 2.
-					if (Math.Round (Math.Abs (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [zed, yarr]), 3) == Math.Round (Math.Abs (XML.XMLObjects.Main.curFile_XML.revolvePreValsMinHeight), 3)) { //MIN RADIUS HEIGHT MATCH
+					if (Math.Round (Math.Abs (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [curCount, heightIndex]), 3) == Math.Round (Math.Abs (XML.XMLObjects.Main.curFile_XML.revolvePreValsMinHeight), 3)) { //MIN RADIUS HEIGHT MATCH
 						numberMinRadiusMinHeight = numberMinRadiusMinHeight + 1;
-						XML.XMLObjects.Main.curRevolve_XML.revolveCalcsHasZeroOnlyBottomRadius = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [zed];
+						XML.XMLObjects.Main.curRevolve_XML.revolveCalcsHasZeroOnlyBottomRadius = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [curCount];
 						// -1111 marks that no radius matched yet and stays if none ever does.
 						if (XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight == -1111) {
-							XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [zed];
+							XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [curCount];
 						} else {
-							if (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [zed] < XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight) {
-								XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [zed];
+							if (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [curCount] < XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight) {
+								XML.XMLObjects.Main.curFile_XML.revolvePreValsMinRadiusAtMinHeight = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [curCount];
 							}
 						}
 						// The break counts each radius at most once toward the minimum; a height
 						// whose size equals both extremes counts only as minimum.
 						break;
 					} else 
-					if (Math.Round (Math.Abs (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [zed, yarr]), 3) == Math.Round (Math.Abs (XML.XMLObjects.Main.curFile_XML.revolvePreValsMaxHeight), 3)) { //MAX RADIUS HEIGHT MATCH
+					if (Math.Round (Math.Abs (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [curCount, heightIndex]), 3) == Math.Round (Math.Abs (XML.XMLObjects.Main.curFile_XML.revolvePreValsMaxHeight), 3)) { //MAX RADIUS HEIGHT MATCH
 						numberMinRadiusMaxHeight = numberMinRadiusMaxHeight + 1;
-						XML.XMLObjects.Main.curRevolve_XML.revolveCalcsHasZeroOnlyTopRadius = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [zed];
+						XML.XMLObjects.Main.curRevolve_XML.revolveCalcsHasZeroOnlyTopRadius = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [curCount];
 					}
-				} while (yarr < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [zed]);
-			} while (zed < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadiiCount);
+				} while (heightIndex < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [curCount]);
+			} while (curCount < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadiiCount);
 
 			// 1 means exactly one radius at each extreme; 2 means several at the top and 3 several
 			// at the bottom, with the crowded side's radius cleared; -1 covers every other case,
@@ -116,47 +116,47 @@ namespace GartaTia.Revolve.Old
 		public static void groupingSameRadiusItemsTogether (double[] radiiArray_ORIG, double[] heightsArray_ORIG, int origTot)
 		{
 			int groupCount = 0;
-			int zed = 0;
+			int curCount = 0;
 			do {
-				zed = zed + 1;
+				curCount = curCount + 1;
 				bool matchCount_ON = false;
 				if (groupCount > 0) {
-					int aaa = 0;
+					int groupIndex = 0;
 					do {
-						aaa = aaa + 1;
-						if (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [aaa], 3) == Math.Round (radiiArray_ORIG [zed], 3)) {
+						groupIndex = groupIndex + 1;
+						if (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [groupIndex], 3) == Math.Round (radiiArray_ORIG [curCount], 3)) {
 							matchCount_ON = true;
 							break;
 						}
-                    } while (aaa < groupCount);
+                    } while (groupIndex < groupCount);
                 }
 				if (matchCount_ON == false) {
 					groupCount++;
-					XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [groupCount] = radiiArray_ORIG [zed];
-					int bbb = 0;
+					XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [groupCount] = radiiArray_ORIG [curCount];
+					int origIndex = 0;
 					do {
-						bbb = bbb + 1;
-						if (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [groupCount], 3) == Math.Round (radiiArray_ORIG [bbb], 3)) {
+						origIndex = origIndex + 1;
+						if (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [groupCount], 3) == Math.Round (radiiArray_ORIG [origIndex], 3)) {
 							bool matchHeight_ON = false;
 							if (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [groupCount] > 0) {
-								int ccc = 0;
+								int groupHeightIndex = 0;
 								do {
-									ccc = ccc + 1;
+									groupHeightIndex = groupHeightIndex + 1;
 									// The signed comparison keeps -2 and 2 as separate heights.
-									if (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [groupCount, ccc], 3) == Math.Round (heightsArray_ORIG [bbb], 3)) {
+									if (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [groupCount, groupHeightIndex], 3) == Math.Round (heightsArray_ORIG [origIndex], 3)) {
 										matchHeight_ON = true;
 										break;
 									}
-								} while (ccc < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [groupCount]);
+								} while (groupHeightIndex < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [groupCount]);
 							}
 							if (matchHeight_ON == false) {
 								XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [groupCount] = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [groupCount] + 1;
-								XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [groupCount, XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [groupCount]] = heightsArray_ORIG [bbb];
+								XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [groupCount, XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [groupCount]] = heightsArray_ORIG [origIndex];
 							}
 						}
-					} while (bbb < origTot);
+					} while (origIndex < origTot);
 				}
-			} while (zed < origTot);
+			} while (curCount < origTot);
 			XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadiiCount = groupCount;
 		}
 		/// <summary>
@@ -167,48 +167,48 @@ namespace GartaTia.Revolve.Old
 		{
 			//HEIGHT DATA: NEGATIVE HEIGHT VERIFICATION - FILTER OUT BAD POINTS
 			XML.XMLObjects.Main.curRevolve_XML.revolveCalcsRightNegativeHeight = new bool [1000];
-			int zed = 0;
+			int curCount = 0;
 			do {
-				zed = zed + 1;
-				double good_SelectedRadiusVal = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [zed];
-				double[] good_SelectedHeights = new double [XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [zed] + 1];
-				int yarr = 0;
+				curCount = curCount + 1;
+				double good_SelectedRadiusVal = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadii [curCount];
+				double[] good_SelectedHeights = new double [XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [curCount] + 1];
+				int heightIndex = 0;
 				do {
-					yarr = yarr + 1;
-					good_SelectedHeights [yarr] = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [zed, yarr];
-				} while (yarr < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [zed]);
+					heightIndex = heightIndex + 1;
+					good_SelectedHeights [heightIndex] = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [curCount, heightIndex];
+				} while (heightIndex < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [curCount]);
 
-				int[] good_SelectedIndicesOrig = determineOriginalIndices (good_SelectedRadiusVal, good_SelectedHeights, XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [zed], 1);
+				int[] good_SelectedIndicesOrig = determineOriginalIndices (good_SelectedRadiusVal, good_SelectedHeights, XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [curCount], 1);
 
-				int xarr = 0;
+				int selectedIndex = 0;
 				do {
-					xarr = xarr + 1;
-					int indexOriginal = good_SelectedIndicesOrig [xarr];
+					selectedIndex = selectedIndex + 1;
+					int indexOriginal = good_SelectedIndicesOrig [selectedIndex];
 					//positive height is matching with a negative height!! (IMPORTANT FOR BEST FIT MATCHING)
-					double val = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [zed, xarr];
+					double val = XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [curCount, selectedIndex];
 					if (val < 0) {
 						bool match = false; //NOT A TWIN NEG - vs POS HEIGHT - Those I have to circumvent!
-						int zee = 0;
+						int otherCount = 0;
 						do {
-							zee = zee + 1;
+							otherCount = otherCount + 1;
 							// A matching height at the same radius does not count as a twin.
-							if (zed != zee) {
-								int uee = 0;
+							if (curCount != otherCount) {
+								int otherHeightIndex = 0;
 								do {
-									uee = uee + 1;
-									if (Math.Abs (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [zee, uee], 3)) == Math.Abs (Math.Round (val, 3))) {
+									otherHeightIndex = otherHeightIndex + 1;
+									if (Math.Abs (Math.Round (XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeights [otherCount, otherHeightIndex], 3)) == Math.Abs (Math.Round (val, 3))) {
 										match = true;
 										break;
 									}
-                                } while (uee < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [zee]);
+                                } while (otherHeightIndex < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [otherCount]);
                             }
-                        } while (!(match == true || zee >= XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadiiCount));
+                        } while (!(match == true || otherCount >= XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadiiCount));
 						if (match == false) {
 							XML.XMLObjects.Main.curRevolve_XML.revolveCalcsRightNegativeHeight [indexOriginal] = true;
 						}
 					}
-				} while (xarr < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [zed]);
-			} while (zed < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadiiCount);
+				} while (selectedIndex < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortHeightsCount [curCount]);
+			} while (curCount < XML.XMLObjects.Main.curRevolve_XML.revolveCalcsSortRadiiCount);
 		}
 		/// <summary>
 		/// Returns, for each height, the index of the matchNo-th point with that rounded radius and
@@ -221,23 +221,23 @@ namespace GartaTia.Revolve.Old
 
 			int[] actualIndices = new int [heightValsTot + 1];
 			int match = 0;
-			int heca = 0;
+			int heightValIndex = 0;
 			do {
-				heca = heca + 1;
-				double diffVal = heightVals [heca];
+				heightValIndex = heightValIndex + 1;
+				double diffVal = heightVals [heightValIndex];
 				match = 0;
-				int zed = 0;
+				int curCount = 0;
 				do {
-					zed = zed + 1;
-					if (Math.Round (XML.XMLObjects.Main.curFile_XML.revolvePreValsCoords [zed, 3], 3) == Math.Round (radiusVal, 3) && Math.Round (Math.Abs (XML.XMLObjects.Main.curFile_XML.revolvePreValsHeight [zed]), 3) == Math.Round (Math.Abs (diffVal), 3)) {
+					curCount = curCount + 1;
+					if (Math.Round (XML.XMLObjects.Main.curFile_XML.revolvePreValsCoords [curCount, 3], 3) == Math.Round (radiusVal, 3) && Math.Round (Math.Abs (XML.XMLObjects.Main.curFile_XML.revolvePreValsHeight [curCount]), 3) == Math.Round (Math.Abs (diffVal), 3)) {
 						match = match + 1;
 						if (match == matchNo) {
-							actualIndices [heca] = zed;
+							actualIndices [heightValIndex] = curCount;
 							break;
 						}
 					}
-				} while (zed < XML.XMLObjects.Main.curFile_XML.revolvePreValsCount);
-			} while (heca < heightValsTot);
+				} while (curCount < XML.XMLObjects.Main.curFile_XML.revolvePreValsCount);
+			} while (heightValIndex < heightValsTot);
 			return actualIndices;
 		}
 	}
