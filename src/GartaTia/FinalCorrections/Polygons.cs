@@ -53,14 +53,14 @@ namespace GartaTia.FinalCorrections
 		/// <summary>
 		/// Deletes a thin top-view polygon whose two longest sides are collinear with sides of
 		/// other objects in the same view. Such a polygon only fills the gap between those objects.
-		/// The main object sits in slot tempVar and each candidate in slot girafo01, so loading a
+		/// The main object sits in slot tempVar and each candidate in slot loadedTempVar, so loading a
 		/// candidate never overwrites the main object.
 		/// </summary>
 		private static void removingThinInBetweenPolygons(int tempVar)
 		{
 			// This slot must differ from tempVar, because fromObjectToValues rewrites whichever
 			// slot it is given.
-			int girafo01 = tempVar + 1;
+			int loadedTempVar = tempVar + 1;
 			// The count is read once, before the loop. The do-while runs index 1 even when the
 			// count is 0.
 			int totObject2 = XML.XMLObjects.Main.curFile_XML.object2Count;
@@ -68,8 +68,8 @@ namespace GartaTia.FinalCorrections
 			do
 			{
 				i++;
-				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[i];
-				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
+				int mainRegion = XML.XMLObjects.Main.curFile_XML.object2Region[i];
+				if (mainRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[mainRegion])
 				{
 					if (XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.polygon || XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.straightsbundle)
 					{
@@ -166,22 +166,22 @@ namespace GartaTia.FinalCorrections
 											{
 												j++;
 												int currRegion = XML.XMLObjects.Main.curFile_XML.object2Region[j];
-												if (j != i && currRegion != zebra && currRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[currRegion] && XML.XMLObjects.Main.curFile_XML.objectType2[j] != Common.Variables.XMLObjectType2.circle)
+												if (j != i && currRegion != mainRegion && currRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[currRegion] && XML.XMLObjects.Main.curFile_XML.objectType2[j] != Common.Variables.XMLObjectType2.circle)
 												{
-													XML.XMLObjects.Functions.fromObjectToValues(j, false, girafo01); // mini-conversion
-													if (XML.XMLObjects.Main.tempObject[girafo01].viewType == XML.XMLObjects.Main.tempObject[tempVar].viewType)
+													XML.XMLObjects.Functions.fromObjectToValues(j, false, loadedTempVar); // mini-conversion
+													if (XML.XMLObjects.Main.tempObject[loadedTempVar].viewType == XML.XMLObjects.Main.tempObject[tempVar].viewType)
 													{
-														int[] validElements_mini = XML.XMLObjects.Functions.validElementsInObject2(girafo01, XML.XMLObjects.Main.curFile_XML.objectType2[j]);
+														int[] validElements_mini = XML.XMLObjects.Functions.validElementsInObject2(loadedTempVar, XML.XMLObjects.Main.curFile_XML.objectType2[j]);
 														if (validElements_mini[1] >= 2)
 														{
-															int totStraights = XML.XMLObjects.Main.tempObject[girafo01].straightsCount;
-															string[,] straightsTemp = XML.XMLObjects.Main.tempObject[girafo01].straights;
+															int totStraights = XML.XMLObjects.Main.tempObject[loadedTempVar].straightsCount;
+															string[,] straightsTemp = XML.XMLObjects.Main.tempObject[loadedTempVar].straights;
 															// Arcs bundles are compared through their straight
 															// approximation, not through their straights array.
 															if (XML.XMLObjects.Main.curFile_XML.objectType2[j] == Common.Variables.XMLObjectType2.arcsbundle)
 															{
-																totStraights = XML.XMLObjects.Main.tempObject[girafo01].arcStraight_count;
-																straightsTemp = XML.XMLObjects.Main.tempObject[girafo01].arcStraight_vals;
+																totStraights = XML.XMLObjects.Main.tempObject[loadedTempVar].arcStraight_count;
+																straightsTemp = XML.XMLObjects.Main.tempObject[loadedTempVar].arcStraight_vals;
 															}
 															int k = 0;
 															do
@@ -193,7 +193,7 @@ namespace GartaTia.FinalCorrections
 																	bool firstMatched = false;
 																	if (!validationChecks[1])
 																	{
-																		if (Common.Calcs.Straights.twoLinesAreCollinear00(new[] { "", maxStraights[1, 1], maxStraights[1, 2] }, currStraight, 0.9999, girafo01) >= 0)
+																		if (Common.Calcs.Straights.twoLinesAreCollinear00(new[] { "", maxStraights[1, 1], maxStraights[1, 2] }, currStraight, 0.9999, loadedTempVar) >= 0)
 																		{
 																			validationChecks[1] = true;
 																			firstMatched = true;
@@ -203,7 +203,7 @@ namespace GartaTia.FinalCorrections
 																	// both long sides in the same step.
 																	if (!firstMatched && !validationChecks[2])
 																	{
-																		if (Common.Calcs.Straights.twoLinesAreCollinear00(new[] { "", maxStraights[2, 1], maxStraights[2, 2] }, currStraight, 0.9999, girafo01) >= 0)
+																		if (Common.Calcs.Straights.twoLinesAreCollinear00(new[] { "", maxStraights[2, 1], maxStraights[2, 2] }, currStraight, 0.9999, loadedTempVar) >= 0)
 																		{
 																			validationChecks[2] = true;
 																		}
@@ -218,7 +218,7 @@ namespace GartaTia.FinalCorrections
 															{
 																// After the deletion, the search over other objects
 																// stops for this polygon.
-																XML.XMLObjects.Functions.deleteXMLObject(zebra);
+																XML.XMLObjects.Functions.deleteXMLObject(mainRegion);
 																break;
 															}
 														}
@@ -247,14 +247,14 @@ namespace GartaTia.FinalCorrections
 			do
 			{
 				i++;
-				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[i];
-				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
+				int mainRegion = XML.XMLObjects.Main.curFile_XML.object2Region[i];
+				if (mainRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[mainRegion])
 				{
 					if (XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.polygon || XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.straightsbundle)
 					{
-						int girafo01 = tempVar; // mini-conversion
-						XML.XMLObjects.Functions.fromObjectToValues(i, false, girafo01);
-						int[] lintValid = XML.XMLObjects.Functions.validElementsInObject2(girafo01, Common.Variables.XMLObjectType2.straightsbundle);
+						int loadedTempVar = tempVar; // mini-conversion
+						XML.XMLObjects.Functions.fromObjectToValues(i, false, loadedTempVar);
+						int[] lintValid = XML.XMLObjects.Functions.validElementsInObject2(loadedTempVar, Common.Variables.XMLObjectType2.straightsbundle);
 						// Only shapes with at most four straights, and with at least one straight
 						// or spline, are examined.
 						if (lintValid[1] <= 4 && lintValid[1] + lintValid[2] != 0)
@@ -262,7 +262,7 @@ namespace GartaTia.FinalCorrections
 							bool containedPolygon = false;
 							// Bounding-box area, taken from maxMin, where 1 and 2 are the x limits
 							// and 3 and 4 are the y limits.
-							double maxArea = Math.Abs(XML.XMLObjects.Main.tempObject[girafo01].maxMin[2] - XML.XMLObjects.Main.tempObject[girafo01].maxMin[1]) * Math.Abs(XML.XMLObjects.Main.tempObject[girafo01].maxMin[4] - XML.XMLObjects.Main.tempObject[girafo01].maxMin[3]);
+							double maxArea = Math.Abs(XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[2] - XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[1]) * Math.Abs(XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[4] - XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[3]);
 							// The shape is treated as a small contained polygon only when its area
 							// is below 500 and both sides are under 25. A 20x20 box (area 400)
 							// qualifies. A 30x10 box (area 300) does not, because 30 is at least
@@ -270,7 +270,7 @@ namespace GartaTia.FinalCorrections
 							if (maxArea < 500)
 							{
 								containedPolygon = true;
-								if (Math.Abs(XML.XMLObjects.Main.tempObject[girafo01].maxMin[2] - XML.XMLObjects.Main.tempObject[girafo01].maxMin[1]) >= 25 || Math.Abs(XML.XMLObjects.Main.tempObject[girafo01].maxMin[4] - XML.XMLObjects.Main.tempObject[girafo01].maxMin[3]) >= 25)
+								if (Math.Abs(XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[2] - XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[1]) >= 25 || Math.Abs(XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[4] - XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[3]) >= 25)
 								{
 									containedPolygon = false;
 								}
@@ -280,17 +280,17 @@ namespace GartaTia.FinalCorrections
 							{
 								j++;
 								int currRegion = XML.XMLObjects.Main.curFile_XML.object2Region[j];
-								if (j != i && currRegion != zebra && currRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[currRegion] && XML.XMLObjects.Main.curFile_XML.objectType2[j] != Common.Variables.XMLObjectType2.polygon)
+								if (j != i && currRegion != mainRegion && currRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[currRegion] && XML.XMLObjects.Main.curFile_XML.objectType2[j] != Common.Variables.XMLObjectType2.polygon)
 								{
 									// Two straightsbundles are never compared with each other, and
 									// the candidate is never a polygon.
 									if (!(XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.straightsbundle && XML.XMLObjects.Main.curFile_XML.objectType2[j] == Common.Variables.XMLObjectType2.straightsbundle))
 									{
 										// The candidate goes in the next slot so the main object
-										// in girafo01 stays loaded.
-										int l = girafo01 + 1; // mini-conversion
+										// in loadedTempVar stays loaded.
+										int l = loadedTempVar + 1; // mini-conversion
 										XML.XMLObjects.Functions.fromObjectToValues(j, false, l);
-										if (XML.XMLObjects.Main.tempObject[l].viewType == XML.XMLObjects.Main.tempObject[girafo01].viewType)
+										if (XML.XMLObjects.Main.tempObject[l].viewType == XML.XMLObjects.Main.tempObject[loadedTempVar].viewType)
 										{
 											if (XML.XMLObjects.Main.curFile_XML.objectType2[j] != Common.Variables.XMLObjectType2.circle)
 											{
@@ -303,7 +303,7 @@ namespace GartaTia.FinalCorrections
 												}
 											}
 
-											bool cutting = Common.Functions.twoItemsAreCutting(XML.XMLObjects.Main.tempObject[girafo01].maxMin, XML.XMLObjects.Main.tempObject[l].maxMin, true);
+											bool cutting = Common.Functions.twoItemsAreCutting(XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin, XML.XMLObjects.Main.tempObject[l].maxMin, true);
 											double currArea1 = Math.Abs(XML.XMLObjects.Main.tempObject[l].maxMin[2] - XML.XMLObjects.Main.tempObject[l].maxMin[1]) * Math.Abs(XML.XMLObjects.Main.tempObject[l].maxMin[4] - XML.XMLObjects.Main.tempObject[l].maxMin[3]);
 											double maxArea1 = maxArea;
 											if (currArea1 > maxArea1)
@@ -332,7 +332,7 @@ namespace GartaTia.FinalCorrections
 											
 											if (cutting)
 											{
-												int todeleteRegion = zebra;
+												int todeleteRegion = mainRegion;
 												if (XML.XMLObjects.Main.curFile_XML.objectType2[j] == Common.Variables.XMLObjectType2.straightsbundle || XML.XMLObjects.Main.curFile_XML.objectType2[j] == Common.Variables.XMLObjectType2.polygon)
 												{
 													// When the areas are similar within 0.55 and the
@@ -408,12 +408,12 @@ namespace GartaTia.FinalCorrections
 			}
 
 			XML.XMLObjects.Functions.fromObjectToValues(index01, false, tempVar); // conversion
-			int girafo01 = tempVar + 1;
-			int girafo02 = girafo01 + 1;
+			int loadedTempVar = tempVar + 1;
+			int loadedTempVar2 = loadedTempVar + 1;
 
-			// Resets slot girafo02 before surroundedObjects runs, since the three slots must not
+			// Resets slot loadedTempVar2 before surroundedObjects runs, since the three slots must not
 			// overlap.
-			XML.Running.Current_OBJECT.restart(girafo02);
+			XML.Running.Current_OBJECT.restart(loadedTempVar2);
 
 			int[] surroundedObjectsIndex = XML.ObjectImprovements.Functions.surroundedObjects(index01, tempVar);
 			int totObject2 = XML.XMLObjects.Main.curFile_XML.object2Count;
@@ -422,20 +422,20 @@ namespace GartaTia.FinalCorrections
 			{
 				i++;
 				int polyCurIndex = surroundedObjectsIndex[i];
-				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[polyCurIndex];
-				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
+				int mainRegion = XML.XMLObjects.Main.curFile_XML.object2Region[polyCurIndex];
+				if (mainRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[mainRegion])
 				{
 					if (XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex] == Common.Variables.XMLObjectType2.straightsbundle || XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex] == Common.Variables.XMLObjectType2.polygon)
 					{
-						XML.XMLObjects.Functions.fromObjectToValues(polyCurIndex, false, girafo01); // mini-conversion
-						int[] validElements01_mini = XML.XMLObjects.Functions.validElementsInObject2(girafo01, Common.Variables.XMLObjectType2.straightsbundle);
+						XML.XMLObjects.Functions.fromObjectToValues(polyCurIndex, false, loadedTempVar); // mini-conversion
+						int[] validElements01_mini = XML.XMLObjects.Functions.validElementsInObject2(loadedTempVar, Common.Variables.XMLObjectType2.straightsbundle);
 						// The surrounded shape must have exactly four straights and no splines.
 						if (validElements01_mini[1] == 4 && validElements01_mini[2] <= 0)
 						{
-							int[] commonElements = Common.Functions.commonItemsBundle(tempVar, girafo01, false, false, false);
+							int[] commonElements = Common.Functions.commonItemsBundle(tempVar, loadedTempVar, false, false, false);
 							if (commonElements[1] >= 3)
 							{
-								XML.XMLObjects.Functions.deleteXMLObject(zebra);
+								XML.XMLObjects.Functions.deleteXMLObject(mainRegion);
 							}
 						}
 					}
@@ -467,8 +467,8 @@ namespace GartaTia.FinalCorrections
 				do
 				{
 					i++;
-					int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[i];
-					if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
+					int mainRegion = XML.XMLObjects.Main.curFile_XML.object2Region[i];
+					if (mainRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[mainRegion])
 					{
 						if (XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.straightsbundle || XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.polygon)
 						{
@@ -487,14 +487,14 @@ namespace GartaTia.FinalCorrections
 				} while (i < XML.XMLObjects.Main.curFile_XML.object2Count);
 				double textVal = Convert.ToDouble(valsTopStraights - valsStraightsMismatch) / Convert.ToDouble(valsTopObjects);
 			}
-			int girafo01 = tempVar + 1;
+			int loadedTempVar = tempVar + 1;
 			i = 0;
 			bool wrong = false;
 			do
 			{
 				i++;
-				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[i];
-				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra] && XML.XMLObjects.Main.curFile_XML.objectType2[i] != Common.Variables.XMLObjectType2.circle)
+				int mainRegion = XML.XMLObjects.Main.curFile_XML.object2Region[i];
+				if (mainRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[mainRegion] && XML.XMLObjects.Main.curFile_XML.objectType2[i] != Common.Variables.XMLObjectType2.circle)
 				{
 					wrong = false;
 					XML.XMLObjects.Functions.fromObjectToValues(i, false, tempVar); // conversion
@@ -512,7 +512,7 @@ namespace GartaTia.FinalCorrections
 						int containingIt = 0;
 						// The surroundedObjects result holds its count at index 0 and the object
 						// indices from index 1.
-						int[] surroundedObjectsIndex = XML.ObjectImprovements.Functions.surroundedObjects(i, girafo01);
+						int[] surroundedObjectsIndex = XML.ObjectImprovements.Functions.surroundedObjects(i, loadedTempVar);
 						if (surroundedObjectsIndex[0] != 0)
 						{
 							int l = 0;
@@ -523,23 +523,23 @@ namespace GartaTia.FinalCorrections
 								{
 									int polyCurIndex = surroundedObjectsIndex[l];
 
-									int zebra01 = XML.XMLObjects.Main.curFile_XML.object2Region[polyCurIndex];
-									if (zebra01 != zebra && zebra01 >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra01] && XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex] != Common.Variables.XMLObjectType2.circle && XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex] != Common.Variables.XMLObjectType2.arcsbundle)
+									int otherRegion = XML.XMLObjects.Main.curFile_XML.object2Region[polyCurIndex];
+									if (otherRegion != mainRegion && otherRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[otherRegion] && XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex] != Common.Variables.XMLObjectType2.circle && XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex] != Common.Variables.XMLObjectType2.arcsbundle)
 									{
-										XML.XMLObjects.Functions.fromObjectToValues(polyCurIndex, false, girafo01); // mini-conversion
-										int[] validElements02 = XML.XMLObjects.Functions.validElementsInObject2(girafo01, XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex]);
+										XML.XMLObjects.Functions.fromObjectToValues(polyCurIndex, false, loadedTempVar); // mini-conversion
+										int[] validElements02 = XML.XMLObjects.Functions.validElementsInObject2(loadedTempVar, XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex]);
 										// Indices beyond the first dimension of
 										// objectContainingIt00 are skipped.
 										if (polyCurIndex <= Main.objectContainingIt00.GetLength(0) - 1)
 										{
-											if (XML.XMLObjects.Main.tempObject[girafo01].viewType == Common.Variables.viewType.top && validElements02[2] <= 0 && validElements02[1] >= 4)
+											if (XML.XMLObjects.Main.tempObject[loadedTempVar].viewType == Common.Variables.viewType.top && validElements02[2] <= 0 && validElements02[1] >= 4)
 											{
-												string[,] straights2 = XML.XMLObjects.Main.tempObject[girafo01].straights;
-												int totStraights2 = XML.XMLObjects.Main.tempObject[girafo01].straightsCount;
+												string[,] straights2 = XML.XMLObjects.Main.tempObject[loadedTempVar].straights;
+												int totStraights2 = XML.XMLObjects.Main.tempObject[loadedTempVar].straightsCount;
 												if (XML.XMLObjects.Main.curFile_XML.objectType2[polyCurIndex] == Common.Variables.XMLObjectType2.arcsbundle)
 												{
-													straights2 = XML.XMLObjects.Main.tempObject[girafo01].arcStraight_vals;
-													totStraights2 = XML.XMLObjects.Main.tempObject[girafo01].arcStraight_count;
+													straights2 = XML.XMLObjects.Main.tempObject[loadedTempVar].arcStraight_vals;
+													totStraights2 = XML.XMLObjects.Main.tempObject[loadedTempVar].arcStraight_count;
 												}
 												bool collinearRegion = false;
 												int validCoincidences = 0;
@@ -560,7 +560,7 @@ namespace GartaTia.FinalCorrections
 																// Each straight of the main shape counts at most
 																// once, because the inner loop breaks on its first
 																// collinear match.
-																if (Common.Calcs.Straights.twoLinesAreCollinear(tempVar, j, girafo01, j1, 0.99) >= 0)
+																if (Common.Calcs.Straights.twoLinesAreCollinear(tempVar, j, loadedTempVar, j1, 0.99) >= 0)
 																{
 																	validCoincidences = validCoincidences + 1;
 																	break;
@@ -586,12 +586,12 @@ namespace GartaTia.FinalCorrections
 													// A second one triggers a deletion.
 													if (containingIt == 0)
 													{
-														containingIt = zebra01;
+														containingIt = otherRegion;
 													}
 													else
 													{
 														bool todelete = true;
-														if (XML.XMLObjects.Main.tempObject[tempVar].objectType2 == XML.XMLObjects.Main.tempObject[girafo01].objectType2)
+														if (XML.XMLObjects.Main.tempObject[tempVar].objectType2 == XML.XMLObjects.Main.tempObject[loadedTempVar].objectType2)
 														{
 															if (XML.XMLObjects.Main.tempObject[tempVar].objectType2 == Common.Variables.XMLObjectType2.straightsbundle || XML.XMLObjects.Main.tempObject[tempVar].objectType2 == Common.Variables.XMLObjectType2.polygon)
 															{
@@ -600,7 +600,7 @@ namespace GartaTia.FinalCorrections
 																// the main shape, only the neighbour is deleted.
 																if ((0.5d * (validElementsMain[1] + validElementsMain[2])) >= (validElements02[1] + validElements02[2]))
 																{
-																	XML.XMLObjects.Functions.deleteXMLObject(zebra01);
+																	XML.XMLObjects.Functions.deleteXMLObject(otherRegion);
 																	todelete = false;
 																	wrong = false;
 																}
@@ -616,7 +616,7 @@ namespace GartaTia.FinalCorrections
 															{
 																XML.XMLObjects.Functions.deleteXMLObject(containingIt);
 															}
-															XML.XMLObjects.Functions.deleteXMLObject(zebra01);
+															XML.XMLObjects.Functions.deleteXMLObject(otherRegion);
 															containingIt = -1;
 														}
 													}
@@ -632,18 +632,18 @@ namespace GartaTia.FinalCorrections
 								do
 								{
 									l++;
-									int zebra01 = XML.XMLObjects.Main.curFile_XML.object2Region[l];
-									if (zebra01 != zebra && zebra01 >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra01] && XML.XMLObjects.Main.curFile_XML.objectType2[l] != Common.Variables.XMLObjectType2.circle && XML.XMLObjects.Main.curFile_XML.objectType2[l] != Common.Variables.XMLObjectType2.arcsbundle)
+									int otherRegion = XML.XMLObjects.Main.curFile_XML.object2Region[l];
+									if (otherRegion != mainRegion && otherRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[otherRegion] && XML.XMLObjects.Main.curFile_XML.objectType2[l] != Common.Variables.XMLObjectType2.circle && XML.XMLObjects.Main.curFile_XML.objectType2[l] != Common.Variables.XMLObjectType2.arcsbundle)
 									{
-										XML.XMLObjects.Functions.fromObjectToValues(l, false, girafo01); // mini-conversion
-										int[] validElements03 = XML.XMLObjects.Functions.validElementsInObject2(girafo01, XML.XMLObjects.Main.curFile_XML.objectType2[l]);
-										if (XML.XMLObjects.Main.tempObject[girafo01].viewType == Common.Variables.viewType.top && validElements03[2] <= 0 && validElements03[1] >= 4)
+										XML.XMLObjects.Functions.fromObjectToValues(l, false, loadedTempVar); // mini-conversion
+										int[] validElements03 = XML.XMLObjects.Functions.validElementsInObject2(loadedTempVar, XML.XMLObjects.Main.curFile_XML.objectType2[l]);
+										if (XML.XMLObjects.Main.tempObject[loadedTempVar].viewType == Common.Variables.viewType.top && validElements03[2] <= 0 && validElements03[1] >= 4)
 										{
 											// Deletes the first top object whose bounding box lies
 											// fully inside the main shape's box.
-											if (XML.XMLObjects.Main.tempObject[tempVar].maxMin[1] <= XML.XMLObjects.Main.tempObject[girafo01].maxMin[1] && XML.XMLObjects.Main.tempObject[tempVar].maxMin[2] >= XML.XMLObjects.Main.tempObject[girafo01].maxMin[2] && XML.XMLObjects.Main.tempObject[tempVar].maxMin[3] <= XML.XMLObjects.Main.tempObject[girafo01].maxMin[3] && XML.XMLObjects.Main.tempObject[tempVar].maxMin[4] >= XML.XMLObjects.Main.tempObject[girafo01].maxMin[4])
+											if (XML.XMLObjects.Main.tempObject[tempVar].maxMin[1] <= XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[1] && XML.XMLObjects.Main.tempObject[tempVar].maxMin[2] >= XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[2] && XML.XMLObjects.Main.tempObject[tempVar].maxMin[3] <= XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[3] && XML.XMLObjects.Main.tempObject[tempVar].maxMin[4] >= XML.XMLObjects.Main.tempObject[loadedTempVar].maxMin[4])
 											{
-												XML.XMLObjects.Functions.deleteXMLObject(zebra01);
+												XML.XMLObjects.Functions.deleteXMLObject(otherRegion);
 												break;
 											}
 										}
@@ -664,14 +664,14 @@ namespace GartaTia.FinalCorrections
 		/// </summary>
 		private static void removingPolygonsPcurveType(int tempVar)
 		{
-			int girafo01 = tempVar + 1;
+			int loadedTempVar = tempVar + 1;
 			int totObject2 = XML.XMLObjects.Main.curFile_XML.object2Count;
 			int i = 0;
 			do
 			{
 				i++;
-				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[i];
-				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
+				int mainRegion = XML.XMLObjects.Main.curFile_XML.object2Region[i];
+				if (mainRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[mainRegion])
 				{
 					if (XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.polygon || XML.XMLObjects.Main.curFile_XML.objectType2[i] == Common.Variables.XMLObjectType2.straightsbundle)
 					{
@@ -715,20 +715,20 @@ namespace GartaTia.FinalCorrections
 										int currItem = XML.XMLObjects.Main.curFile_XML.object2Region[j];
 										if (currItem >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[currItem] && XML.XMLObjects.Main.curFile_XML.objectType2[j] == Common.Variables.XMLObjectType2.circle)
 										{
-											XML.XMLObjects.Functions.fromObjectToValues(j, false, girafo01); // mini-conversion
-											if (XML.XMLObjects.Main.tempObject[girafo01].viewType == XML.XMLObjects.Main.tempObject[tempVar].viewType)
+											XML.XMLObjects.Functions.fromObjectToValues(j, false, loadedTempVar); // mini-conversion
+											if (XML.XMLObjects.Main.tempObject[loadedTempVar].viewType == XML.XMLObjects.Main.tempObject[tempVar].viewType)
 											{
 												// The circle must match the radius within 0.99, and
 												// its centre at coords[1] and coords[2] must be near
 												// 0.
-												if (Common.Functions.comparingSimilarVals(XML.XMLObjects.Main.tempObject[girafo01].coords[3], firstLength, 0.99))
+												if (Common.Functions.comparingSimilarVals(XML.XMLObjects.Main.tempObject[loadedTempVar].coords[3], firstLength, 0.99))
 												{
-													if (Common.Functions.comparingSimilarVals(XML.XMLObjects.Main.tempObject[girafo01].coords[1], 0, 0.99))
+													if (Common.Functions.comparingSimilarVals(XML.XMLObjects.Main.tempObject[loadedTempVar].coords[1], 0, 0.99))
 													{
-														if (Common.Functions.comparingSimilarVals(XML.XMLObjects.Main.tempObject[girafo01].coords[2], 0, 0.99))
+														if (Common.Functions.comparingSimilarVals(XML.XMLObjects.Main.tempObject[loadedTempVar].coords[2], 0, 0.99))
 														{
 															removeIt = true;
-															XML.XMLObjects.Functions.deleteXMLObject(zebra);
+															XML.XMLObjects.Functions.deleteXMLObject(mainRegion);
 															break;
 														}
 													}
@@ -746,10 +746,10 @@ namespace GartaTia.FinalCorrections
 											int currItem = XML.XMLObjects.Main.curFile_XML.object2Region[j];
 											if (currItem >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[currItem] && XML.XMLObjects.Main.curFile_XML.objectType2[j] == Common.Variables.XMLObjectType2.straightsbundle)
 											{
-												XML.XMLObjects.Functions.fromObjectToValues(j, false, girafo01); // mini-conversion
-												if (XML.XMLObjects.Main.tempObject[girafo01].viewType == XML.XMLObjects.Main.tempObject[tempVar].viewType)
+												XML.XMLObjects.Functions.fromObjectToValues(j, false, loadedTempVar); // mini-conversion
+												if (XML.XMLObjects.Main.tempObject[loadedTempVar].viewType == XML.XMLObjects.Main.tempObject[tempVar].viewType)
 												{
-													int[] validElements02 = XML.XMLObjects.Functions.validElementsInObject2(girafo01, Common.Variables.XMLObjectType2.straightsbundle);
+													int[] validElements02 = XML.XMLObjects.Functions.validElementsInObject2(loadedTempVar, Common.Variables.XMLObjectType2.straightsbundle);
 													// Only bundles made purely of splines, at least ten
 													// of them, are checked.
 													if (validElements02[1] <= 0 && validElements02[2] >= 10)
@@ -759,7 +759,7 @@ namespace GartaTia.FinalCorrections
 														do
 														{
 															k++;
-															string[] currSpline = { "", XML.XMLObjects.Main.tempObject[girafo01].splines[k, 1], XML.XMLObjects.Main.tempObject[girafo01].splines[k, 2], XML.XMLObjects.Main.tempObject[girafo01].splines[k, 3], XML.XMLObjects.Main.tempObject[girafo01].splines[k, 4] };
+															string[] currSpline = { "", XML.XMLObjects.Main.tempObject[loadedTempVar].splines[k, 1], XML.XMLObjects.Main.tempObject[loadedTempVar].splines[k, 2], XML.XMLObjects.Main.tempObject[loadedTempVar].splines[k, 3], XML.XMLObjects.Main.tempObject[loadedTempVar].splines[k, 4] };
 															if (Common.Calcs.Splines.splineIsValid(currSpline))
 															{
 																bool isPcurve = true;
@@ -795,10 +795,10 @@ namespace GartaTia.FinalCorrections
 																	break;
 																}
 															}
-														} while (k < XML.XMLObjects.Main.tempObject[girafo01].splinesCount);
+														} while (k < XML.XMLObjects.Main.tempObject[loadedTempVar].splinesCount);
 														if (totPcurve >= 50 || Convert.ToDouble(totPcurve) / Convert.ToDouble(validElements02[2]) >= 0.75)
 														{
-															XML.XMLObjects.Functions.deleteXMLObject(zebra);
+															XML.XMLObjects.Functions.deleteXMLObject(mainRegion);
 															break;
 														}
 													}
@@ -828,10 +828,10 @@ namespace GartaTia.FinalCorrections
 			{
 				i++;
 				int j = STEP.Main.curFile_STEP.heightsMultiLine[i];
-				int zebra = XML.XMLObjects.Main.curFile_XML.object2Region[j];
-				if (zebra >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[zebra])
+				int mainRegion = XML.XMLObjects.Main.curFile_XML.object2Region[j];
+				if (mainRegion >= 1 && !XML.XMLObjects.Main.curFile_XML.regionWrong[mainRegion])
 				{
-					XML.XMLObjects.Functions.deleteXMLObject(zebra);
+					XML.XMLObjects.Functions.deleteXMLObject(mainRegion);
 				}
 			} while (i < STEP.Main.curFile_STEP.heightsMultiLineCount);
 			Main.checkIfUpdateGlobal(tempVar);
