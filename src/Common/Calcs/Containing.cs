@@ -336,19 +336,19 @@ namespace Common.Calcs
             double divident = Math.Abs(surrCoords1[2] - surrCoords2[2]);
             // Stays 0 for a vertical segment, where dx is 0. Tan(0) is then 0, so dist4 in the
             // slant test becomes infinite for a positive dist3 and that test never marks a side.
-            double divEntrat = 0.0;
+            double slopeAngle = 0.0;
             if (devision > 0.0)
             {
-                divEntrat = Math.Atan(divident / devision);
+                slopeAngle = Math.Atan(divident / devision);
             }
             
-            // Direction table, slots 1..4 (slot 0 unused): a0 is the axis the ray runs along, b0
-            // the axis the segment must straddle. Slot 1 is -x, 2 is +x, 3 is -y, 4 is +y.
-            int[] a0 = { 0, 1, 1, 2, 2 };
-            int[] b0 = { 0, 2, 2, 1, 1 };
-            // mip marks the positive direction of a slot; it picks whether the segment end must
-            // lie above or below the point on the a0 axis.
-            bool[] mip = { false, false, true, false, true };
+            // Direction table, slots 1..4 (slot 0 unused): rayAxis is the axis the ray runs along,
+            // straddleAxis the axis the segment must straddle. Slot 1 is -x, 2 is +x, 3 is -y, 4 is +y.
+            int[] rayAxis = { 0, 1, 1, 2, 2 };
+            int[] straddleAxis = { 0, 2, 2, 1, 1 };
+            // positiveDirection marks the positive direction of a slot; it picks whether the segment
+            // end must lie above or below the point along rayAxis.
+            bool[] positiveDirection = { false, false, true, false, true };
             int curCount = 0;
             do
             {
@@ -361,11 +361,11 @@ namespace Common.Calcs
                     double[] surrCoords = { 0.0, surrCoords1[1], surrCoords1[2] };
 
                     bool doST_surr1 = false;
-                    if (mip[curCount] && surrCoords1[a0[curCount]] < surrCoords2[a0[curCount]])
+                    if (positiveDirection[curCount] && surrCoords1[rayAxis[curCount]] < surrCoords2[rayAxis[curCount]])
                     {
                         doST_surr1 = true;
                     }
-                    else if (!mip[curCount] && surrCoords1[a0[curCount]] > surrCoords2[a0[curCount]])
+                    else if (!positiveDirection[curCount] && surrCoords1[rayAxis[curCount]] > surrCoords2[rayAxis[curCount]])
                     {
                         doST_surr1 = true;
                     }
@@ -378,18 +378,18 @@ namespace Common.Calcs
 
                     bool doContinue = false;
                     // A segment can only block a side if its ends lie strictly on opposite sides
-                    // of the point on the b0 axis. An end exactly level with the point never
+                    // of the point along straddleAxis. An end exactly level with the point never
                     // counts.
-                    if (surrCoords1[b0[curCount]] < curPoint[b0[curCount]] && surrCoords2[b0[curCount]] > curPoint[b0[curCount]]
-                        || surrCoords2[b0[curCount]] < curPoint[b0[curCount]] && surrCoords1[b0[curCount]] > curPoint[b0[curCount]])
+                    if (surrCoords1[straddleAxis[curCount]] < curPoint[straddleAxis[curCount]] && surrCoords2[straddleAxis[curCount]] > curPoint[straddleAxis[curCount]]
+                        || surrCoords2[straddleAxis[curCount]] < curPoint[straddleAxis[curCount]] && surrCoords1[straddleAxis[curCount]] > curPoint[straddleAxis[curCount]])
                     {
                         // If both ends lie beyond the point in the ray direction, the crossing is
                         // certain and no slope check is needed.
-                        if (mip[curCount] && surrCoords1[a0[curCount]] > curPoint[a0[curCount]] && surrCoords2[a0[curCount]] > curPoint[a0[curCount]])
+                        if (positiveDirection[curCount] && surrCoords1[rayAxis[curCount]] > curPoint[rayAxis[curCount]] && surrCoords2[rayAxis[curCount]] > curPoint[rayAxis[curCount]])
                         {
                             doContinue = true;
                         }
-                        else if (!mip[curCount] && surrCoords1[a0[curCount]] < curPoint[a0[curCount]] && surrCoords2[a0[curCount]] < curPoint[a0[curCount]])
+                        else if (!positiveDirection[curCount] && surrCoords1[rayAxis[curCount]] < curPoint[rayAxis[curCount]] && surrCoords2[rayAxis[curCount]] < curPoint[rayAxis[curCount]])
                         {
                             doContinue = true;
                         }
@@ -399,13 +399,13 @@ namespace Common.Calcs
                             // Otherwise the crossing lies between the ends, so project from the
                             // chosen end along the slope. For example, with a 45 degree segment
                             // and dist3 = 2, dist4 is 2, so the side counts only while the end
-                            // lies more than about 2.03 away along a0 (0.985 margin).
-                            double dist3 = Math.Abs(surrCoords[b0[curCount]] - curPoint[b0[curCount]]);
-                            double dist4 = (a0[curCount] == 1) ? dist3 / Math.Tan(divEntrat) : dist3 * Math.Tan(divEntrat);
+                            // lies more than about 2.03 away along rayAxis (0.985 margin).
+                            double dist3 = Math.Abs(surrCoords[straddleAxis[curCount]] - curPoint[straddleAxis[curCount]]);
+                            double dist4 = (rayAxis[curCount] == 1) ? dist3 / Math.Tan(slopeAngle) : dist3 * Math.Tan(slopeAngle);
 
                             // The 0.985 factor keeps points lying almost on the segment from
                             // counting as enclosed.
-                            if (dist4 < 0.985 * (mip[curCount] ? surrCoords[a0[curCount]] - curPoint[a0[curCount]] : curPoint[a0[curCount]] - surrCoords[a0[curCount]]))
+                            if (dist4 < 0.985 * (positiveDirection[curCount] ? surrCoords[rayAxis[curCount]] - curPoint[rayAxis[curCount]] : curPoint[rayAxis[curCount]] - surrCoords[rayAxis[curCount]]))
                             {
                                 doContinue = true;
                             }
@@ -422,14 +422,14 @@ namespace Common.Calcs
             return accounted;
         }
         /// <summary>
-        /// Arc version of the side test: the arc's ends must straddle the point on the b0 axis, and
-        /// its third point, which is treated as the bulge, decides on which side it lies.
+        /// Arc version of the side test: the arc's ends must straddle the point along straddleAxis,
+        /// and its third point, which is treated as the bulge, decides on which side it lies.
         /// </summary>
         private static bool[] coordsSurroundPoint_arc(double[] curPoint, double[] surrCoords1, double[] surrCoords2, double[] surrCoords3, bool[] accounted)
         {
-            int[] a0 = { 0, 1, 1, 2, 2 };
-            int[] b0 = { 0, 2, 2, 1, 1 };
-            bool[] mip = { false, false, true, false, true };
+            int[] rayAxis = { 0, 1, 1, 2, 2 };
+            int[] straddleAxis = { 0, 2, 2, 1, 1 };
+            bool[] positiveDirection = { false, false, true, false, true };
             int curCount = 0;
             do
             {
@@ -438,14 +438,14 @@ namespace Common.Calcs
                 if (!accounted[curCount])
                 {
                     bool doContinue = false;
-                    if (surrCoords1[b0[curCount]] < curPoint[b0[curCount]] && surrCoords2[b0[curCount]] > curPoint[b0[curCount]]
-                        || surrCoords2[b0[curCount]] < curPoint[b0[curCount]] && surrCoords1[b0[curCount]] > curPoint[b0[curCount]])
+                    if (surrCoords1[straddleAxis[curCount]] < curPoint[straddleAxis[curCount]] && surrCoords2[straddleAxis[curCount]] > curPoint[straddleAxis[curCount]]
+                        || surrCoords2[straddleAxis[curCount]] < curPoint[straddleAxis[curCount]] && surrCoords1[straddleAxis[curCount]] > curPoint[straddleAxis[curCount]])
                     {
-                        if (mip[curCount] && surrCoords3[a0[curCount]] > curPoint[a0[curCount]])
+                        if (positiveDirection[curCount] && surrCoords3[rayAxis[curCount]] > curPoint[rayAxis[curCount]])
                         {
                             doContinue = true;
                         }
-                        else if (!mip[curCount] && surrCoords3[a0[curCount]] < curPoint[a0[curCount]])
+                        else if (!positiveDirection[curCount] && surrCoords3[rayAxis[curCount]] < curPoint[rayAxis[curCount]])
                         {
                             doContinue = true;
                         }
