@@ -334,21 +334,19 @@ namespace GartaTia.Revolve
                 maxHeight = Math.Abs(height2);
                 minHeight = Math.Abs(height1);
             }
-            // legVar is the radial span and minLeg the axial span; their names do not say which is
-            // smaller.
-            double legVar = maxRadius - minRadius;
-            double minLeg = maxHeight - minHeight;
-            double medLeg = minLeg;
+            double radialLeg = maxRadius - minRadius;
+            double axialLeg = maxHeight - minHeight;
+            double shorterLeg = axialLeg;
 
-            if (legVar < minLeg)
+            if (radialLeg < axialLeg)
             {
-                medLeg = legVar;
+                shorterLeg = radialLeg;
             }
-            radius = 0.5 * medLeg;
+            radius = 0.5 * shorterLeg;
 
             if (isConcave == true)
             {
-                radius = 0.3 * medLeg;
+                radius = 0.3 * shorterLeg;
             }
 
             return radius;
@@ -395,8 +393,8 @@ namespace GartaTia.Revolve
                 maxAngle = maxAngle * 0.5;
             }
 
-            double legVar = maxRadius - minRadius;
-            double addHeight = legVar / Math.Tan((maxAngle * Math.PI) / 180);
+            double radialLeg = maxRadius - minRadius;
+            double addHeight = radialLeg / Math.Tan((maxAngle * Math.PI) / 180);
             height = storedHeight + addHeight;
             height = Math.Round(height, 6);
 
