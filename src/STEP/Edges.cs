@@ -262,7 +262,7 @@ namespace STEP
                                                 // keyword is tested.
                                                 tempLine2 = Functions.readLine(Convert.ToInt32(tempCircleNumbers[1]), true);
 
-                                                bool yay = false;
+                                                bool isAccepted = false;
                                                 
                                                 // Circles, cylindrical surfaces and lines are
                                                 // accepted directly. A spline is accepted only if
@@ -272,7 +272,7 @@ namespace STEP
                                                 // for the file.
                                                 if (tempLine2.ToLower().Contains("circle") || tempLine2.ToLower().Contains("cylindrical_surface") || (tempLine2.Length > "line".Length && tempLine2.Substring(0, "line".Length).ToLower() == "line"))
                                                 {
-                                                    yay = true;
+                                                    isAccepted = true;
                                                 }
                                                 else if ((tempLine2.Length > "b_spline_curve_with_knots".Length && tempLine2.Substring(0, "b_spline_curve_with_knots".Length).ToLower() == "b_spline_curve_with_knots"))
                                                 {
@@ -288,13 +288,13 @@ namespace STEP
                                                         
                                                         if (curNumbers.GetLength(0) >= 5)
                                                         {
-                                                            yay = true;
+                                                            isAccepted = true;
                                                         }
                                                     }
    
                                                 }
 
-                                                if (yay)
+                                                if (isAccepted)
                                                 {
                                                     Start.curItem_Global.lastCoordsLine = tempLine2;
 
