@@ -857,12 +857,12 @@ namespace STEP.Polygons
 													}
 													if (doIt)
 													{
-														double[] temp1234 = new double[2];
-														temp1234[0] = 0;
-														temp1234[1] = Common.Start.curItem_Global.relHeight;
+														double[] heights = new double[2];
+														heights[0] = 0;
+														heights[1] = Common.Start.curItem_Global.relHeight;
 														// tempVar2 + 1 is passed as the working slot, a
 														// third object slot beyond tempVar and tempVar2.
-														createObj = Functions.storingValues_POLYGON(inputCoords3, temp1234, Common.Start.curItem_Global.viewType, storePolygon, false, tempVar2 + 1);
+														createObj = Functions.storingValues_POLYGON(inputCoords3, heights, Common.Start.curItem_Global.viewType, storePolygon, false, tempVar2 + 1);
 														if (createObj)
 														{
 															createObj = Functions.checkValidity_POLYGON(inputCoords3);
@@ -932,10 +932,10 @@ namespace STEP.Polygons
 														XML.XMLObjects.Main.tempObject[tempVar].straights[4, 2] = XML.XMLObjects.Main.tempObject[tempVar].straights[1, 1];
 														XML.XMLObjects.Main.tempObject[tempVar].straightsCount = 4;
 
-														double[] temp1234 = new double[2];
-														temp1234[0] = 0;
-														temp1234[1] = Common.Start.curItem_Global.relHeight;
-														createObj = Functions.storingValues_POLYGON(XML.XMLObjects.Main.tempObject[tempVar].straights, temp1234, Common.Start.curItem_Global.viewType, storePolygon, false, tempVar2 + 1);
+														double[] heights = new double[2];
+														heights[0] = 0;
+														heights[1] = Common.Start.curItem_Global.relHeight;
+														createObj = Functions.storingValues_POLYGON(XML.XMLObjects.Main.tempObject[tempVar].straights, heights, Common.Start.curItem_Global.viewType, storePolygon, false, tempVar2 + 1);
 														if (createObj)
 														{
 															if (storePolygon)
@@ -2071,17 +2071,17 @@ namespace STEP.Polygons
 
 								if (createObject)
 								{
-									double[] temp1234 = new double[2];
-									temp1234[0] = 0;
-									temp1234[1] = Common.Start.curItem_Global.relHeight;
+									double[] heights = new double[2];
+									heights[0] = 0;
+									heights[1] = Common.Start.curItem_Global.relHeight;
 									// The stored first-round height wins when it is higher, unless
 									// the six-line intermediate outline was just built.
-									if (XML.XMLObjects.Main.curFile_XML.polygonPrevHeight > temp1234[1] && !createObj)
+									if (XML.XMLObjects.Main.curFile_XML.polygonPrevHeight > heights[1] && !createObj)
 									{
 										Common.Start.curItem_Global.relHeight = XML.XMLObjects.Main.curFile_XML.polygonPrevHeight;
-										temp1234[1] = XML.XMLObjects.Main.curFile_XML.polygonPrevHeight;
+										heights[1] = XML.XMLObjects.Main.curFile_XML.polygonPrevHeight;
 									}
-									createObject = Functions.storingValues_POLYGON(XML.XMLObjects.Main.tempObject[tempVar].straights, temp1234, Common.Start.curItem_Global.viewType, storePolygon, false, tempVar2 + 1);
+									createObject = Functions.storingValues_POLYGON(XML.XMLObjects.Main.tempObject[tempVar].straights, heights, Common.Start.curItem_Global.viewType, storePolygon, false, tempVar2 + 1);
 
 									if (createObject)
 									{
