@@ -626,7 +626,7 @@ namespace STEP.Bundles.ArcsBundlesNew
             double[] angle_arc = new double[3];
 
             double[] arcData, surr_arc;
-            int my_temp;
+            int spareTempVar;
             int globalIndex_line;
             double[,] cutPoints = new double[3, 3];
             double[] point_line;
@@ -642,12 +642,12 @@ namespace STEP.Bundles.ArcsBundlesNew
 
             surr_arc = returnArc(cur_tempVar, surrArc1Index);
 
-            // my_temp is a slot past both working slots, so returnArcEnds00 has room that overlaps
+            // spareTempVar is a slot past both working slots, so returnArcEnds00 has room that overlaps
             // neither of them.
-            my_temp = cur_tempVar + 1;
+            spareTempVar = cur_tempVar + 1;
             if (old_tempVar > cur_tempVar)
             {
-                my_temp = old_tempVar + 1;
+                spareTempVar = old_tempVar + 1;
             }
             globalIndex_line = ArcsBundle_variables.associated_totGlobalIndex[arc_index];
             point_line = Common.Functions.valsInStraightString(ArcsBundle_variables.cutPoints[globalIndex_line, 1, 1]);
@@ -659,7 +659,7 @@ namespace STEP.Bundles.ArcsBundlesNew
 
             //The new ends are pretended, the original ones are the ones from the ArcsBundle_variables.cutPoints, the others are the ones which we artificially create
             //in this way we will perform aginst the inconveniences of having the reference angle in subprocedures
-            linePoints = Common.Calcs.Arcs.returnArcEnds00(surr_arc, my_temp);
+            linePoints = Common.Calcs.Arcs.returnArcEnds00(surr_arc, spareTempVar);
 
             refAngles = new double[3, 3];
             point_line = Common.Functions.valsInStraightString(linePoints[1]);
@@ -742,10 +742,10 @@ namespace STEP.Bundles.ArcsBundlesNew
             surr_arc = returnArc(cur_tempVar, surrArc1Index);
             surr_arc2 = returnArc(cur_tempVar, surrArc2Index);
 
-            int my_temp = cur_tempVar + 1;
+            int spareTempVar = cur_tempVar + 1;
             if (old_tempVar > cur_tempVar)
             {
-                my_temp = old_tempVar + 1;
+                spareTempVar = old_tempVar + 1;
             }
 
             // When all three sweeps are close to 180, the directions are ambiguous, so nothing is
@@ -777,8 +777,8 @@ namespace STEP.Bundles.ArcsBundlesNew
 
                     //The new ends are pretended, the original ones are the ones from the ArcsBundle_variables.cutPoints, the others are the ones which we artificially create
                     //in this way we will preform aginst the inconveniences of having the reference angle in subprocedures
-                    linePoints = Common.Calcs.Arcs.returnArcEnds00(surr_arc, my_temp);
-                    linePoints2 = Common.Calcs.Arcs.returnArcEnds00(surr_arc2, my_temp);
+                    linePoints = Common.Calcs.Arcs.returnArcEnds00(surr_arc, spareTempVar);
+                    linePoints2 = Common.Calcs.Arcs.returnArcEnds00(surr_arc2, spareTempVar);
 
                     double[,] refAngles = new double[3, 3];
                     double[,] refAngles2 = new double[3, 3];
@@ -862,16 +862,16 @@ namespace STEP.Bundles.ArcsBundlesNew
 
 
                     //assigning to original temp the appropiate values of arcData
-                    XML.Running.Current_OBJECT.restart(my_temp);
-                    XML.XMLObjects.Main.tempObject[my_temp].circles[1, 1] = arcData[1];
-                    XML.XMLObjects.Main.tempObject[my_temp].circles[1, 2] = arcData[2];
-                    XML.XMLObjects.Main.tempObject[my_temp].circles[1, 3] = arcData[3];
+                    XML.Running.Current_OBJECT.restart(spareTempVar);
+                    XML.XMLObjects.Main.tempObject[spareTempVar].circles[1, 1] = arcData[1];
+                    XML.XMLObjects.Main.tempObject[spareTempVar].circles[1, 2] = arcData[2];
+                    XML.XMLObjects.Main.tempObject[spareTempVar].circles[1, 3] = arcData[3];
                     //assigning to original temp the appropiate values of the lines surrounding arcData
-                    XML.XMLObjects.Main.tempObject[my_temp].straights[1, 1] = linePoints[1];
-                    XML.XMLObjects.Main.tempObject[my_temp].straights[1, 2] = linePoints[2];
-                    XML.XMLObjects.Main.tempObject[my_temp].straights[2, 1] = linePoints2[1];
-                    XML.XMLObjects.Main.tempObject[my_temp].straights[2, 2] = linePoints2[2];
-                    XML.XMLObjects.Main.tempObject[my_temp].sortedListObject1Indices[1] = 1;
+                    XML.XMLObjects.Main.tempObject[spareTempVar].straights[1, 1] = linePoints[1];
+                    XML.XMLObjects.Main.tempObject[spareTempVar].straights[1, 2] = linePoints[2];
+                    XML.XMLObjects.Main.tempObject[spareTempVar].straights[2, 1] = linePoints2[1];
+                    XML.XMLObjects.Main.tempObject[spareTempVar].straights[2, 2] = linePoints2[2];
+                    XML.XMLObjects.Main.tempObject[spareTempVar].sortedListObject1Indices[1] = 1;
                     double[] angle_circle = calculateArcAnglesTwoLines00(arcData, point_used, point_used2, linePoints, linePoints2);
                     // The new sweep is written only when one was found (non-zero) and it differs
                     // from the stored one.
