@@ -45,6 +45,22 @@ namespace StepImport.Tests
         }
 
         [Fact]
+        public void TwoStraightsMeetingAtAPointStraightAreJoinedPastAnEmptyRow()
+        {
+            Samples.convert("box.step");
+            string[,] straights = new string[5, 8];
+            straights[2, 1] = "0,5"; straights[2, 2] = "0,5";
+            straights[3, 1] = "0,5"; straights[3, 2] = "10,0";
+            straights[4, 1] = "0,5"; straights[4, 2] = "10,10";
+
+            string[,] fixedStraights = STEP.Bundles.ArcsBundlesNew.Aux.fixingStraightsInArcs(straights);
+
+            Assert.Equal("10,0", fixedStraights[2, 1]);
+            Assert.Equal("10,10", fixedStraights[2, 2]);
+            Assert.Null(fixedStraights[3, 1]);
+        }
+
+        [Fact]
         public void ANumberWithAnExponentIsReadAsOneValue()
         {
             string[,] values = STEP.Reading.ParsingCommon.extractValues("CARTESIAN_POINT('',(1.E-03,2.5E+01,0.))", 0);

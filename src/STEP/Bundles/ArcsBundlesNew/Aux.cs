@@ -467,15 +467,15 @@ namespace STEP.Bundles.ArcsBundlesNew
             {
                 if (not_aligned_count == 2)
                 {
-                    string pnt1 = finalStraights[indAligned[1], 1];
+                    string pnt1 = inputStraights[indAligned[1], 1];
                     if (pnt1 == pointAligned)
                     {
-                        pnt1 = finalStraights[indAligned[1], 2];
+                        pnt1 = inputStraights[indAligned[1], 2];
                     }
-                    string pnt2 = finalStraights[indAligned[2], 1];
+                    string pnt2 = inputStraights[indAligned[2], 1];
                     if (pnt2 == pointAligned)
                     {
-                        pnt2 = finalStraights[indAligned[2], 2];
+                        pnt2 = inputStraights[indAligned[2], 2];
                     }
 
                     double[] pointCoords1 = Common.Functions.valsInStraightString(pnt1);
@@ -508,14 +508,13 @@ namespace STEP.Bundles.ArcsBundlesNew
                                 minX2 = pnt1X;
                                 minY2 = pnt1Y;
                             }
-                            // This pass indexes finalStraights through indWholeStraight[count],
-                            // which holds source rows. It also compares those values against
-                            // indAligned, which holds source rows too.
+                            // This pass walks the packed rows of finalStraights and finds the
+                            // aligned straights by their source rows, through indWholeStraight.
                             count = 0;
                             do
                             {
                                 count++;
-                                if ((inputStraights[count, 1] != null) && (inputStraights[count, 2] != null))
+                                if ((finalStraights[count, 1] != null) && (finalStraights[count, 2] != null))
                                 {
                                     if (indWholeStraight[count] == indAligned[1])
                                     {
@@ -524,25 +523,25 @@ namespace STEP.Bundles.ArcsBundlesNew
                                         // leaving one merged straight.
                                         if (Common.Functions.comparingSimilarVals(pnt1X, pnt2X, 0.985))
                                         {
-                                            finalStraights[indWholeStraight[count], 1] = pnt1;
-                                            finalStraights[indWholeStraight[count], 2] = pnt2;
+                                            finalStraights[count, 1] = pnt1;
+                                            finalStraights[count, 2] = pnt2;
                                         }
                                         else
                                         {
                                             if (pnt3X < pnt1X)
                                             {
-                                                finalStraights[indWholeStraight[count], 1] = minStr1;
+                                                finalStraights[count, 1] = minStr1;
                                                 // The new joint point takes its x from one straight
                                                 // and its y from the other. For example, minStr1
                                                 // "1,5" with other end "4,8" gives the joint "1,8".
-                                                finalStraights[indWholeStraight[count], 2] = Common.Functions.convertDoubleToString(minX1) + "," + Common.Functions.convertDoubleToString(minY2);
+                                                finalStraights[count, 2] = Common.Functions.convertDoubleToString(minX1) + "," + Common.Functions.convertDoubleToString(minY2);
                                             }
                                             else
                                             {
                                                 if (pnt3X > pnt1X)
                                                 {
-                                                    finalStraights[indWholeStraight[count], 1] = minStr2;
-                                                    finalStraights[indWholeStraight[count], 2] = Common.Functions.convertDoubleToString(minX2) + "," + Common.Functions.convertDoubleToString(minY1);
+                                                    finalStraights[count, 1] = minStr2;
+                                                    finalStraights[count, 2] = Common.Functions.convertDoubleToString(minX2) + "," + Common.Functions.convertDoubleToString(minY1);
                                                 }
                                             }
                                         }
@@ -555,23 +554,23 @@ namespace STEP.Bundles.ArcsBundlesNew
                                         {
                                             if (Common.Functions.comparingSimilarVals(pnt1X, pnt2X, 0.985))
                                             {
-                                                finalStraights[indWholeStraight[count], 1] = null;
-                                                finalStraights[indWholeStraight[count], 2] = null;
+                                                finalStraights[count, 1] = null;
+                                                finalStraights[count, 2] = null;
                                             }
                                             else
                                             {
                                                 if (pnt3X < pnt1X)
                                                 {
 
-                                                    finalStraights[indWholeStraight[count], 1] = Common.Functions.convertDoubleToString(minX1) + "," + Common.Functions.convertDoubleToString(minY2);
-                                                    finalStraights[indWholeStraight[count], 2] = minStr2;
+                                                    finalStraights[count, 1] = Common.Functions.convertDoubleToString(minX1) + "," + Common.Functions.convertDoubleToString(minY2);
+                                                    finalStraights[count, 2] = minStr2;
                                                 }
                                                 else
                                                 {
                                                     if (pnt3X > pnt1X)
                                                     {
-                                                        finalStraights[indWholeStraight[count], 1] = Common.Functions.convertDoubleToString(minX2) + "," + Common.Functions.convertDoubleToString(minY1);
-                                                        finalStraights[indWholeStraight[count], 2] = minStr1;
+                                                        finalStraights[count, 1] = Common.Functions.convertDoubleToString(minX2) + "," + Common.Functions.convertDoubleToString(minY1);
+                                                        finalStraights[count, 2] = minStr1;
                                                     }
                                                 }
                                             }
@@ -650,9 +649,8 @@ namespace STEP.Bundles.ArcsBundlesNew
                                     double[] globVals = STEP.Reading.Parsing.analyseLine(notAnalysed[count, 1], 1, true);
                                     Common.Start.tempArcs_STEP.totCircles++;
                                     // This builds the circle as entity text, for example "CIRCLE(
-                                    // '', #12, 3.5)". The radius is formatted with the current
-                                    // culture.
-                                    Common.Start.tempArcs_STEP.circlesArray[Common.Start.tempArcs_STEP.totCircles] = "CIRCLE( '', #" + (int)globVals[1] + ", " + tempCoords[j, 3] + ")"; //globVal[1] has the entity index
+                                    // '', #12, 3.5)".
+                                    Common.Start.tempArcs_STEP.circlesArray[Common.Start.tempArcs_STEP.totCircles] = "CIRCLE( '', #" + (int)globVals[1] + ", " + Common.Functions.convertDoubleToString(tempCoords[j, 3]) + ")"; //globVal[1] has the entity index
                                     Common.Start.tempArcs_STEP.totGlobal++;
                                     Common.Start.tempArcs_STEP.totGlobalIndex[Common.Start.tempArcs_STEP.totGlobal, 0] = 1;
                                     Common.Start.tempArcs_STEP.totGlobalIndex[Common.Start.tempArcs_STEP.totGlobal, 1] = Common.Start.tempArcs_STEP.totCircles;
