@@ -69,5 +69,20 @@ namespace StepImport.Tests
             profile[3, 0] = "4";
             Assert.Equal(new double[] { -1, -1 }, Functions.radiusHeightFromRevolveProfile(profile, 3, 2));
         }
+
+        [Fact]
+        public void AConeWithNoChamferKeepsItsProfile()
+        {
+            Samples.convert("shaft-split.step");
+            string[,] cone = new string[6, 5];
+            string[] points = { "0,0", "10,0", "0,25", "0,0" };
+            for (int i = 1; i <= 3; i++)
+            {
+                cone[i, 1] = points[i - 1];
+                cone[i, 2] = points[i];
+            }
+
+            Assert.Equal(cone, Enhancements2.fixingChamfers_simple(cone));
+        }
     }
 }

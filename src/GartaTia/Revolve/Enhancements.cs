@@ -303,6 +303,7 @@ namespace GartaTia.Revolve
             }
             catch
             {
+                return orig_revolveProfile;
             }
 
             return revolveProfile;
@@ -956,6 +957,7 @@ namespace GartaTia.Revolve
 
                                         arc1_P2[1] = firstPosValue1;
                                         arc1_P2[2] = Math.Round((smaller[smallerCount, 2] + smaller[smallerCount, 3]), 6);
+                                        revolveProfile[n, 2] = arc1_P2[1] + "," + arc1_P2[2];
                                     }
 
                                     arc1_P0[1] = XML.XMLObjects.Main.curFile_XML.revolvePreValsMaxRadius;
@@ -1014,7 +1016,7 @@ namespace GartaTia.Revolve
                                     else
                                     {
                                         revolveProfile[n, 2] = arc1_P0[1] + "," + XML.XMLObjects.Main.curFile_XML.revolvePreValsMinHeight;
-                                        lastLine = revolveProfile[n, 1];
+                                        lastLine = revolveProfile[n, 2];
 
                                         n = n + 1;
                                         revolveProfile[n, 1] = lastLine;
@@ -1483,6 +1485,7 @@ namespace GartaTia.Revolve
                                         if (Math.Round(curHeight1_x2, 1) == Math.Round(curHeightR, 1) && Math.Round(curRadius1_x2, 1) == Math.Round(curRadius1, 1))
                                         {
                                             relevant = false;
+                                            oppDoneInner = true;
                                         }
                                         else if (curPos_2 == 1)
                                         {
@@ -2190,10 +2193,11 @@ namespace GartaTia.Revolve
                                 {
                                     if (orig_revolveProfile2[curPos, 0] != "4")
                                     {
-                                        // Repeated identical line rows are skipped; the skipped
-                                        // output slot is then left empty.
+                                        // Repeated identical line rows are skipped, and their
+                                        // output slot is used by the next row.
                                         if (orig_revolveProfile2[curPos, 1] == lastLineMax1 && orig_revolveProfile2[curPos, 2] == lastLineMax2)
                                         {
+                                            count--;
                                             continue;
                                         }
                                         else
@@ -2237,7 +2241,12 @@ namespace GartaTia.Revolve
                                 }
                             } while (!oppDone);
 
-                            count = count - 1;
+                            // The slot at count is empty when the copy stopped at the row ending
+                            // at the new start; it is kept when the table ran out.
+                            if (revolveProfile[count, 1] == null)
+                            {
+                                count = count - 1;
+                            }
 
                             // Writes the closing segment from the last copied end back to the new
                             // start.

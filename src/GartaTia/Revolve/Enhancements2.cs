@@ -137,14 +137,13 @@ namespace GartaTia.Revolve
         //Fixing the chamfers in a REVOLVE
         public static string[,] fixingChamfers_simple(string[,] orig_revolveProfile)
         {
-            // This method always returns this new array, never the input. If the chamfer checks
-            // fail it stays empty, unlike the other fixes that fall back to the original profile.
-            string[,] revolveProfile = new string[500, 10];
+            // If the chamfer checks fail, the input is returned, as the other fixes do.
+            string[,] revolveProfile = orig_revolveProfile;
             
             //Getting the position where the downer chamfer starts
             int pos1_chamfer = Functions.pos1CountFromEnd(orig_revolveProfile, 9999);
-            // The chamfer row must exist and end at the maximum height. Otherwise nothing is
-            // written and the empty array is returned.
+            // The chamfer row must exist and end at the maximum height. Otherwise the profile is
+            // returned as it came.
             if (pos1_chamfer > 0 && Functions.curProfilePosIsValid(orig_revolveProfile, pos1_chamfer))
             {
                 double[] radiusHeight1 = Functions.radiusHeightFromRevolveProfile(orig_revolveProfile, pos1_chamfer, 2);
@@ -153,6 +152,7 @@ namespace GartaTia.Revolve
                     double height1 = radiusHeight1[1];
                     if (Common.Functions.comparingSimilarVals(XML.XMLObjects.Main.curFile_XML.revolvePreValsMaxHeight, height1, 0.99))
                     {
+                        revolveProfile = new string[500, 10];
                         double radiusBreak1 = radiusHeight1[0];
                         double heightBreak1 = radiusHeight1[1];
 

@@ -972,40 +972,37 @@ namespace GartaTia.Revolve
                                         if (skipMainHoleChecking && radiusToAdd < XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 1] && newCheckRadius > XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 2])
                                         {
                                             gridColumn = 2;
-                                            // These rows use ToString while the rest use
-                                            // convertDoubleToString. The later parses read both
-                                            // formats.
-                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = radiusToAdd.ToString() + "," + currentHeight.ToString();
+                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = Common.Functions.convertDoubleToString(radiusToAdd) + "," + Common.Functions.convertDoubleToString(currentHeight);
                                             coordsToAdd = revolveBoundaryProfileAttributes[gridRow, gridColumn];
                                             gridRow = gridRow + 1;
                                             gridColumn = 1;
                                             revolveBoundaryProfileAttributes[gridRow, gridColumn] = coordsToAdd;
                                             gridColumn = 2;
-                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 1].ToString() + "," + currentHeight.ToString();
+                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = Common.Functions.convertDoubleToString(XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 1]) + "," + Common.Functions.convertDoubleToString(currentHeight);
                                             coordsToAdd = revolveBoundaryProfileAttributes[gridRow, gridColumn];
                                             gridRow = gridRow + 1;
                                             gridColumn = 1;
                                             revolveBoundaryProfileAttributes[gridRow, gridColumn] = coordsToAdd;
                                             gridColumn = 2;
-                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 1].ToString() + "," + XMLMain.curRevolve_XML.revolveHasHoleExternalHeights[holeRow, 1].ToString();
+                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = Common.Functions.convertDoubleToString(XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 1]) + "," + Common.Functions.convertDoubleToString(XMLMain.curRevolve_XML.revolveHasHoleExternalHeights[holeRow, 1]);
                                             coordsToAdd = revolveBoundaryProfileAttributes[gridRow, gridColumn];
                                             gridRow = gridRow + 1;
                                             gridColumn = 1;
                                             revolveBoundaryProfileAttributes[gridRow, gridColumn] = coordsToAdd;
                                             gridColumn = 2;
-                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 2].ToString() + "," + XMLMain.curRevolve_XML.revolveHasHoleExternalHeights[holeRow, 1].ToString();
+                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = Common.Functions.convertDoubleToString(XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 2]) + "," + Common.Functions.convertDoubleToString(XMLMain.curRevolve_XML.revolveHasHoleExternalHeights[holeRow, 1]);
                                             coordsToAdd = revolveBoundaryProfileAttributes[gridRow, gridColumn];
                                             gridRow = gridRow + 1;
                                             gridColumn = 1;
                                             revolveBoundaryProfileAttributes[gridRow, gridColumn] = coordsToAdd;
                                             gridColumn = 2;
-                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 2].ToString() + "," + Common.Functions.convertDoubleToString(currentHeight);
+                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = Common.Functions.convertDoubleToString(XMLMain.curRevolve_XML.revolveHasHoleExternalRadii[holeRow, 2]) + "," + Common.Functions.convertDoubleToString(currentHeight);
                                             coordsToAdd = revolveBoundaryProfileAttributes[gridRow, gridColumn];
                                             gridRow = gridRow + 1;
                                             gridColumn = 1;
                                             revolveBoundaryProfileAttributes[gridRow, gridColumn] = coordsToAdd;
                                             gridColumn = 2;
-                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = newCheckRadius.ToString() + "," + Common.Functions.convertDoubleToString(currentHeight);
+                                            revolveBoundaryProfileAttributes[gridRow, gridColumn] = Common.Functions.convertDoubleToString(newCheckRadius) + "," + Common.Functions.convertDoubleToString(currentHeight);
                                             coordsToAdd = revolveBoundaryProfileAttributes[gridRow, gridColumn];
                                             gridRow = gridRow + 1;
                                             gridColumn = 1;
