@@ -36,5 +36,29 @@ namespace StepImport.Tests
             Assert.Equal(bundle, file.circlesInArcsBundle[1, 0]);
             Assert.Equal(5, file.circlesInArcsBundle[1, 3]);
         }
+
+        [Fact]
+        public void AnArcsBundleAndACircleTellWhichHoldsTheOther()
+        {
+            Samples.convert("plate.step");
+            XML.Running.Current_OBJECT.restart(5);
+            XML.Running.Current_OBJECT bundle = XML.XMLObjects.Main.tempObject[5];
+            bundle.objectType2 = Common.Variables.XMLObjectType2.arcsbundle;
+            for (int j = 1; j <= 4; j++)
+            {
+                bundle.arcCircle_vals[j, 3] = 10;
+            }
+            bundle.arcCircle_count = 4;
+            XML.Running.Current_OBJECT.restart(6);
+            XML.Running.Current_OBJECT circle = XML.XMLObjects.Main.tempObject[6];
+            circle.objectType2 = Common.Variables.XMLObjectType2.circle;
+
+            circle.coords = new double[] { 0, 1, 1, 2 };
+            Assert.Equal(1, XML.ObjectImprovements.Functions.circlesArcsBundlesContained(5, 6, false));
+            circle.coords = new double[] { 0, 0, 0, 20 };
+            Assert.Equal(2, XML.ObjectImprovements.Functions.circlesArcsBundlesContained(5, 6, false));
+            circle.coords = new double[] { 0, 30, 0, 2 };
+            Assert.Equal(0, XML.ObjectImprovements.Functions.circlesArcsBundlesContained(5, 6, false));
+        }
     }
 }

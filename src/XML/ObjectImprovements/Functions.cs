@@ -448,8 +448,9 @@ namespace XML.ObjectImprovements
 				}
 				else
 				{
-					// Without alsoEqual this only clips maximus to the circle box and never sets
-					// checking, so the answer cannot become 1 through this path.
+					// Without alsoEqual the circle box must lie strictly inside. maximus is then
+					// clipped to the circle box.
+					checking = (maximus[1] < maxMinCircle[1] && maximus[2] > maxMinCircle[2] && maximus[3] < maxMinCircle[3] && maximus[4] > maxMinCircle[4]);
 					if (maximus[1] < maxMinCircle[1]) { maximus[1] = maxMinCircle[1]; }
 					if (maximus[2] > maxMinCircle[2]) { maximus[2] = maxMinCircle[2]; }
 					if (maximus[3] < maxMinCircle[3]) { maximus[3] = maxMinCircle[3]; }
@@ -505,8 +506,9 @@ namespace XML.ObjectImprovements
 					}
 					else
 					{
-						// As in the first direction, the non-equal branch only clips and never
-						// sets checking, so this path cannot return 2.
+						// As in the first direction, the bundle box must lie strictly inside the
+						// circle box.
+						checking = (maxMinCircle[1] < maximus[1] && maxMinCircle[2] > maximus[2] && maxMinCircle[3] < maximus[3] && maxMinCircle[4] > maximus[4]);
 						if (maxMinCircle[1] < maximus[1]) { maxMinCircle[1] = maximus[1]; }
 						if (maxMinCircle[2] > maximus[2]) { maxMinCircle[2] = maximus[2]; }
 						if (maxMinCircle[3] < maximus[3]) { maxMinCircle[3] = maximus[3]; }
