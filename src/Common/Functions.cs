@@ -1466,9 +1466,9 @@ namespace Common
             double returningVal = tempResults[2];
             //These variables are used for calculating the distance of each coord from the detected region
             double dist_lastFirst_COORDS_X = Math.Abs(firstCoords_WHOLE[1, 1] - lastCoords_WHOLE[1, 1]);
-            double dist_lastFirst_COORDS_Y = Math.Abs(firstCoords_WHOLE[2, 1] - lastCoords_WHOLE[2, 1]);
-            double dist_lastFirst_WHOLE_X = Math.Abs(firstCoords_WHOLE[1, 1] - lastCoords_WHOLE[1, 1]);
-            double dist_lastFirst_WHOLE_Y = Math.Abs(firstCoords_WHOLE[2, 1] - lastCoords_WHOLE[2, 1]);
+            double dist_lastFirst_COORDS_Y = Math.Abs(firstCoords_WHOLE[1, 2] - lastCoords_WHOLE[1, 2]);
+            double dist_lastFirst_WHOLE_X = Math.Abs(firstCoords_WHOLE[2, 1] - lastCoords_WHOLE[2, 1]);
+            double dist_lastFirst_WHOLE_Y = Math.Abs(firstCoords_WHOLE[2, 2] - lastCoords_WHOLE[2, 2]);
             double correspDist_X = dist_lastFirst_COORDS_X - dist_lastFirst_COORDS_Y;
             double correspDist_Y = dist_lastFirst_WHOLE_X - dist_lastFirst_WHOLE_Y;
 

@@ -65,5 +65,21 @@ namespace StepImport.Tests
             Assert.True(Arcs.pointInArc(new double[] { 0, 0, 0, 1, 90, 180 }, new double[] { 0, -1, 0 }, 7));
             Assert.False(Arcs.pointInArc(new double[] { 0, 0, 0, 1, 180, 180 }, new double[] { 0, 0, 1 }, 7));
         }
+
+        [Fact]
+        public void AnArcAcrossTheCentreIsTurnedOnlyWhenItsEndsAndNeighboursSpreadAlike()
+        {
+            double[] circle = { 0, 0, 0, 10 };
+            double[] sweep = { 0, 0, 90 };
+            bool[] fromCircle = new bool[3];
+
+            double[,] first = { { 0, 0, 0 }, { 0, 10, -1 }, { 0, 10, -1 } };
+            double[,] last = { { 0, 0, 0 }, { 0, -10, 1 }, { 0, -10, 1 } };
+            Assert.Equal(-270, Common.Functions.dealingWithConvergDivergCases(first, last, circle, sweep, fromCircle));
+
+            first[2, 1] = 1; first[2, 2] = -20;
+            last[2, 1] = -1; last[2, 2] = 20;
+            Assert.Equal(90, Common.Functions.dealingWithConvergDivergCases(first, last, circle, sweep, fromCircle));
+        }
     }
 }
