@@ -686,8 +686,8 @@ namespace Common.Calcs
 					int num = GartaTia.FinalCorrections.Main.objectContainingIt00[globalIndex];
 					if (num > 0)
 					{
-						curTempVar = lastTempVar;
 						lastTempVar++;
+						curTempVar = lastTempVar;
 						XML.XMLObjects.Functions.fromObjectToValues(num, false, lastTempVar);
 						XML.Running.Current_OBJECT.restart(num);
 						flag = true;

@@ -636,7 +636,8 @@ namespace STEP.Corrections
             }
 
             // Orders each coordinate pair as larger and smaller, so that the relative differences
-            // below are measured against the larger value.
+            // below are measured against the larger value. A larger value of 0 cannot be divided
+            // by, so there the plain difference is taken, as comparingSimilarVals does for 0.
             double firstCoords_WHOLEDouble1_First = firstCoords_WHOLE[1, 1];
             double firstCoords_WHOLEDouble1_Second = firstCoords_WHOLE[2, 1];
 
@@ -676,17 +677,17 @@ namespace STEP.Corrections
             //generelle abfrage..dh überprüfung machen
             //first_items
             double firstDifference = Math.Abs(((firstCoords_WHOLEDouble1_First) - (firstCoords_WHOLEDouble1_Second)) /
-                                              (firstCoords_WHOLEDouble1_First));
+                                              (firstCoords_WHOLEDouble1_First == 0 ? 1 : firstCoords_WHOLEDouble1_First));
             double firstDifference2 = Math.Abs(((firstCoords_WHOLEDouble2_First) - (firstCoords_WHOLEDouble2_Second)) /
-                                               firstCoords_WHOLEDouble2_First);
+                                               (firstCoords_WHOLEDouble2_First == 0 ? 1 : firstCoords_WHOLEDouble2_First));
 
             double firstDifference_END = (firstDifference + firstDifference2) / 2;
 
             //last_items
             double secondDifference = Math.Abs(((lastCoords_WHOLEDouble1_First) - (lastCoords_WHOLEDouble1_Second)) /
-                                              (lastCoords_WHOLEDouble1_First));
+                                              (lastCoords_WHOLEDouble1_First == 0 ? 1 : lastCoords_WHOLEDouble1_First));
             double secondDifference2 = Math.Abs(((lastCoords_WHOLEDouble2_First) - (lastCoords_WHOLEDouble2_Second)) /
-                                               lastCoords_WHOLEDouble2_First);
+                                               (lastCoords_WHOLEDouble2_First == 0 ? 1 : lastCoords_WHOLEDouble2_First));
 
             double secondDifference_END = (secondDifference + secondDifference2) / 2;
 

@@ -7,6 +7,6 @@ namespace STEP.Entities
         /// </summary>
         public string context_identifier { get;set; }
         public string context_type { get;set; }
-        private int coordinate_space_dimension { get;set; }
+        public int coordinate_space_dimension { get;set; }
     }
 }
