@@ -137,13 +137,12 @@ namespace GartaTia.Revolve
         //Fixing the chamfers in a REVOLVE
         public static string[,] fixingChamfers_simple(string[,] orig_revolveProfile)
         {
-            // If the chamfer checks fail, the input is returned, as the other fixes do.
             string[,] revolveProfile = orig_revolveProfile;
             
             //Getting the position where the downer chamfer starts
             int pos1_chamfer = Functions.pos1CountFromEnd(orig_revolveProfile, 9999);
             // The chamfer row must exist and end at the maximum height. Otherwise the profile is
-            // returned as it came.
+            // returned as it came, as the other fixes do.
             if (pos1_chamfer > 0 && Functions.curProfilePosIsValid(orig_revolveProfile, pos1_chamfer))
             {
                 double[] radiusHeight1 = Functions.radiusHeightFromRevolveProfile(orig_revolveProfile, pos1_chamfer, 2);
